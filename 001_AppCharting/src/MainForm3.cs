@@ -13,6 +13,11 @@ namespace App.Charting
 {
 	public partial class MainForm3 : System.Windows.Forms.Form
 	{
+		public MainForm3()
+		{
+			InitializeComponent();
+		}
+
 		private void ShowAbout()
 		{
 			SplashForm f = new SplashForm();
