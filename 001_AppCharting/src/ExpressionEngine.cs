@@ -3,7 +3,6 @@ using System.Drawing;
 using Dew.Math;
 using Dew.Math.Units;
 using System.Windows.Forms;
-using System.Drawing.Drawing2D;
 using System.Collections.Generic;
 namespace App.Charting
 {

@@ -26,7 +26,6 @@ namespace App.Charting
         private NumericUpDown MinValueInput;
         private ComboBox SourceSelector;
         private ComboBox ChartTypeSelector;
-        private bool isReady;
         private string[] recentFiles;
         /// <summary>
         /// The indexed entry must exist in recentFiles, or this handler throws.

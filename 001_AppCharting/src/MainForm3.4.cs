@@ -15,7 +15,6 @@ namespace App.Charting
         private RadioButton autoRadio;
         private CheckBox LockToggleTwo;
 
-        public FilterDesigner Data;
 
         private void RebuildChart(bool applyPreset)
         {
