@@ -114,6 +114,8 @@ namespace App.Charting {
         public static double[] ShortTimeTable;
         public static double[] LongTimeTable;
         public static int CurrentStep;
+        public static double ScaleMaximum;
+        public static double ScaleMinimum;
         public static double Multiplier;
         public static int Divisor;
         public static double InputScale;
@@ -712,7 +714,7 @@ namespace App.Charting {
             
             public bool ShowGrid;
 
-            public bool ShowCursor;
+            public bool ShowMarkers;
 
             public bool ShowTitle;
 
@@ -742,6 +744,48 @@ namespace App.Charting {
 
             public int Precision;
 
+            public bool IsLinear;
+
+            public bool ShowSeries1;
+
+            public bool ShowSeries2Alt;
+
+            public bool Series0Active;
+
+            public bool Series2Active;
+
+            public int Color2Index;
+
+            public int ColorIndex;
+
+            public bool Override;
+
+            public bool Fixed;
+
+            public bool ShowLabels;
+
+            public int AxisIndex;
+
+            public int StyleIndex;
+
+            public int ModeIndex;
+
+            public bool FreeCursor;
+
+            public bool HoldDisplay;
+
+            public bool Paused;
+
+            public bool TransformEnabled;
+
+            public int ForwardTransform;
+
+            public int InverseTransform;
+
+            public bool QuantOptSet;
+
+            public bool Enabled;
+
             /// <summary>
             /// Every field must be assigned here, because the language requires a struct
             /// constructor to set all fields. A new field needs a line here too. The constructor
@@ -750,7 +794,7 @@ namespace App.Charting {
             public DisplayOptions(bool showAxes) {
                 this.ShowAxes = showAxes;
                 this.ShowGrid = true;
-                this.ShowCursor = false;
+                this.ShowMarkers = false;
                 this.ShowTitle = true;
                 this.ShowFrame = false;
                 this.ShowValues = true;

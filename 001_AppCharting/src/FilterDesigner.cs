@@ -110,6 +110,8 @@ namespace App.Charting
 		public static Vector DenPoly = new Vector(0);
 		public static Vector NumPolyB = new Vector(0);
 		public static Vector DenPolyB = new Vector(0);
+		public static Vector Zeros;
+		public static Vector Poles;
 		public static double NumGain = 1.0;
 		public static int FilterOrder = 0;
 		public static int SectionTotal = 0;
@@ -2145,45 +2147,45 @@ namespace App.Charting
 			{
 				return;
 			}
-			if (!(AppSettings.PrimaryEntries[trigger].SectionIndex != 0 && AppSettings.SecondaryEntries[trigger].SectionIndex != 0))
+			if (!(AppSettings.PrimaryEntries[trigger].Index != 0 && AppSettings.SecondaryEntries[trigger].Index != 0))
 			{
 				return;
 			}
 			TCplx partner = this.HalfC;
 			if (AppSettings.IsSyncing)
 			{
-				int section = AppSettings.PrimaryEntries[trigger].SectionIndex;
-				TCplx root = AppSettings.PrimaryEntries[trigger].Root;
+				int section = AppSettings.PrimaryEntries[trigger].Index;
+				TCplx root = AppSettings.PrimaryEntries[trigger].Value;
 				if (trigger > 0)
 				{
-					if (AppSettings.PrimaryEntries[trigger - 1].SectionIndex == section)
+					if (AppSettings.PrimaryEntries[trigger - 1].Index == section)
 					{
-						partner = AppSettings.PrimaryEntries[trigger - 1].Root;
+						partner = AppSettings.PrimaryEntries[trigger - 1].Value;
 					}
 				}
 				// trigger+1 is read without a bound check, so the entry arrays need one element
 				// past TriggerIndex.
-				if (AppSettings.PrimaryEntries[trigger + 1].SectionIndex == section)
+				if (AppSettings.PrimaryEntries[trigger + 1].Index == section)
 				{
-					partner = AppSettings.PrimaryEntries[trigger + 1].Root;
+					partner = AppSettings.PrimaryEntries[trigger + 1].Value;
 				}
 				Vector row = this.BuildQuadraticSection(root, partner);
 				SosMatrix.SetRow(row, 0, section - 1, 3, 3);
 			}
 			else
 			{
-				int section = AppSettings.SecondaryEntries[trigger].SectionIndex;
-				TCplx root = AppSettings.SecondaryEntries[trigger].Root;
+				int section = AppSettings.SecondaryEntries[trigger].Index;
+				TCplx root = AppSettings.SecondaryEntries[trigger].Value;
 				if (trigger > 0)
 				{
-					if (AppSettings.SecondaryEntries[trigger - 1].SectionIndex == section)
+					if (AppSettings.SecondaryEntries[trigger - 1].Index == section)
 					{
-						partner = AppSettings.SecondaryEntries[trigger - 1].Root;
+						partner = AppSettings.SecondaryEntries[trigger - 1].Value;
 					}
 				}
-				if (AppSettings.SecondaryEntries[trigger + 1].SectionIndex == section)
+				if (AppSettings.SecondaryEntries[trigger + 1].Index == section)
 				{
-					partner = AppSettings.SecondaryEntries[trigger + 1].Root;
+					partner = AppSettings.SecondaryEntries[trigger + 1].Value;
 				}
 				Vector row = this.BuildQuadraticSection(root, partner);
 				SosMatrix.SetRow(row, 0, section - 1, 0, 3);
@@ -2222,14 +2224,14 @@ namespace App.Charting
 				{
 					for (int i = 0; i < AppSettings.RetryCount; i++)
 					{
-						if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.PrimaryEntries[i].Root), 4.0) < 1.0)
+						if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.PrimaryEntries[i].Value), 4.0) < 1.0)
 						{
 							AppSettings.IsFocused = false;
 							break;
 						}
 						if (FixedPointMath.QuantizationSettings.Mode == 2)
 						{
-							if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.TertiaryEntries[i].Root), 4.0) < 1.0)
+							if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.TertiaryEntries[i].Value), 4.0) < 1.0)
 							{
 								AppSettings.IsFocused = false;
 								break;
@@ -2248,14 +2250,14 @@ namespace App.Charting
 				{
 					for (int i = AppSettings.RetryCount; i < AppSettings.RetryCount + AppSettings.FrameCount; i++)
 					{
-						if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.PrimaryEntries[i].Root), 4.0) < 1.0)
+						if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.PrimaryEntries[i].Value), 4.0) < 1.0)
 						{
 							AppSettings.IsFocused = false;
 							break;
 						}
 						if (FixedPointMath.QuantizationSettings.Mode == 2)
 						{
-							if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.TertiaryEntries[i].Root), 4.0) < 1.0)
+							if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.TertiaryEntries[i].Value), 4.0) < 1.0)
 							{
 								AppSettings.IsFocused = false;
 								break;

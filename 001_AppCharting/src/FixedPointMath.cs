@@ -32,6 +32,11 @@ namespace App.Charting
             public static bool RoundResult;
             public static bool ShowDetails;
             public static bool Strict;
+
+            public static class FilterKind
+            {
+                public const int Direct = 0, Double = 0, Reversed = 1, Single = 1, Normalized = 2, FixedPoint = 2;
+            }
         }
         
         public struct ScaleState

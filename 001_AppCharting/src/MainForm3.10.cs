@@ -91,15 +91,15 @@ namespace App.Charting {
                             chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.IntervalOffset = VectorConversion.RoundTo(c, 1);
 
                             // Y2 bounds
-                            if (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Minimum < AppSettings.SecondaryMin) {
-                                chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Minimum = AppSettings.SecondaryMin;
-                                chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Maximum = chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Interval * 10 + AppSettings.SecondaryMin;
+                            if (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Minimum < AppSettings.ScaleMinimum) {
+                                chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Minimum = AppSettings.ScaleMinimum;
+                                chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Maximum = chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Interval * 10 + AppSettings.ScaleMinimum;
                                 chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.IntervalOffset = 0;
                             }
                             else {
-                                if (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Maximum > AppSettings.SecondaryMax) {
-                                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Maximum = AppSettings.SecondaryMax;
-                                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Minimum = AppSettings.SecondaryMax - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Interval * 10;
+                                if (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Maximum > AppSettings.ScaleMaximum) {
+                                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Maximum = AppSettings.ScaleMaximum;
+                                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Minimum = AppSettings.ScaleMaximum - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.Interval * 10;
                                     chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.IntervalOffset = 0;
                                 }
                             }

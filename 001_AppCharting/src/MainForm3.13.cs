@@ -25,6 +25,13 @@ namespace App.Charting
         private int dragStartY;
         private int dragStartDistance;
         private bool isDragging = false;
+        private DialogResult lastDialogResult;
+        private bool fileDragAccepted;
+        private MethodInvoker updateInvoker;
+        private int savedValueIndex;
+        private int savedUnitIndex;
+        private int lastFirstIndex;
+        private int lastSecondIndex;
         private NumberFormatInfo numberFormat=new NumberFormatInfo();
         public FilterDesigner Data;
         private void UpdateChart()

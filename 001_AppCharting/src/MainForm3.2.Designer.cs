@@ -20,7 +20,7 @@ namespace App.Charting
             SummaryThread.Start();
             Thread.Sleep(500);
 
-            Data.WriteCoefficients();
+            Data.InitializeBuffers();
 
             string areaName = EncodedStringTable.ReadPrefixedString(8380);
             ChartArea plotArea = plotChart.ChartAreas[areaName];
@@ -85,8 +85,8 @@ namespace App.Charting
 
             for (int i = 0; i < AppSettings.SampleCount; i++)
             {
-                chart.Series[0].Points.AddXY(Data.PassStopLine.Values[i], -205d);
-                chart.Series[1].Points.AddXY(Data.PassStopLine.Values[i], -205d);
+                chart.Series[0].Points.AddXY(Data.FreqAxis.Values[i], -205d);
+                chart.Series[1].Points.AddXY(Data.FreqAxis.Values[i], -205d);
             }
 
             chartArea.AxisY.StripLines.Add(new StripLine
@@ -192,22 +192,22 @@ namespace App.Charting
                 secondCombo.Items.Add(AppSettings.FrequencyTable[d].ToString());
             }
 
-            legendDropDown.DropDown.Closing += new ToolStripDropDownClosingEventHandler(OnDropDownClosing);
+            highlightOptionsTsdb.DropDown.Closing += new ToolStripDropDownClosingEventHandler(OnDropDownClosing);
 
-            ((ToolStripDropDownMenu)viewDropDown.DropDown).ShowImageMargin = false;
-            ((ToolStripDropDownMenu)viewDropDown.DropDown).ShowCheckMargin = false;
+            ((ToolStripDropDownMenu)viewMenuItem.DropDown).ShowImageMargin = false;
+            ((ToolStripDropDownMenu)viewMenuItem.DropDown).ShowCheckMargin = false;
             ((ToolStripDropDownMenu)loadSplitButton.DropDown).ShowImageMargin = false;
             ((ToolStripDropDownMenu)loadSplitButton.DropDown).ShowCheckMargin = false;
-            ((ToolStripDropDownMenu)exportDropDown.DropDown).ShowImageMargin = false;
-            ((ToolStripDropDownMenu)exportDropDown.DropDown).ShowCheckMargin = false;
+            ((ToolStripDropDownMenu)exportParentMenuItem.DropDown).ShowImageMargin = false;
+            ((ToolStripDropDownMenu)exportParentMenuItem.DropDown).ShowCheckMargin = false;
             ((ToolStripDropDownMenu)toolsDropDown.DropDown).ShowImageMargin = false;
             ((ToolStripDropDownMenu)toolsDropDown.DropDown).ShowCheckMargin = false;
             ((ToolStripDropDownMenu)optionsDropDown.DropDown).ShowImageMargin = false;
             ((ToolStripDropDownMenu)optionsDropDown.DropDown).ShowCheckMargin = false;
             ((ToolStripDropDownMenu)saveSplitButton.DropDown).ShowImageMargin = false;
             ((ToolStripDropDownMenu)saveSplitButton.DropDown).ShowCheckMargin = false;
-            ((ToolStripDropDownMenu)helpDropDown.DropDown).ShowImageMargin = false;
-            ((ToolStripDropDownMenu)helpDropDown.DropDown).ShowCheckMargin = false;
+            ((ToolStripDropDownMenu)saveSignalChartToolStripButton.DropDown).ShowImageMargin = false;
+            ((ToolStripDropDownMenu)saveSignalChartToolStripButton.DropDown).ShowCheckMargin = false;
 
             mainTabs.SelectedIndex = 0;
             typeCombo.SelectedIndex = 3;
@@ -281,10 +281,10 @@ namespace App.Charting
             locked2.Margin = Padding.Empty;
             locked2.Padding = Padding.Empty;
 
-            legendDropDown.DropDownItems.Add(locked2);
-            ((ToolStripDropDownMenu)legendDropDown.DropDown).ShowImageMargin = false;
-            ((ToolStripDropDownMenu)legendDropDown.DropDown).ShowCheckMargin = false;
-            ToolStripControlHost locked3 = new ToolStripControlHost(modePanel);
+            highlightOptionsTsdb.DropDownItems.Add(locked2);
+            ((ToolStripDropDownMenu)highlightOptionsTsdb.DropDown).ShowImageMargin = false;
+            ((ToolStripDropDownMenu)highlightOptionsTsdb.DropDown).ShowCheckMargin = false;
+            ToolStripControlHost locked3 = new ToolStripControlHost(signalsGr);
             locked3.Margin = Padding.Empty;
             locked3.Padding = Padding.Empty;
 
@@ -295,13 +295,13 @@ namespace App.Charting
             ((ToolStripDropDownMenu)loadSplitButton.DropDown).ShowCheckMargin = false;
             ((ToolStripDropDownMenu)loadSplitButton.DropDown).ShowImageMargin = false;
 
-            ToolStripControlHost locked4 = new ToolStripControlHost(statusPanel);
+            ToolStripControlHost locked4 = new ToolStripControlHost(rightPanelFlowPanel);
             locked4.Margin = Padding.Empty;
             locked4.Padding = Padding.Empty;
 
-            statusDropDown.DropDownItems.Add(locked4);
-            ((ToolStripDropDownMenu)statusDropDown.DropDown).ShowImageMargin = false;
-            ((ToolStripDropDownMenu)statusDropDown.DropDown).ShowCheckMargin = false;
+            signalZoomingAxisOptionsTsdb.DropDownItems.Add(locked4);
+            ((ToolStripDropDownMenu)signalZoomingAxisOptionsTsdb.DropDown).ShowImageMargin = false;
+            ((ToolStripDropDownMenu)signalZoomingAxisOptionsTsdb.DropDown).ShowCheckMargin = false;
 
             mainTabs.ItemSize = new Size(60, 24);
             mainTabs.SizeMode = TabSizeMode.Fixed;
@@ -323,10 +323,10 @@ namespace App.Charting
             pollTimer.Interval = 200;
             pollTimer.Enabled = false;
             mainTabs.ShowToolTips = true;
-            designTab.ToolTipText = "Use a simple FIR Filter to create a Bandpass/Stop\r\nFrom Low and High Pass Filter.";
-            tableTab.ToolTipText = "Use optimal Weighted LSF to create to Pass/Stop Filter\r\nFrom Higher Performance Low and High Pass Filter.";
+            displayTabPage.ToolTipText = "Use a simple FIR Filter to create a Bandpass/Stop\r\nFrom Low and High Pass Filter.";
+            analyzerTabPage.ToolTipText = "Use optimal Weighted LSF to create to Pass/Stop Filter\r\nFrom Higher Performance Low and High Pass Filter.";
             plotTab.ToolTipText = "Use a simple FIR Filter with a Overlapped Cascade\r\nof Low and High Pass Filter.";
-            infoTab.ToolTipText = "Use optimal weighted LSF with Overlapped Cascade.";
+            tabDataTabPage.ToolTipText = "Use optimal weighted LSF with Overlapped Cascade.";
             optionsToolTip.AutoPopDelay = 5000;
             optionsToolTip.InitialDelay = 500;
             optionsToolTip.ReshowDelay = 500;

@@ -46,9 +46,9 @@ namespace App.Charting
                 //We also fill the Nodes supply array
                 if (AppSettings.IsSyncing)
                 {
-                    AppSettings.PrimaryEntries[AppSettings.TriggerIndex].FilterCplx = pp1[0];
-                    scale = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].ParameterScale;
-                    // With ParameterScale 0 the plot index is shifted down by RetryCount to reach
+                    AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value = pp1[0];
+                    scale = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Index;
+                    // With Index 0 the plot index is shifted down by RetryCount to reach
                     // the Denominator entry, so TriggerIndex 5 with RetryCount 2 writes
                     // Denominator item 3. Any other scale writes DenominatorPoly at the plot index
                     // unchanged.
@@ -56,8 +56,8 @@ namespace App.Charting
                 }
                 else
                 {
-                    AppSettings.SecondaryEntries[AppSettings.TriggerIndex].FilterCplx = pp1[0];
-                    scale = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].ParameterScale;
+                    AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value = pp1[0];
+                    scale = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Index;
                     // Same mapping as the primary branch, but the offset here is WarmupCount and
                     // the target is Numerator or NumeratorPoly.
                     if (scale == 0) Data.Numerator.CValues.set_Items(AppSettings.TriggerIndex - AppSettings.WarmupCount, pp1[0]); else Data.NumeratorPoly.CValues.set_Items(AppSettings.TriggerIndex, pp1[0]);
@@ -71,15 +71,15 @@ namespace App.Charting
 
                     if (AppSettings.IsSyncing)
                     {
-                        AppSettings.PrimaryEntries[n].FilterCplx = pp1[1];
+                        AppSettings.PrimaryEntries[n].Value = pp1[1];
                         // The second point reuses the scale read for the first point, so both
-                        // points are taken to share one ParameterScale.
+                        // points are taken to share one Index.
                         if (scale == 0) Data.Denominator.CValues.set_Items(n - AppSettings.RetryCount, pp1[1]); else Data.DenominatorPoly.CValues.set_Items(n, pp1[1]);
 
                     }
                     else
                     {
-                        AppSettings.SecondaryEntries[n].FilterCplx = pp1[1];
+                        AppSettings.SecondaryEntries[n].Value = pp1[1];
                         if (scale == 0) Data.Numerator.CValues.set_Items(n - AppSettings.WarmupCount, pp1[1]); else Data.NumeratorPoly.CValues.set_Items(n, pp1[1]);
 
                     }
@@ -230,6 +230,18 @@ namespace App.Charting
                 AppSettings.ActiveTrace.Select();
         }
 
+        // Open the simulator form. Only one instance of the form is kept open.
+        private void FullscreenSignalChartToolStripButtonClick(object sender, EventArgs e)
+        {
+            if ((AppSettings.ActiveRender = (MainForm4)FindOpenForm(typeof(MainForm4))) == null)
+            {
+                AppSettings.ActiveRender = new MainForm4();
+                AppSettings.ActiveRender.Show();
+            }
+            else
+                AppSettings.ActiveRender.Select();
+        }
+
         // Function that goes through the open forms and returns the first one of the given type
         public static Form FindOpenForm(Type formtype)
         {
@@ -355,6 +367,34 @@ namespace App.Charting
         private void OnActionClick(object sender, EventArgs e)
         {
             SpectralGraphRightClick();
+        }
+
+        // Inserts a band between the clicked row and the row above it: it spans the gap between
+        // the two bands at the clicked band's level.
+        private void GraphRightClick()
+        {
+            int r = 2 * AppSettings.StartOffset;
+            for (int n = AppSettings.EndOffset + 1; n > r + 1; n--)
+            {
+                AppSettings.ChannelTable[n, 0] = AppSettings.ChannelTable[n - 2, 0];
+                AppSettings.ChannelTable[n, 1] = AppSettings.ChannelTable[n - 2, 1];
+            }
+            AppSettings.ChannelTable[r, 0] = AppSettings.ChannelTable[r - 1, 0];
+            AppSettings.ChannelTable[r + 1, 0] = AppSettings.ChannelTable[r + 2, 0];
+            AppSettings.EndOffset += 2;
+            UpdateFilterData(1, new double[0], null);
+        }
+
+        // Removes the band of the clicked row.
+        private void SpectralGraphRightClick()
+        {
+            for (int n = 2 * AppSettings.StartOffset; n < AppSettings.EndOffset - 2; n++)
+            {
+                AppSettings.ChannelTable[n, 0] = AppSettings.ChannelTable[n + 2, 0];
+                AppSettings.ChannelTable[n, 1] = AppSettings.ChannelTable[n + 2, 1];
+            }
+            AppSettings.EndOffset -= 2;
+            UpdateFilterData(1, new double[0], null);
         }
 
         // Event handler for when the cells in the grid are clicked

@@ -139,13 +139,13 @@ namespace App.Charting
                     // section let a reader size both tables.
                     for (i = 0; i < AppSettings.RetryCount + AppSettings.FrameCount; i++)
                     {
-                        Console.Write(AppSettings.PrimaryEntries[i].nB2 + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].nB3 + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(Math387.CplxToStr(AppSettings.PrimaryEntries[i].cMaxAmpl, 4, 15) + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].bMaxAutoFlag + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].nMaxExactFlag + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].nLimit2Limit + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].sKindOfCurve + EncodedStringTable.ReadPrefixedString(1338));
+                        Console.Write(AppSettings.PrimaryEntries[i].IsEnabled + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.PrimaryEntries[i].Index + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(Math387.CplxToStr(AppSettings.PrimaryEntries[i].Value, 4, 15) + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.PrimaryEntries[i].IsAnchored + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.PrimaryEntries[i].IsHighlighted + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.PrimaryEntries[i].IsSelected + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.PrimaryEntries[i].IsPinned + EncodedStringTable.ReadPrefixedString(1338));
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33439));
@@ -153,13 +153,13 @@ namespace App.Charting
                     // primary table.
                     for (i = 0; i < AppSettings.WarmupCount + AppSettings.SkipCount; i++)
                     {
-                        Console.Write(AppSettings.SecondaryEntries[i].nB2 + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].nB3 + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(Math387.CplxToStr(AppSettings.SecondaryEntries[i].cMaxAmpl, 4, 15) + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].bMaxAutoFlag + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].nMaxExactFlag + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].nLimit2Limit + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].sKindOfCurve + EncodedStringTable.ReadPrefixedString(1338));
+                        Console.Write(AppSettings.SecondaryEntries[i].IsEnabled + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.SecondaryEntries[i].Index + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(Math387.CplxToStr(AppSettings.SecondaryEntries[i].Value, 4, 15) + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.SecondaryEntries[i].IsAnchored + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.SecondaryEntries[i].IsHighlighted + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.SecondaryEntries[i].IsSelected + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.SecondaryEntries[i].IsPinned + EncodedStringTable.ReadPrefixedString(1338));
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33454));
@@ -252,22 +252,22 @@ namespace App.Charting
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33724));
                     Console.WriteLine(AppSettings.IsSeeking + EncodedStringTable.ReadPrefixedString(3870) + AppSettings.IsMuted);
-                    Console.WriteLine(AppSettings.ActiveDisplayOptions.iDevice + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.iOutChannels + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.iVolume + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.iOutSignal + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.iFrequency + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.dAmpl + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.bOutSeno + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.iValue8 + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.iValue9 + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.iValue10 + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.iValue11 + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.iValue12 + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.iValue13 + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.iValue14 + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.iValue15 + EncodedStringTable.ReadPrefixedString(3870) +
-                                      AppSettings.ActiveDisplayOptions.iValue16);
+                    Console.WriteLine(AppSettings.ActiveDisplayOptions.ShowGrid + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.ShowAxes + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.ShowMarkers + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.ShowTitle + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.ShowFrame + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.ShowValues + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.ShowUnits + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.ShowHelp + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.ShowTicks + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.ShowMinorTicks + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.LeftMargin + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.RightMargin + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.ShowStatus + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.TopMargin + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.BottomMargin + EncodedStringTable.ReadPrefixedString(3870) +
+                                      AppSettings.ActiveDisplayOptions.LineIndex);
 
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33775));
@@ -275,31 +275,31 @@ namespace App.Charting
 
                     for (i = 0; i < AppSettings.LabelCount; i++)
                     {
-                        Console.Write(AppSettings.ChannelSlots[i].fValueRe + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].IsDefault + EncodedStringTable.ReadPrefixedString(3870));
                         Console.Write(AppSettings.ChannelSlots[i].ShapeName + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].SampleRate + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].fValueIm + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].iValueChanged + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].iWidthValueChanged + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].iPhaseValueChanged + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].fFrequency + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].fAmplitude + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].BandInfo.fBand + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].BandInfo.iType + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].BandInfo.fLower + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].BandInfo.fUpper + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].BandInfo.fWidth + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].Period + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].Amplitude + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].Step + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].Gain + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].Angle + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].LastDegrees + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].IsComplex + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].Lcg.StateReal + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].Lcg.StateImag + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].Lcg.Modulus + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].Lcg.Multiplier + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].Lcg.Increment + EncodedStringTable.ReadPrefixedString(3870));
 
                         // An empty or null method name is replaced by a fixed string, so that
                         // column of the row is never empty.
-                        if (AppSettings.ChannelSlots[i].MethodInfo.iMethod != "" &&
-                            AppSettings.ChannelSlots[i].MethodInfo.iMethod != null)
-                            Console.Write(AppSettings.ChannelSlots[i].MethodInfo.iMethod + EncodedStringTable.ReadPrefixedString(3870));
+                        if (AppSettings.ChannelSlots[i].Spec.FileName != "" &&
+                            AppSettings.ChannelSlots[i].Spec.FileName != null)
+                            Console.Write(AppSettings.ChannelSlots[i].Spec.FileName + EncodedStringTable.ReadPrefixedString(3870));
                         else
                             Console.Write(EncodedStringTable.ReadPrefixedString(33830));
-                        Console.Write(AppSettings.ChannelSlots[i].MethodInfo.fOtherAmpTransferrFce + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].MethodInfo.fStartFreqPass + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.ChannelSlots[i].MethodInfo.fPassFreqPass + EncodedStringTable.ReadPrefixedString(1338));
+                        Console.Write(AppSettings.ChannelSlots[i].Spec.FilterIndex + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].Spec.Delay + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ChannelSlots[i].Spec.Order + EncodedStringTable.ReadPrefixedString(1338));
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
 

@@ -148,13 +148,13 @@ namespace App.Charting
                         if (AppSettings.RetryCount + AppSettings.FrameCount > 0)
                         {
                             index = lineNumber - 2;
-                            AppSettings.PrimaryEntries[index].Enabled = System.Convert.ToBoolean(fields[0]);
-                            AppSettings.PrimaryEntries[index].Multiplicity = System.Convert.ToInt16(fields[1]);
-                            AppSettings.PrimaryEntries[index].Location = Dew.Math.Units.Math387.StrToCplx(fields[2]);
-                            AppSettings.PrimaryEntries[index].IsConjugate = System.Convert.ToBoolean(fields[3]);
-                            AppSettings.PrimaryEntries[index].IsLocked = System.Convert.ToBoolean(fields[4]);
+                            AppSettings.PrimaryEntries[index].IsEnabled = System.Convert.ToBoolean(fields[0]);
+                            AppSettings.PrimaryEntries[index].Index = System.Convert.ToInt16(fields[1]);
+                            AppSettings.PrimaryEntries[index].Value = Dew.Math.Units.Math387.StrToCplx(fields[2]);
+                            AppSettings.PrimaryEntries[index].IsAnchored = System.Convert.ToBoolean(fields[3]);
+                            AppSettings.PrimaryEntries[index].IsHighlighted = System.Convert.ToBoolean(fields[4]);
                             AppSettings.PrimaryEntries[index].IsSelected = System.Convert.ToBoolean(fields[5]);
-                            AppSettings.PrimaryEntries[index].IsVisible = System.Convert.ToBoolean(fields[6]);
+                            AppSettings.PrimaryEntries[index].IsPinned = System.Convert.ToBoolean(fields[6]);
                         }
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(34526))
@@ -164,13 +164,13 @@ namespace App.Charting
                         if (AppSettings.WarmupCount + AppSettings.SkipCount > 0)
                         {
                             index = lineNumber - 2;
-                            AppSettings.SecondaryEntries[index].Enabled = System.Convert.ToBoolean(fields[0]);
-                            AppSettings.SecondaryEntries[index].Multiplicity = System.Convert.ToInt16(fields[1]);
-                            AppSettings.SecondaryEntries[index].Location = Dew.Math.Units.Math387.StrToCplx(fields[2]);
-                            AppSettings.SecondaryEntries[index].IsConjugate = System.Convert.ToBoolean(fields[3]);
-                            AppSettings.SecondaryEntries[index].IsLocked = System.Convert.ToBoolean(fields[4]);
+                            AppSettings.SecondaryEntries[index].IsEnabled = System.Convert.ToBoolean(fields[0]);
+                            AppSettings.SecondaryEntries[index].Index = System.Convert.ToInt16(fields[1]);
+                            AppSettings.SecondaryEntries[index].Value = Dew.Math.Units.Math387.StrToCplx(fields[2]);
+                            AppSettings.SecondaryEntries[index].IsAnchored = System.Convert.ToBoolean(fields[3]);
+                            AppSettings.SecondaryEntries[index].IsHighlighted = System.Convert.ToBoolean(fields[4]);
                             AppSettings.SecondaryEntries[index].IsSelected = System.Convert.ToBoolean(fields[5]);
-                            AppSettings.SecondaryEntries[index].IsVisible = System.Convert.ToBoolean(fields[6]);
+                            AppSettings.SecondaryEntries[index].IsPinned = System.Convert.ToBoolean(fields[6]);
                         }
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(34537))
@@ -262,23 +262,23 @@ namespace App.Charting
                         if (lineNumber == 3)
                         {
                             AppSettings.ActiveDisplayOptions.ShowGrid = System.Convert.ToBoolean(fields[0]);
-                            AppSettings.ActiveDisplayOptions.ShowLegend = System.Convert.ToBoolean(fields[1]);
+                            AppSettings.ActiveDisplayOptions.ShowAxes = System.Convert.ToBoolean(fields[1]);
                             AppSettings.ActiveDisplayOptions.ShowMarkers = System.Convert.ToBoolean(fields[2]);
-                            AppSettings.ActiveDisplayOptions.ShowMagnitude = System.Convert.ToBoolean(fields[3]);
-                            AppSettings.ActiveDisplayOptions.ShowPhase = System.Convert.ToBoolean(fields[4]);
-                            AppSettings.ActiveDisplayOptions.ShowGroupDelay = System.Convert.ToBoolean(fields[5]);
-                            AppSettings.ActiveDisplayOptions.ShowImpulse = System.Convert.ToBoolean(fields[6]);
-                            AppSettings.ActiveDisplayOptions.ShowStep = System.Convert.ToBoolean(fields[7]);
-                            AppSettings.ActiveDisplayOptions.ShowPoleZero = System.Convert.ToBoolean(fields[8]);
-                            AppSettings.ActiveDisplayOptions.UseLogScale = System.Convert.ToBoolean(fields[9]);
-                            AppSettings.ActiveDisplayOptions.LineWidth = System.Convert.ToInt16(fields[10]);
-                            AppSettings.ActiveDisplayOptions.MarkerSize = System.Convert.ToInt16(fields[11]);
-                            AppSettings.ActiveDisplayOptions.AutoScale = System.Convert.ToBoolean(fields[12]);
+                            AppSettings.ActiveDisplayOptions.ShowTitle = System.Convert.ToBoolean(fields[3]);
+                            AppSettings.ActiveDisplayOptions.ShowFrame = System.Convert.ToBoolean(fields[4]);
+                            AppSettings.ActiveDisplayOptions.ShowValues = System.Convert.ToBoolean(fields[5]);
+                            AppSettings.ActiveDisplayOptions.ShowUnits = System.Convert.ToBoolean(fields[6]);
+                            AppSettings.ActiveDisplayOptions.ShowHelp = System.Convert.ToBoolean(fields[7]);
+                            AppSettings.ActiveDisplayOptions.ShowTicks = System.Convert.ToBoolean(fields[8]);
+                            AppSettings.ActiveDisplayOptions.ShowMinorTicks = System.Convert.ToBoolean(fields[9]);
+                            AppSettings.ActiveDisplayOptions.LeftMargin = System.Convert.ToInt16(fields[10]);
+                            AppSettings.ActiveDisplayOptions.RightMargin = System.Convert.ToInt16(fields[11]);
+                            AppSettings.ActiveDisplayOptions.ShowStatus = System.Convert.ToBoolean(fields[12]);
                             // The last three scale values are read as whole numbers, so a saved
                             // fraction fails to convert.
-                            AppSettings.ActiveDisplayOptions.ScaleMin = System.Convert.ToInt16(fields[13]);
-                            AppSettings.ActiveDisplayOptions.ScaleMax = System.Convert.ToInt16(fields[14]);
-                            AppSettings.ActiveDisplayOptions.ScaleStep = System.Convert.ToInt16(fields[15]);
+                            AppSettings.ActiveDisplayOptions.TopMargin = System.Convert.ToInt16(fields[13]);
+                            AppSettings.ActiveDisplayOptions.BottomMargin = System.Convert.ToInt16(fields[14]);
+                            AppSettings.ActiveDisplayOptions.LineIndex = System.Convert.ToInt16(fields[15]);
                         }
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(34812))
@@ -289,29 +289,29 @@ namespace App.Charting
                             // Line 3 fills slot 0. Each line needs eighteen fields, and LabelCount
                             // is not used to limit the number of lines.
                             index = lineNumber - 3;
-                            AppSettings.ChannelSlots[index].Enabled = System.Convert.ToBoolean(fields[0]);
+                            AppSettings.ChannelSlots[index].IsDefault = System.Convert.ToBoolean(fields[0]);
                             AppSettings.ChannelSlots[index].ShapeName = fields[1];
-                            AppSettings.ChannelSlots[index].SampleRate = System.Convert.ToDouble(fields[2]);
-                            AppSettings.ChannelSlots[index].Frequency = System.Convert.ToDouble(fields[3]);
-                            AppSettings.ChannelSlots[index].Bandwidth = System.Convert.ToDouble(fields[4]);
-                            AppSettings.ChannelSlots[index].Amplitude = System.Convert.ToDouble(fields[5]);
-                            AppSettings.ChannelSlots[index].Phase = System.Convert.ToDouble(fields[6]);
-                            AppSettings.ChannelSlots[index].Offset = System.Convert.ToDouble(fields[7]);
-                            AppSettings.ChannelSlots[index].IsLocked = System.Convert.ToBoolean(fields[8]);
-                            AppSettings.ChannelSlots[index].Range.Minimum = System.Convert.ToDouble(fields[9]);
-                            AppSettings.ChannelSlots[index].Range.Maximum = System.Convert.ToDouble(fields[10]);
-                            AppSettings.ChannelSlots[index].Range.Step = System.Convert.ToDouble(fields[11]);
-                            AppSettings.ChannelSlots[index].Range.Start = System.Convert.ToDouble(fields[12]);
-                            AppSettings.ChannelSlots[index].Range.Stop = System.Convert.ToDouble(fields[13]);
+                            AppSettings.ChannelSlots[index].Period = System.Convert.ToDouble(fields[2]);
+                            AppSettings.ChannelSlots[index].Amplitude = System.Convert.ToDouble(fields[3]);
+                            AppSettings.ChannelSlots[index].Step = System.Convert.ToDouble(fields[4]);
+                            AppSettings.ChannelSlots[index].Gain = System.Convert.ToDouble(fields[5]);
+                            AppSettings.ChannelSlots[index].Angle = System.Convert.ToDouble(fields[6]);
+                            AppSettings.ChannelSlots[index].LastDegrees = System.Convert.ToDouble(fields[7]);
+                            AppSettings.ChannelSlots[index].IsComplex = System.Convert.ToBoolean(fields[8]);
+                            AppSettings.ChannelSlots[index].Lcg.StateReal = System.Convert.ToDouble(fields[9]);
+                            AppSettings.ChannelSlots[index].Lcg.StateImag = System.Convert.ToDouble(fields[10]);
+                            AppSettings.ChannelSlots[index].Lcg.Modulus = System.Convert.ToDouble(fields[11]);
+                            AppSettings.ChannelSlots[index].Lcg.Multiplier = System.Convert.ToDouble(fields[12]);
+                            AppSettings.ChannelSlots[index].Lcg.Increment = System.Convert.ToDouble(fields[13]);
                             // A file name equal to this placeholder stands for "no file" and is
                             // stored as an empty name.
                             if (fields[14] == EncodedStringTable.ReadPrefixedString(35089))
-                                AppSettings.ChannelSlots[index].Source.FileName = "";
+                                AppSettings.ChannelSlots[index].Spec.FileName = "";
                             else
-                                AppSettings.ChannelSlots[index].Source.FileName = fields[14];
-                            AppSettings.ChannelSlots[index].Source.Channel = System.Convert.ToInt16(fields[15]);
-                            AppSettings.ChannelSlots[index].Source.BitDepth = System.Convert.ToInt16(fields[16]);
-                            AppSettings.ChannelSlots[index].Source.Format = System.Convert.ToInt16(fields[17]);
+                                AppSettings.ChannelSlots[index].Spec.FileName = fields[14];
+                            AppSettings.ChannelSlots[index].Spec.FilterIndex = System.Convert.ToInt16(fields[15]);
+                            AppSettings.ChannelSlots[index].Spec.Delay = System.Convert.ToInt16(fields[16]);
+                            AppSettings.ChannelSlots[index].Spec.Order = System.Convert.ToInt16(fields[17]);
                         }
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(34863))

@@ -340,6 +340,16 @@ namespace App.Charting
             ExportData(true);
         }
 
+        private void ViewSignalsToolStripButtonClick(object sender, EventArgs e)
+        {
+            SaveReport(false);
+        }
+
+        private void rightViewMenuItemClick(object sender, EventArgs e)
+        {
+            SaveReport(true);
+        }
+
         /// <summary>
         /// Writes a plain-text export through Console.SetOut, so every Console.WriteLine below goes
         /// to the chosen file until the writer is closed; standard output is never restored

@@ -252,15 +252,15 @@ namespace App.Charting
                 // move together.
                 temp2 = Math.Round((y2Center + chart.ChartAreas["ChartArea1"].AxisY2.Interval * (AppSettings.GridDivisions - yOffset)));
                 
-                if (temp1 < AppSettings.SecondaryMinRange)
+                if (temp1 < AppSettings.ScaleMinimum)
                 {
                     temp2 = Math.Round((y2Center + chart.ChartAreas["ChartArea1"].AxisY2.Interval * (AppSettings.GridDivisions - yOffset)));
-                    temp1 = AppSettings.SecondaryMinRange;
+                    temp1 = AppSettings.ScaleMinimum;
                 }
-                if (temp2 > AppSettings.SecondaryMaxLevel)
+                if (temp2 > AppSettings.ScaleMaximum)
                 {
                     chart.ChartAreas["ChartArea1"].AxisY2.Interval = AppSettings.LongTimeTable[y2Index];
-                    temp2 = AppSettings.SecondaryMaxLevel;
+                    temp2 = AppSettings.ScaleMaximum;
                 }
                 // Y2 limits are always rounded to whole values.
                 chart.ChartAreas["ChartArea1"].AxisY2.Minimum = VectorConversion.RoundTo(temp1, 0);

@@ -133,12 +133,12 @@ namespace App.Charting
             {
                 if (AppSettings.IsSyncing)
                 {
-                    if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].UseMagnitude)
+                    if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsSelected)
                     {
                         verticalLine = Math387.CAbs(AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value);
                         line1Err = true;
                     }
-                    if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].UsePhase)
+                    if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsHighlighted)
                     {
                         var polar = Math387.CartToPolar(AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value);
                         angle = polar.Im;
@@ -147,12 +147,12 @@ namespace App.Charting
                 }
                 else
                 {
-                    if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].UseMagnitude)
+                    if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsSelected)
                     {
                         verticalLine = Math387.CAbs(AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value);
                         line1Err = true;
                     }
-                    if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].UsePhase)
+                    if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsHighlighted)
                     {
                         var polar = Math387.CartToPolar(AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value);
                         angle = polar.Im;

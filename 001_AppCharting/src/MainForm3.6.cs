@@ -40,8 +40,8 @@ namespace App.Charting
 					plotChart.Series[1].Points[index].YValues[0] >= minY && plotChart.Series[1].Points[index].YValues[0] <= maxY)
 				{
 					// A MinimumIndex of -10 accepts any point; otherwise only points whose entry
-					// Id equals it can be picked.
-					if (AppSettings.PrimaryEntries[index].Id == AppSettings.MinimumIndex || AppSettings.MinimumIndex == -10)
+					// Index equals it can be picked.
+					if (AppSettings.PrimaryEntries[index].Index == AppSettings.MinimumIndex || AppSettings.MinimumIndex == -10)
 					{
 						AppSettings.TriggerIndex = index;
 						AppSettings.IsSyncing = true;
@@ -58,7 +58,7 @@ namespace App.Charting
 				if (plotChart.Series[0].Points[index].XValue >= minX && plotChart.Series[0].Points[index].XValue <= maxX &&
 					plotChart.Series[0].Points[index].YValues[0] >= minY && plotChart.Series[0].Points[index].YValues[0] <= maxY)
 				{
-					if (AppSettings.SecondaryEntries[index].Id == AppSettings.MinimumIndex || AppSettings.MinimumIndex == -10)
+					if (AppSettings.SecondaryEntries[index].Index == AppSettings.MinimumIndex || AppSettings.MinimumIndex == -10)
 					{
 						AppSettings.TriggerIndex = index;
 						AppSettings.IsSyncing = false;
@@ -124,7 +124,7 @@ namespace App.Charting
 					{
 						plotChart.Series[0].Points[AppSettings.TriggerIndex].BorderColor = Color.Green;
 						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[0].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[0].Points[AppSettings.TriggerIndex].YValues[0]));
-						hasConjugate = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].HasConjugate;
+						hasConjugate = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsAnchored;
 					}
 					else
 					{
@@ -136,7 +136,7 @@ namespace App.Charting
 							plotChart.Series[1].Points[AppSettings.TriggerIndex].Color = Color.Green;
 
 						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[1].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[1].Points[AppSettings.TriggerIndex].YValues[0]));
-						hasConjugate = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].HasConjugate;
+						hasConjugate = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsAnchored;
 					}
 
 					Cursor = Cursors.SizeAll;
@@ -199,12 +199,12 @@ namespace App.Charting
 			{
 				// Only the current point's conjugate flag, chosen by IsSyncing, decides whether
 				// the linked point is recoloured at all.
-				if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].HasConjugate)
+				if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsAnchored)
 					hasConjugate = true;
 			}
 			else
 			{
-				if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].HasConjugate)
+				if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsAnchored)
 					hasConjugate = true;
 			}
 
@@ -238,7 +238,7 @@ namespace App.Charting
 		}
 		
 		/// <summary>
-		/// Enlarges markers whose entry Id equals the current index; series 7 and 8 are touched
+		/// Enlarges markers whose entry Index equals the current index; series 7 and 8 are touched
 		/// only when the quantization mode is 2.
 		/// </summary>
 		private void ResetMarkerSizes()
@@ -252,7 +252,7 @@ namespace App.Charting
 				// also skips the refresh.
 				for (index = 0; index < AppSettings.BufferSize; index++)
 				{
-					if (AppSettings.SecondaryEntries[index].Id == currentIndex)
+					if (AppSettings.SecondaryEntries[index].Index == currentIndex)
 					{
 						plotChart.Series[0].Points[index].MarkerSize = 18;
 
@@ -260,7 +260,7 @@ namespace App.Charting
 							plotChart.Series[7].Points[index].MarkerSize = 18;
 					}
 
-					if (AppSettings.PrimaryEntries[index].Id == currentIndex)
+					if (AppSettings.PrimaryEntries[index].Index == currentIndex)
 					{
 						plotChart.Series[1].Points[index].MarkerSize = 18;
 
@@ -291,7 +291,7 @@ namespace App.Charting
 			{
 				for (index = 0; index < AppSettings.BufferSize; index++)
 				{
-					if (AppSettings.SecondaryEntries[index].Id == id)
+					if (AppSettings.SecondaryEntries[index].Index == id)
 					{
 						if (FixedPointMath.QuantizationSettings.Mode == 2)
 						{
@@ -307,7 +307,7 @@ namespace App.Charting
 						found = true;
 					}
 
-					if (AppSettings.PrimaryEntries[index].Id == id)
+					if (AppSettings.PrimaryEntries[index].Index == id)
 					{
 						if (FixedPointMath.QuantizationSettings.Mode == 2)
 						{
@@ -329,7 +329,7 @@ namespace App.Charting
 					{
 						plotChart.Series[0].Points[AppSettings.TriggerIndex].BorderColor = Color.Green;
 						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[0].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[0].Points[AppSettings.TriggerIndex].YValues[0]));
-						hasConjugate = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].HasConjugate;
+						hasConjugate = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsAnchored;
 					}
 					else
 					{
@@ -339,7 +339,7 @@ namespace App.Charting
 							plotChart.Series[1].Points[AppSettings.TriggerIndex].Color = Color.Green;
 
 						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[1].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[1].Points[AppSettings.TriggerIndex].YValues[0]));
-						hasConjugate = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].HasConjugate;
+						hasConjugate = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsAnchored;
 					}
 
 					ShowValues(polar.Re, polar.Im, FindSelectedIndex(hasConjugate));

@@ -92,12 +92,12 @@ namespace App.Charting
 				if(AppSettings.IsSyncing) 
 				{
 					pair[0] = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value;
-					isChained = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsChained;
+					isChained = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsAnchored;
 				}
 				else
 				{
 					pair[0] = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value;
-					isChained = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsChained;
+					isChained = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsAnchored;
 				}
 				// The conjugate mirrors the chosen root across the real axis, so the pair gives
 				// real filter coefficients.

@@ -17,10 +17,10 @@ namespace App.Charting
             // 0 and the secondary entries.
             if (AppSettings.IsSyncing) seriesIndex = 1;//other
             if (AppSettings.IsSyncing)
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].HasConjugate)
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsAnchored)
                     conjugateIndex = VectorConversion.FindAdjacentIndex();
                 else { }
-            else if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].HasConjugate)
+            else if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsAnchored)
                 conjugateIndex = VectorConversion.FindAdjacentIndex();
             // The cursor position (PanOffset, Ratio) is turned into polar form: Re holds the
             // radius and Im the angle.
@@ -32,26 +32,26 @@ namespace App.Charting
                 plotChart.Series[seriesIndex].Points[AppSettings.TriggerIndex].YValues[0]));
             if (AppSettings.IsSyncing)
             {
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].LockRadius)
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsSelected)
                     cpval.Re = tcpval.Re;//scale
                 // The radius limit keeps the point on or inside the unit circle; a lock applied
                 // first may still be clipped here.
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].LimitRadius)//prevent from autoscale
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsPinned)//prevent from autoscale
                 {
                     if (cpval.Re > 1) cpval.Re = 1;
                 }
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].LockAngle)
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsHighlighted)
                     cpval.Im = tcpval.Im;//angle
             }
             else
             {
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].LockRadius)
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsSelected)
                     cpval.Re = tcpval.Re;//scale
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].LimitRadius)
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsPinned)
                 {
                     if (cpval.Re > 1) cpval.Re = 1;
                 }
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].LockAngle)
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsHighlighted)
                     cpval.Im = tcpval.Im;//angle
             }
             // HandleRadius is applied after the per-entry locks, so it bounds the radius even for
@@ -78,18 +78,18 @@ namespace App.Charting
             else plotChart.Series[seriesIndex].Points[AppSettings.TriggerIndex].Color = pointColor;//colour
             if (AppSettings.IsSyncing)
             {
-                AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Position = newpoint;
+                AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value = newpoint;
                 // Poly entries index the poly vector directly; other entries are offset by
                 // RetryCount in sync mode or WarmupCount otherwise, so the points before them
                 // belong to the poly part.
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsPolyEntry)
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsEnabled)
                     Data.DenominatorPoly.CValues[AppSettings.TriggerIndex] = newpoint;
                 else Data.Denominator.CValues[AppSettings.TriggerIndex - AppSettings.RetryCount] = newpoint;
             }
             else
             {
-                AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Position = newpoint;
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsPolyEntry)
+                AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value = newpoint;
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsEnabled)
                     Data.NumeratorPoly.CValues[AppSettings.TriggerIndex] = newpoint;
                 else Data.Numerator.CValues[AppSettings.TriggerIndex - AppSettings.WarmupCount] = newpoint;
             }
@@ -102,17 +102,17 @@ namespace App.Charting
                 else plotChart.Series[seriesIndex].Points[conjugateIndex].Color = pointColor;
                 if (AppSettings.IsSyncing)
                 {
-                    AppSettings.PrimaryEntries[conjugateIndex].Position = cpoint;
-                    // The conjugate's target vector follows the dragged entry's IsPolyEntry flag,
+                    AppSettings.PrimaryEntries[conjugateIndex].Value = cpoint;
+                    // The conjugate's target vector follows the dragged entry's IsEnabled flag,
                     // which assumes both points of a pair are the same kind.
-                    if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsPolyEntry)
+                    if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsEnabled)
                         Data.DenominatorPoly.CValues[conjugateIndex] = cpoint;
                     else Data.Denominator.CValues[conjugateIndex - AppSettings.RetryCount] = cpoint;
                 }
                 else
                 {
-                    AppSettings.SecondaryEntries[conjugateIndex].Position = cpoint;
-                    if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsPolyEntry)
+                    AppSettings.SecondaryEntries[conjugateIndex].Value = cpoint;
+                    if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsEnabled)
                         Data.NumeratorPoly.CValues[conjugateIndex] = cpoint;
                     else Data.Numerator.CValues[conjugateIndex - AppSettings.WarmupCount] = cpoint;
                 }

@@ -1901,35 +1901,35 @@ namespace App.Charting
 			this.spectrumMenuItem.Name = "spectrumMenuItem";
 			this.spectrumMenuItem.Size = new System.Drawing.Size(126, 22);
 			this.spectrumMenuItem.Text = EncodedStringTable.ReadPrefixedString(8941);
-			this.spectrumMenuItem.Click += new System.EventHandler(this.SpectrumToolStripMenuItemClick);
+			this.spectrumMenuItem.Click += new System.EventHandler(this.OnExportWithChartClicked);
 			//
 			// histogramMenuItem
 			//
 			this.histogramMenuItem.Name = "histogramMenuItem";
 			this.histogramMenuItem.Size = new System.Drawing.Size(126, 22);
 			this.histogramMenuItem.Text = "Spektrogram";
-			this.histogramMenuItem.Click += new System.EventHandler(this.HistogramToolStripMenuItemClick);
+			this.histogramMenuItem.Click += new System.EventHandler(this.OnExportWithChartClicked);
 			//
 			// zeroCrossingMenuItem
 			//
 			this.zeroCrossingMenuItem.Name = "zeroCrossingMenuItem";
 			this.zeroCrossingMenuItem.Size = new System.Drawing.Size(126, 22);
 			this.zeroCrossingMenuItem.Text = "Przejścia 0";
-			this.zeroCrossingMenuItem.Click += new System.EventHandler(this.AnalyzerMenuItemClick);
+			this.zeroCrossingMenuItem.Click += new System.EventHandler(this.OnExportWithChartClicked);
 			//
 			// viewFifthMenuItem
 			//
 			this.viewFifthMenuItem.Name = EncodedStringTable.ReadPrefixedString(25492);
 			this.viewFifthMenuItem.Size = new System.Drawing.Size(126, 22);
 			this.viewFifthMenuItem.Text = EncodedStringTable.ReadPrefixedString(9101);
-			this.viewFifthMenuItem.Click += new System.EventHandler(this.ViewFifthMenuItemClick);
+			this.viewFifthMenuItem.Click += new System.EventHandler(this.OnExportWithChartClicked);
 			//
 			// viewSixthMenuItem
 			//
 			this.viewSixthMenuItem.Name = EncodedStringTable.ReadPrefixedString(25545);
 			this.viewSixthMenuItem.Size = new System.Drawing.Size(126, 22);
 			this.viewSixthMenuItem.Text = EncodedStringTable.ReadPrefixedString(9149);
-			this.viewSixthMenuItem.Click += new System.EventHandler(this.ViewSixthMenuItemClick);
+			this.viewSixthMenuItem.Click += new System.EventHandler(this.OnExportWithChartClicked);
 			//
 			// clearMenuItem
 			//
@@ -1956,35 +1956,35 @@ namespace App.Charting
 			this.clearSpectrumMenuItem.Name = "clearSpectrumMenuItem";
 			this.clearSpectrumMenuItem.Size = new System.Drawing.Size(126, 22);
 			this.clearSpectrumMenuItem.Text = EncodedStringTable.ReadPrefixedString(8941);
-			this.clearSpectrumMenuItem.Click += new System.EventHandler(this.clearSpectrumMenuItemClick);
+			this.clearSpectrumMenuItem.Click += new System.EventHandler(this.OnExportDataClicked);
 			//
 			// clearHistogramMenuItem
 			//
 			this.clearHistogramMenuItem.Name = EncodedStringTable.ReadPrefixedString(25778);
 			this.clearHistogramMenuItem.Size = new System.Drawing.Size(126, 22);
 			this.clearHistogramMenuItem.Text = "Spektrogram";
-			this.clearHistogramMenuItem.Click += new System.EventHandler(this.clearHistogramMenuItemClick);
+			this.clearHistogramMenuItem.Click += new System.EventHandler(this.OnExportDataClicked);
 			//
 			// clearZeroCrossingMenuItem
 			//
 			this.clearZeroCrossingMenuItem.Name = "clearZeroCrossingMenuItem";
 			this.clearZeroCrossingMenuItem.Size = new System.Drawing.Size(126, 22);
 			this.clearZeroCrossingMenuItem.Text = "Przejścia 0";
-			this.clearZeroCrossingMenuItem.Click += new System.EventHandler(this.analyzerToolStripMenuItemClick);
+			this.clearZeroCrossingMenuItem.Click += new System.EventHandler(this.OnExportDataClicked);
 			//
 			// clearFifthMenuItem
 			//
 			this.clearFifthMenuItem.Name = EncodedStringTable.ReadPrefixedString(25902);
 			this.clearFifthMenuItem.Size = new System.Drawing.Size(126, 22);
 			this.clearFifthMenuItem.Text = EncodedStringTable.ReadPrefixedString(9101);
-			this.clearFifthMenuItem.Click += new System.EventHandler(this.clearFifthMenuItemClick);
+			this.clearFifthMenuItem.Click += new System.EventHandler(this.OnExportDataClicked);
 			//
 			// clearSixthMenuItem
 			//
 			this.clearSixthMenuItem.Name = EncodedStringTable.ReadPrefixedString(25963);
 			this.clearSixthMenuItem.Size = new System.Drawing.Size(126, 22);
 			this.clearSixthMenuItem.Text = EncodedStringTable.ReadPrefixedString(9149);
-			this.clearSixthMenuItem.Click += new System.EventHandler(this.clearSixthMenuItemClick);
+			this.clearSixthMenuItem.Click += new System.EventHandler(this.OnExportDataClicked);
 			//
 			// toolStripSeparator9
 			//
@@ -2512,5 +2512,11 @@ namespace App.Charting
 		private System.Windows.Forms.Timer pollTimer;
 		private System.Windows.Forms.FolderBrowserDialog FolderDialog;
 		private System.Windows.Forms.ContextMenuStrip analyzerChartContextMenu;
+		private System.Windows.Forms.ToolStripDropDownButton toolsDropDown = new System.Windows.Forms.ToolStripDropDownButton();
+		private System.Windows.Forms.ToolStripDropDownButton optionsDropDown = new System.Windows.Forms.ToolStripDropDownButton();
+		private System.Windows.Forms.ToolTip optionsToolTip = new System.Windows.Forms.ToolTip();
+		private System.Windows.Forms.ToolTip chartToolTip = new System.Windows.Forms.ToolTip();
+		private System.Windows.Forms.ToolTip lockToolTip = new System.Windows.Forms.ToolTip();
+		private System.Windows.Forms.ToolTip axisToolTip = new System.Windows.Forms.ToolTip();
 	}
 }

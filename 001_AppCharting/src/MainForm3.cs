@@ -15,6 +15,8 @@ namespace App.Charting
 	{
 		public MainForm3()
 		{
+			Data = new FilterDesigner();
+			recentFiles = new string[4];
 			InitializeComponent();
 		}
 
@@ -317,7 +319,7 @@ namespace App.Charting
 				}
 				else
 				{
-					if(AppSettings.ChannelSlots[AppSettings.LabelCount - 2].IsActive)ShowStatus(EncodedStringTable.ReadPrefixedString(29507), 2);
+					if(AppSettings.ChannelSlots[AppSettings.LabelCount - 2].IsDefault)ShowStatus(EncodedStringTable.ReadPrefixedString(29507), 2);
 					else ShowStatus(EncodedStringTable.ReadPrefixedString(29588), 2);
 				}
 			}

@@ -71,14 +71,14 @@ public partial class MainForm4 : System.Windows.Forms.Form {
                 customRangeCheck.Enabled  = true;
                 autoScaleCheck2.Enabled   = true;
 
-                customRangeCheck.Checked  = AppSettings.ActiveDisplayOptions.CustomRange;
-                autoScaleCheck2.Checked   = AppSettings.ActiveDisplayOptions.AutoScale2;
+                customRangeCheck.Checked  = AppSettings.ActiveDisplayOptions.Series0Active;
+                autoScaleCheck2.Checked   = AppSettings.ActiveDisplayOptions.Series2Active;
 
                 // Enable other controls
-                colorCombo2.Enabled       = AppSettings.ActiveDisplayOptions.CustomRange;
-                colorCombo.Enabled        = AppSettings.ActiveDisplayOptions.AutoScale2;
-                precisionLabel.Enabled    = AppSettings.ActiveDisplayOptions.CustomRange;
-                series2Label.Enabled      = AppSettings.ActiveDisplayOptions.AutoScale2;
+                colorCombo2.Enabled       = AppSettings.ActiveDisplayOptions.Series0Active;
+                colorCombo.Enabled        = AppSettings.ActiveDisplayOptions.Series2Active;
+                precisionLabel.Enabled    = AppSettings.ActiveDisplayOptions.Series0Active;
+                series2Label.Enabled      = AppSettings.ActiveDisplayOptions.Series2Active;
 
                 // Show active series
                 chart.Series[0].Enabled = customRangeCheck.Checked;
@@ -116,8 +116,8 @@ public partial class MainForm4 : System.Windows.Forms.Form {
             series2AltCheckBox.Checked = AppSettings.ActiveDisplayOptions.ShowSeries2Alt;
             markersCheck.Checked       = AppSettings.ActiveDisplayOptions.ShowMarkers;
 
-            customRangeCheck.Checked   = AppSettings.ActiveDisplayOptions.CustomRange;
-            autoScaleCheck2.Checked    = AppSettings.ActiveDisplayOptions.AutoScale2;
+            customRangeCheck.Checked   = AppSettings.ActiveDisplayOptions.Series0Active;
+            autoScaleCheck2.Checked    = AppSettings.ActiveDisplayOptions.Series2Active;
 
             colorCombo2.SelectedIndex  = AppSettings.ActiveDisplayOptions.Color2Index;
             colorCombo.SelectedIndex   = AppSettings.ActiveDisplayOptions.ColorIndex;
@@ -159,8 +159,8 @@ public partial class MainForm4 : System.Windows.Forms.Form {
         AppSettings.ActiveDisplayOptions.ShowSeries2Alt = series2AltCheckBox.Checked;
         AppSettings.ActiveDisplayOptions.ShowMarkers    = markersCheck.Checked;
 
-        AppSettings.ActiveDisplayOptions.CustomRange    = customRangeCheck.Checked;
-        AppSettings.ActiveDisplayOptions.AutoScale2     = autoScaleCheck2.Checked;
+        AppSettings.ActiveDisplayOptions.Series0Active    = customRangeCheck.Checked;
+        AppSettings.ActiveDisplayOptions.Series2Active     = autoScaleCheck2.Checked;
         AppSettings.ActiveDisplayOptions.Color2Index    = colorCombo2.SelectedIndex;
         AppSettings.ActiveDisplayOptions.ColorIndex     = colorCombo.SelectedIndex;
         AppSettings.ActiveDisplayOptions.Override       = overrideCheck.Checked;

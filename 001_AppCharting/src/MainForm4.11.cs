@@ -9,8 +9,8 @@ namespace App.Charting
 	{
 		private void OnSwapChanged(object sender, EventArgs e)
 		{
-			AppSettings.ActiveDisplayOptions.IsFixed = fixedCheck.Checked;
-			if (AppSettings.ActiveDisplayOptions.IsFixed)
+			AppSettings.ActiveDisplayOptions.Fixed = fixedCheck.Checked;
+			if (AppSettings.ActiveDisplayOptions.Fixed)
 			{
 				// Fixed mode freezes writing at the current read position. Unfixing resumes
 				// reading from the last write position and moves the write index to BinCount.
@@ -178,7 +178,7 @@ namespace App.Charting
 			{
 				// Nothing is rebuilt while the display is live. The mode radios are re-enabled
 				// only on this path.
-				if (!AppSettings.ActiveDisplayOptions.IsLive)
+				if (!AppSettings.ActiveDisplayOptions.IsLinear)
 				{
 					if (autoRadio.Checked)
 					{
@@ -237,7 +237,7 @@ namespace App.Charting
 
 		private void OnSweepEnabledChanged(object sender, EventArgs e)
 		{
-			if (manualRadio.Checked && !AppSettings.ActiveDisplayOptions.IsLive)
+			if (manualRadio.Checked && !AppSettings.ActiveDisplayOptions.IsLinear)
 			{
 				this.SetControlsEnabled(true);
 			}
@@ -263,7 +263,7 @@ namespace App.Charting
 			{
 				autoScaleCheck.Image = (Image)ImageResources.blueunlock;
 			}
-			if (!AppSettings.ActiveDisplayOptions.IsLive)
+			if (!AppSettings.ActiveDisplayOptions.IsLinear)
 			{
 				// When autoScaleCheck is locked, the manual controls are disabled, but only while
 				// the display is not live.
@@ -273,12 +273,12 @@ namespace App.Charting
 
 		private void OnModeChanged(object sender, EventArgs e)
 		{
-			if (!AppSettings.ActiveDisplayOptions.IsLive)
+			if (!AppSettings.ActiveDisplayOptions.IsLinear)
 			{
 				this.SetAutoMode();
 				return;
 			}
-			this.SetChartMode(AppSettings.ActiveDisplayOptions.IsLive);
+			this.SetChartMode(AppSettings.ActiveDisplayOptions.IsLinear);
 		}
 
 		private void OnFirstMenuClicked(object sender, EventArgs e)

@@ -20,7 +20,7 @@ namespace App.Charting
             {
                 string StrType = EncodedStringTable.ReadPrefixedString(11631);
 
-                if (!AppSettings.ActiveDisplayOptions.IsBasicMode)
+                if (!AppSettings.ActiveDisplayOptions.IsLinear)
                 {
                     StrType = EncodedStringTable.ReadPrefixedString(11561);
                     if (AppSettings.IsSeeking)
@@ -131,7 +131,7 @@ namespace App.Charting
             OutputString = OutputString + DLim + EncodedStringTable.ReadPrefixedString(14386);
             OutputString = OutputString + DLim + EncodedStringTable.ReadPrefixedString(2042);
 
-            if (!AppSettings.ActiveDisplayOptions.IsBasicMode)
+            if (!AppSettings.ActiveDisplayOptions.IsLinear)
             {
                 string sDLim = OutputString;
                 // Concat of the header so far, the delimiter, a label, the active filter name at
@@ -154,7 +154,7 @@ namespace App.Charting
                     Console.SetOut(ExportText);
                     Console.WriteLine(OutputString);
                     if (saveDialog.FilterIndex == 2) Console.WriteLine(EncodedStringTable.ReadPrefixedString(14525));
-                    if (!AppSettings.ActiveDisplayOptions.IsBasicMode)
+                    if (!AppSettings.ActiveDisplayOptions.IsLinear)
                     {
                         // Assumes series 0 and 2 each hold at least BinCount points; fewer makes
                         // the indexer throw, and that exception is not the IOException caught
@@ -287,7 +287,7 @@ namespace App.Charting
             int i;
 
             // Basic mode ignores the override entirely and changes neither state nor controls.
-            if (AppSettings.ActiveDisplayOptions.IsBasicMode) return;
+            if (AppSettings.ActiveDisplayOptions.IsLinear) return;
 
             if (enabled == true)
             {
@@ -297,18 +297,18 @@ namespace App.Charting
                 // Entering override mode replaces the data matrix with a new BinCount by
                 // MaxHistory matrix, so data already collected in it is lost.
                 dataMatrix = new Matrix(AppSettings.BinCount, AppSettings.MaxHistory);
-                AppSettings.ActiveDisplayOptions.AutoRedraw = false;
-                AppSettings.ActiveDisplayOptions.EnableRounding = true;
-                AppSettings.ActiveDisplayOptions.RoundingType = 7;
-                AppSettings.ActiveDisplayOptions.WordLength = 7;
+                AppSettings.ActiveDisplayOptions.Series0Active = false;
+                AppSettings.ActiveDisplayOptions.Series2Active = true;
+                AppSettings.ActiveDisplayOptions.Color2Index = 7;
+                AppSettings.ActiveDisplayOptions.ColorIndex = 7;
                 // The controls are set from the option values just assigned, so these lines must
                 // come after the assignments above.
-                customRangeCheck.Checked = AppSettings.ActiveDisplayOptions.AutoRedraw;
-                colorCombo2.Enabled = AppSettings.ActiveDisplayOptions.AutoRedraw;
+                customRangeCheck.Checked = AppSettings.ActiveDisplayOptions.Series0Active;
+                colorCombo2.Enabled = AppSettings.ActiveDisplayOptions.Series0Active;
                 precisionLabel.Enabled = false;
-                autoScaleCheck2.Checked = AppSettings.ActiveDisplayOptions.EnableRounding;
-                colorCombo2.SelectedIndex = AppSettings.ActiveDisplayOptions.RoundingType;
-                colorCombo.SelectedIndex = AppSettings.ActiveDisplayOptions.WordLength;
+                autoScaleCheck2.Checked = AppSettings.ActiveDisplayOptions.Series2Active;
+                colorCombo2.SelectedIndex = AppSettings.ActiveDisplayOptions.Color2Index;
+                colorCombo.SelectedIndex = AppSettings.ActiveDisplayOptions.ColorIndex;
                 AppSettings.ActiveDisplayOptions.QuantOptSet = true;
                 // Each of the first LabelCount channel slots has rounding turned off, then turned
                 // back on with a 0.125 resolution when its type matches; ChannelSlots must hold at
@@ -316,7 +316,7 @@ namespace App.Charting
                 for (i = 0; i < AppSettings.LabelCount; i++)
                 {
                     AppSettings.ChannelSlots[i].EnableRounding = false;
-                    if (AppSettings.ChannelSlots[i].Type == EncodedStringTable.ReadPrefixedString(14808))
+                    if (AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(14808))
                     {
                         AppSettings.ChannelSlots[i].EnableRounding = true;
                         AppSettings.ChannelSlots[i].Resolution = 0.125;
@@ -328,16 +328,16 @@ namespace App.Charting
             else
             {
                 modeCombo.Enabled = true;
-                AppSettings.ActiveDisplayOptions.AutoRedraw = true;
-                AppSettings.ActiveDisplayOptions.EnableRounding = true;
+                AppSettings.ActiveDisplayOptions.Series0Active = true;
+                AppSettings.ActiveDisplayOptions.Series2Active = true;
                 customRangeCheck.Checked = true;
-                colorCombo2.Enabled = AppSettings.ActiveDisplayOptions.AutoRedraw;
+                colorCombo2.Enabled = AppSettings.ActiveDisplayOptions.Series0Active;
                 // colorCombo is re-enabled here, yet enabling the override never disables it.
-                colorCombo.Enabled = AppSettings.ActiveDisplayOptions.EnableRounding;
+                colorCombo.Enabled = AppSettings.ActiveDisplayOptions.Series2Active;
                 AppSettings.IsSeeking = false;
                 AppSettings.IsMuted = false;
                 AppSettings.ActiveDisplayOptions.QuantOptSet = false;
-                if (!AppSettings.ActiveDisplayOptions.IsBasicMode) this.Text = EncodedStringTable.ReadPrefixedString(13214);
+                if (!AppSettings.ActiveDisplayOptions.IsLinear) this.Text = EncodedStringTable.ReadPrefixedString(13214);
             }
         }
 
@@ -371,7 +371,7 @@ namespace App.Charting
 
         private void RefreshStatus()
         {
-            refreshTables();
+            UpdateChartPoints();
 
             statusLabel.Text = EncodedStringTable.ReadPrefixedString(14971) + AppSettings.HeadIndex.ToString();
 

@@ -354,7 +354,7 @@ namespace App.Charting
             this.toolStripStopButton.Size = new System.Drawing.Size(28, 29);
             this.toolStripStopButton.Text = "c1d833d4fc546211ed404a5b88393f9c9";
             this.toolStripStopButton.ToolTipText = "動作停止中(ポーズ中,バイパス，閉じる)";
-            this.toolStripStopButton.Click += new System.EventHandler(this.OnToolStripStopButtonClick);
+            this.toolStripStopButton.Click += new System.EventHandler(this.ShowMarkersForm);
             // 
             // toolStripInfoLabel
             // 

@@ -168,7 +168,7 @@ namespace App.Charting
 			bitsInput.Enabled =		true; 
 
 
-			channelProcessor.Initialize();
+			channelProcessor.EnableComplex();
 
 
 
@@ -219,8 +219,8 @@ namespace App.Charting
 
 			// The state and status updates run last so they see the fully populated controls.
 			autoRefresh = true;
-			SetControlsEnabled(!AppSettings.ActiveDisplayOptions.IsBusy);
-			ApplyOverride(AppSettings.ActiveDisplayOptions.OverrideEnabled);
+			SetControlsEnabled(!AppSettings.ActiveDisplayOptions.IsLinear);
+			ApplyOverride(AppSettings.ActiveDisplayOptions.Override);
 			UpdateControlStates();
 			UpdateStatusText();
 			ShowStatus(EncodedStringTable.ReadPrefixedString(12835), 0);

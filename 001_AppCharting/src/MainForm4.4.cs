@@ -28,7 +28,7 @@ namespace App.Charting
 
       // In spectrum mode with automatic selected, the manual controls stay disabled even when
       // enabled is true. Both status pictures are hidden on every call.
-      if (!AppSettings.ActiveDisplayOptions.TimeDomainMode &&
+      if (!AppSettings.ActiveDisplayOptions.IsLinear &&
         autoRadio.Checked)
       {
         actionButton.Enabled = false;
@@ -62,16 +62,16 @@ namespace App.Charting
       int firstIndex = colorCombo2.SelectedIndex;
       int secondIndex = colorCombo.SelectedIndex;
 
-      if (AppSettings.ActiveDisplayOptions.FirstWindowIndex !=
-        firstIndex || AppSettings.ActiveDisplayOptions.SecondWindowIndex !=
+      if (AppSettings.ActiveDisplayOptions.Color2Index !=
+        firstIndex || AppSettings.ActiveDisplayOptions.ColorIndex !=
         secondIndex)
       {
         // Keeping the drop-down open when the window selection changed lets the user keep picking.
         // The new indices are stored, so the next close with no change goes through.
         e.Cancel = true;
 
-        AppSettings.ActiveDisplayOptions.FirstWindowIndex = firstIndex;
-        AppSettings.ActiveDisplayOptions.SecondWindowIndex = secondIndex;
+        AppSettings.ActiveDisplayOptions.Color2Index = firstIndex;
+        AppSettings.ActiveDisplayOptions.ColorIndex = secondIndex;
       }
     }
     private void OnSecondDropDownClosing( object sender,
@@ -91,12 +91,12 @@ namespace App.Charting
     }
     private void SetChartMode( bool timeDomain)
     {
-      AppSettings.ActiveDisplayOptions.TimeDomainMode =
+      AppSettings.ActiveDisplayOptions.IsLinear =
         timeDomain;
 
       if (timeDomain)
       {
-        ResetSeries();
+        UpdateChartPoints();
 
         chart.ChartAreas[
           EncodedStringTable.ReadPrefixedString( 8380)].AxisX.Maximum =
@@ -161,7 +161,7 @@ namespace App.Charting
         chart.Series[1].Enabled = false;
         chart.Series[3].Enabled = false;
 
-        ResetSeries();
+        UpdateChartPoints();
 
         // The X axis matches the symmetric range given to channelProcessor, without InputScale,
         // with ten major divisions.
@@ -226,10 +226,10 @@ namespace App.Charting
 
       RunParallelPasses( AppSettings.WriteIndex);
 
-      // The per-slot UseAverage choice decides whether the output comes from the accumulated
+      // The per-slot IsComplex choice decides whether the output comes from the accumulated
       // TimeVector or from the FrequencyVector.
       if (!AppSettings.ChannelSlots[
-        AppSettings.LastLabelIndex].UseAverage)
+        AppSettings.LastLabelIndex].IsComplex)
         cursorPosition.Copy(AppSettings.FrequencyVector);
       else
         cursorPosition.Copy(AppSettings.TimeVector);
@@ -384,14 +384,14 @@ namespace App.Charting
         ShowStatus( EncodedStringTable.ReadPrefixedString( 13281), 3);
         // Any failure to open or start marks the slot inactive and unloads. The loop then takes
         // the unloaded branch instead of retrying every pass.
-        AppSettings.ChannelSlots[AppSettings.LastLabelIndex].IsActive = false;
+        AppSettings.ChannelSlots[AppSettings.LastLabelIndex].IsDefault = false;
         AppSettings.IsLoaded = false;
       }
     }
     private void ProcessPlaybackState()
     {
       if (AppSettings.ChannelSlots[
-        AppSettings.LabelCount-1].IsActive)
+        AppSettings.LabelCount-1].IsDefault)
       {
         if (AppSettings.IsScanning)
         {
@@ -405,7 +405,7 @@ namespace App.Charting
           // For mode 0, reaching ScanIndex ends the scan and unloads. For mode 1, it only
           // reinitializes the items and keeps going.
           if (AppSettings.ChannelSlots[
-            AppSettings.LabelCount-1].Source.Mode == 0)
+            AppSettings.LabelCount-1].Spec.FilterIndex == 0)
           {
             if (AppSettings.HeadIndex >= AppSettings.ScanIndex)
             {
@@ -415,7 +415,7 @@ namespace App.Charting
             }
           }
           if (AppSettings.ChannelSlots[
-            AppSettings.LabelCount-1].Source.Mode == 1)
+            AppSettings.LabelCount-1].Spec.FilterIndex == 1)
           {
             if (AppSettings.HeadIndex >= AppSettings.ScanIndex)
             {

@@ -321,7 +321,7 @@ namespace App.Charting
                 if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(0x09C4) && FilterSettings.IsEnabled)
                 {
                     // Test signal generator only.
-                    AppSettings.FrequencyVector.CValues[index] = GenerateNoise(AppSettings.TimeVector.CValues[index]);
+                    AppSettings.FrequencyVector.CValues[index] = ProcessSample(AppSettings.TimeVector.CValues[index]);
                 }
 
                 // The output filter runs only in Direct and Reversed modes. In Normalized mode the

@@ -83,7 +83,7 @@ namespace App.Charting
 		/// Reloads each section's coefficients in the current precision mode and resets state only
 		/// when at least one section actually changed.
 		/// </summary>
-		private void UpdateSections()
+		private void GenerateTestSignal()
 		{
 			Vector feedforward = default(Vector);
 			Vector feedback = default(Vector);
@@ -158,7 +158,7 @@ namespace App.Charting
 
 			try
 			{
-				if (AppSettings.ActiveDisplayOptions.IsTimeDomain)
+				if (AppSettings.ActiveDisplayOptions.IsLinear)
 				{
 					for (i = 0; i < AppSettings.BinCount; i++)
 					{
@@ -218,7 +218,7 @@ namespace App.Charting
 			return null;
 		}
 
-		private void ZoomAxes( double x, double y, bool zoomIn )
+		private void ZoomAtPoint( double x, double y, bool zoomIn )
 		{
 			double xOffset = (x - chart.ChartAreas[EncodedStringTable.ReadPrefixedString( 8380 )].AxisX.Minimum) / chart.ChartAreas[EncodedStringTable.ReadPrefixedString( 8380 )].AxisX.Interval;
 			double yOffset = Math.Abs((y - chart.ChartAreas[EncodedStringTable.ReadPrefixedString( 8380 )].AxisY.Minimum) / chart.ChartAreas[EncodedStringTable.ReadPrefixedString( 8380 )].AxisY.Interval);
@@ -256,7 +256,7 @@ namespace App.Charting
 
 				if (!autoScaleCheck.Checked)
 				{
-					if (autoRadio.Checked || AppSettings.ActiveDisplayOptions.IsTimeDomain)
+					if (autoRadio.Checked || AppSettings.ActiveDisplayOptions.IsLinear)
 						xIndex--;
 				}
 			}
@@ -267,7 +267,7 @@ namespace App.Charting
 
 				if (!autoScaleCheck.Checked)
 				{
-					if (autoRadio.Checked || AppSettings.ActiveDisplayOptions.IsTimeDomain)
+					if (autoRadio.Checked || AppSettings.ActiveDisplayOptions.IsLinear)
 						xIndex++;
 				}
 			}

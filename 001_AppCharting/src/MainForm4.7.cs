@@ -23,7 +23,7 @@ namespace App.Charting
             int digits;
 
             int xLoop = 10;
-            if (!AppSettings.ActiveDisplayOptions.IsDiscrete)
+            if (!AppSettings.ActiveDisplayOptions.IsLinear)
                 xLoop = 8;
             int yLoop = 10;
 
@@ -33,7 +33,7 @@ namespace App.Charting
             if (iy == -1) iy++;
 
             if (ix == AppSettings.FrequencyTable.Length) ix--;
-            if (!AppSettings.ActiveDisplayOptions.IsDiscrete)
+            if (!AppSettings.ActiveDisplayOptions.IsLinear)
             {
                 if (iy == AppSettings.ShortTimeTable.Length) iy--;
             }
@@ -47,7 +47,7 @@ namespace App.Charting
                 
                 if (!autoScaleCheckBox.Checked)
                 {
-                    if (AppSettings.ActiveDisplayOptions.IsDiscrete)
+                    if (AppSettings.ActiveDisplayOptions.IsLinear)
                         chart.ChartAreas["ChartArea1"].AxisY.Interval = AppSettings.TimeBaseTable[iy];
                     else
                         chart.ChartAreas["ChartArea1"].AxisY.Interval = AppSettings.ShortTimeTable[iy];
@@ -58,7 +58,7 @@ namespace App.Charting
                 // example, iX=50, interval 5, W1=4 and xLoop=10 give 30..80.
                 xMax = Math.Round(iX + chart.ChartAreas["ChartArea1"].AxisX.Interval * (xLoop - W1));
 
-                if (AppSettings.ActiveDisplayOptions.IsDiscrete)
+                if (AppSettings.ActiveDisplayOptions.IsLinear)
                 {
                     if (xMin < 0 )
                     {
@@ -77,7 +77,7 @@ namespace App.Charting
                         xMin = -AppSettings.Tolerance / 2d;
                     }
                 }
-                if (AppSettings.ActiveDisplayOptions.IsDiscrete)
+                if (AppSettings.ActiveDisplayOptions.IsLinear)
                 {
                     if (xMax > AppSettings.BinCount)
                     {

@@ -226,7 +226,7 @@ namespace App.Charting
 				if (!(false || autoScaleCheck.Checked || !autoRadio.Checked))
 				{
 					double lowerBound = 0;
-					if (!AppSettings.ActiveDisplayOptions.IsMagnitudeMode)
+					if (!AppSettings.ActiveDisplayOptions.IsLinear)
 						lowerBound = -AppSettings.Tolerance / 2.0;
 					chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum += deltaX;
 					// If the new minimum passes the lower bound, the minimum is pinned and the
@@ -238,7 +238,7 @@ namespace App.Charting
 					{
 					    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum += deltaX;
 						double upperBound = 9999;
-						if (!AppSettings.ActiveDisplayOptions.IsMagnitudeMode)
+						if (!AppSettings.ActiveDisplayOptions.IsLinear)
 							upperBound = AppSettings.BaseOffset;
 						else
 							upperBound = AppSettings.BinCount;
@@ -253,7 +253,7 @@ namespace App.Charting
 					}
 					// X axis values are scaled by BaseFrequency before being passed to the channel
 					// processor.
-					if (!AppSettings.ActiveDisplayOptions.IsMagnitudeMode)
+					if (!AppSettings.ActiveDisplayOptions.IsLinear)
 						channelProcessor.Configure(chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum * AppSettings.BaseFrequency, chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum * AppSettings.BaseFrequency, AppSettings.Tolerance * AppSettings.InputScale);
 				}
 				if (!autoScaleCheckBox.Checked)
@@ -264,7 +264,7 @@ namespace App.Charting
 					chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Maximum = VectorConversion.RoundTo(deltaY + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Maximum, 1.0);
 					chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.IntervalOffset = VectorConversion.RoundTo(deltaY, 1.0);
 				    double lowerBound, upperBound;
-				    if (!AppSettings.ActiveDisplayOptions.IsMagnitudeMode)
+				    if (!AppSettings.ActiveDisplayOptions.IsLinear)
 				    {
 				        lowerBound = AppSettings.LowerLimit;
 				        upperBound = AppSettings.UpperLimit;

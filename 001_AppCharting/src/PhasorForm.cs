@@ -62,36 +62,36 @@ namespace App.Charting
 
                 // An Order of 0 or less selects the alternate order text instead of appending a
                 // number.
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Order > 0)
-                    orderLabel.Text = EncodedStringTable.ReadPrefixedString(38244) + AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Order.ToString();
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Index > 0)
+                    orderLabel.Text = EncodedStringTable.ReadPrefixedString(38244) + AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Index.ToString();
                 else
                     orderLabel.Text = EncodedStringTable.ReadPrefixedString(38271);
 
                 // Flags are only ever set here, never cleared. This relies on the checkboxes
                 // starting unchecked, which they do from InitializeComponent.
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].GainLocked == true) gainLockCheckBox.Checked = true;
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].FrequencyLocked == true) frequencyLockCheckBox.Checked = true;
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].DisplayFlag == true) optionCheckBox.Checked = true;
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].AddConjugate == true) conjugateCheckBox.Checked = true;
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsSelected == true) gainLockCheckBox.Checked = true;
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsHighlighted == true) frequencyLockCheckBox.Checked = true;
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsPinned == true) optionCheckBox.Checked = true;
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsAnchored == true) conjugateCheckBox.Checked = true;
 
-                UpdateControls(AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Position);
+                UpdateControls(AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value);
 
             }
             else
             {
                 titleLabel.Text = EncodedStringTable.ReadPrefixedString(38326);
 
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Order > 0)
-                    orderLabel.Text = EncodedStringTable.ReadPrefixedString(38244) + AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Order.ToString();
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Index > 0)
+                    orderLabel.Text = EncodedStringTable.ReadPrefixedString(38244) + AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Index.ToString();
                 else
                     orderLabel.Text = EncodedStringTable.ReadPrefixedString(38271);
 
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].GainLocked == true) gainLockCheckBox.Checked = true;
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].FrequencyLocked == true) frequencyLockCheckBox.Checked = true;
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].DisplayFlag == true) optionCheckBox.Checked = true;
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].AddConjugate == true) conjugateCheckBox.Checked = true;
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsSelected == true) gainLockCheckBox.Checked = true;
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsHighlighted == true) frequencyLockCheckBox.Checked = true;
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsPinned == true) optionCheckBox.Checked = true;
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsAnchored == true) conjugateCheckBox.Checked = true;
 
-                UpdateControls(AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Position);
+                UpdateControls(AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value);
             }
         }
 
@@ -133,31 +133,31 @@ namespace App.Charting
             if (AppSettings.IsSyncing == true)
             {
 
-                if (gainLockCheckBox.Checked == true) AppSettings.PrimaryEntries[index].GainLocked = true;
-                else AppSettings.PrimaryEntries[index].GainLocked = false;
+                if (gainLockCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsSelected = true;
+                else AppSettings.PrimaryEntries[index].IsSelected = false;
 
-                if (frequencyLockCheckBox.Checked == true) AppSettings.PrimaryEntries[index].FrequencyLocked = true;
-                else AppSettings.PrimaryEntries[index].FrequencyLocked = false;
+                if (frequencyLockCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsHighlighted = true;
+                else AppSettings.PrimaryEntries[index].IsHighlighted = false;
 
-                if (optionCheckBox.Checked == true) AppSettings.PrimaryEntries[index].DisplayFlag = true;
-                else AppSettings.PrimaryEntries[index].DisplayFlag = false;
+                if (optionCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsPinned = true;
+                else AppSettings.PrimaryEntries[index].IsPinned = false;
 
-                if (conjugateCheckBox.Checked == true) AppSettings.PrimaryEntries[index].AddConjugate = true;
-                else AppSettings.PrimaryEntries[index].AddConjugate = false;
+                if (conjugateCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsAnchored = true;
+                else AppSettings.PrimaryEntries[index].IsAnchored = false;
             } 
             else
             {
-                if (gainLockCheckBox.Checked == true) AppSettings.SecondaryEntries[index].GainLocked = true;
-                else AppSettings.SecondaryEntries[index].GainLocked = false;
+                if (gainLockCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsSelected = true;
+                else AppSettings.SecondaryEntries[index].IsSelected = false;
 
-                if (frequencyLockCheckBox.Checked == true) AppSettings.SecondaryEntries[index].FrequencyLocked = true;
-                else AppSettings.SecondaryEntries[index].FrequencyLocked = false;
+                if (frequencyLockCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsHighlighted = true;
+                else AppSettings.SecondaryEntries[index].IsHighlighted = false;
 
-                if (optionCheckBox.Checked == true) AppSettings.SecondaryEntries[index].DisplayFlag = true;
-                else AppSettings.SecondaryEntries[index].DisplayFlag = false;
+                if (optionCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsPinned = true;
+                else AppSettings.SecondaryEntries[index].IsPinned = false;
 
-                if (conjugateCheckBox.Checked == true) AppSettings.SecondaryEntries[index].AddConjugate = true;
-                else AppSettings.SecondaryEntries[index].AddConjugate = false;
+                if (conjugateCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsAnchored = true;
+                else AppSettings.SecondaryEntries[index].IsAnchored = false;
             }
         }
 
@@ -171,8 +171,8 @@ namespace App.Charting
                 // The partner gets the same lock, display and conjugate flags as the edited entry.
                 StoreDisplaySettings(adjacentIndex);
                 AppSettings.IsArmed = true;
-                if (AppSettings.IsSyncing == true) AppSettings.PrimaryEntries[adjacentIndex].Position = conjugate;
-                else AppSettings.SecondaryEntries[adjacentIndex].Position = conjugate;
+                if (AppSettings.IsSyncing == true) AppSettings.PrimaryEntries[adjacentIndex].Value = conjugate;
+                else AppSettings.SecondaryEntries[adjacentIndex].Value = conjugate;
             }
         }
 
@@ -194,8 +194,8 @@ namespace App.Charting
                 // the current state.
                 if (conjugateCheckBox.Checked == true)  StoreConjugate(pair[1]);
 
-                if (AppSettings.IsSyncing == true) AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Position = pair[0];
-                else AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Position = pair[0];
+                if (AppSettings.IsSyncing == true) AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value = pair[0];
+                else AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value = pair[0];
             }
             else e.Cancel = true; // cancel closing in case of incorrect input
         }

@@ -198,14 +198,14 @@ namespace App.Charting
             {
                 // For the random shapes, Step carries the amplitude rather than a phase increment.
                 if(AppSettings.ChannelSlots[i].ShapeName == "RANDOM" || AppSettings.ChannelSlots[i].ShapeName == "RND2")
-                    AppSettings.ChannelSlots[i].Step = AppSettings.ChannelSlots[i].Amplitude;
+                    AppSettings.ChannelSlots[i].Step = AppSettings.ChannelSlots[i].Gain;
 
                 if(AppSettings.ChannelSlots[i].ShapeName == "FILE")
                     AppSettings.ChannelSlots[i].InitRandom(Math.Pow(2,31),22695477,1,12357,134567);
 
                 // Each run restarts from the configured phase, and HeadIndex is reset to 0 so
                 // output begins from the start.
-                AppSettings.ChannelSlots[i].CurrentPhase = AppSettings.ChannelSlots[i].Phase;
+                AppSettings.ChannelSlots[i].TrySetDegrees(AppSettings.ChannelSlots[i].LastDegrees);
             }
 
             AppSettings.HeadIndex = 0;
@@ -224,19 +224,19 @@ namespace App.Charting
                 // settings. That later block must stay after this one.
                 if(AppSettings.ChannelSlots[i].ShapeName == "GAUSS" || AppSettings.ChannelSlots[i].ShapeName == "SINUS" || AppSettings.ChannelSlots[i].ShapeName == "TRIANGLE" || AppSettings.ChannelSlots[i].ShapeName == "RANDOM" || AppSettings.ChannelSlots[i].ShapeName == "RND2")
                 {
-                    AppSettings.ChannelSlots[i].Amplitude = 1;
-                    AppSettings.ChannelSlots[i].SampleRate = AppSettings.Tolerance * AppSettings.InputScale;
+                    AppSettings.ChannelSlots[i].Gain = 1;
+                    AppSettings.ChannelSlots[i].Period = AppSettings.Tolerance * AppSettings.InputScale;
                     // The frequency is a tenth of the sample rate. This gives Step = 2π/10, about
                     // 0.628 rad per sample, or 10 samples per period.
-                    AppSettings.ChannelSlots[i].Frequency = AppSettings.ChannelSlots[i].SampleRate / 10;
-                    AppSettings.ChannelSlots[i].Phase = 0;
-                    AppSettings.ChannelSlots[i].Step = MathConstants.TwoPi * AppSettings.ChannelSlots[i].Frequency / AppSettings.ChannelSlots[i].SampleRate;
+                    AppSettings.ChannelSlots[i].Amplitude = AppSettings.ChannelSlots[i].Period / 10;
+                    AppSettings.ChannelSlots[i].LastDegrees = 0;
+                    AppSettings.ChannelSlots[i].Step = MathConstants.TwoPi * AppSettings.ChannelSlots[i].Amplitude / AppSettings.ChannelSlots[i].Period;
                     AppSettings.ChannelSlots[i].IsComplete = false;
                 }
 
                 if(AppSettings.ChannelSlots[i].ShapeName == "FILE")
                 {
-                    AppSettings.ChannelSlots[i].Amplitude = 0.1;
+                    AppSettings.ChannelSlots[i].Gain = 0.1;
                     AppSettings.ChannelSlots[i].InitRandom(Math.Pow(2,31),22695477,1,12357,134567);
                     AppSettings.ChannelSlots[i].IsComplete = false;
                 }
@@ -255,10 +255,10 @@ namespace App.Charting
 
                 if(AppSettings.ChannelSlots[i].ShapeName == "OFF")
                 {
+                    AppSettings.ChannelSlots[i].Gain = 0;
+                    AppSettings.ChannelSlots[i].Period = 0;
                     AppSettings.ChannelSlots[i].Amplitude = 0;
-                    AppSettings.ChannelSlots[i].SampleRate = 0;
-                    AppSettings.ChannelSlots[i].Frequency = 0;
-                    AppSettings.ChannelSlots[i].Phase = 0;
+                    AppSettings.ChannelSlots[i].LastDegrees = 0;
                     AppSettings.ChannelSlots[i].Step = 0;
                     AppSettings.ChannelSlots[i].IsComplete = false;
                 }
@@ -267,10 +267,10 @@ namespace App.Charting
                 // InitializeItems later replaces it with the amplitude.
                 if(AppSettings.ChannelSlots[i].ShapeName == "RANDOM" || AppSettings.ChannelSlots[i].ShapeName == "RND2")
                 {
-                    AppSettings.ChannelSlots[i].Amplitude = 1;
-                    AppSettings.ChannelSlots[i].SampleRate = 0;
-                    AppSettings.ChannelSlots[i].Frequency = 0;
-                    AppSettings.ChannelSlots[i].Phase = 0;
+                    AppSettings.ChannelSlots[i].Gain = 1;
+                    AppSettings.ChannelSlots[i].Period = 0;
+                    AppSettings.ChannelSlots[i].Amplitude = 0;
+                    AppSettings.ChannelSlots[i].LastDegrees = 0;
                     AppSettings.ChannelSlots[i].Step = 1;
                     AppSettings.ChannelSlots[i].IsComplete = false;
                 }

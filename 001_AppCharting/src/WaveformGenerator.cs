@@ -36,20 +36,24 @@ namespace App.Charting
             public LcgState Lcg;
             public WaveformSpec Spec;
             public TCplx Current;
+            public bool IsComplete;
+            public bool IsRunning;
+            public bool EnableRounding;
+            public double Resolution;
             
-            public void SetLcg(double modulus,double multiplier,
+            public void InitRandom(double modulus,double multiplier,
             double increment,double seedReal,double seedImag)
             {
                 Lcg = new LcgState(modulus,multiplier,
                 increment,seedReal,seedImag);
             }
-            public void SetSpec(string name,int cycles,
+            public void SetupSweep(string name,int cycles,
             int samples,int order)
             {
                 Spec = new WaveformSpec(name,cycles,
                 samples,order);
             }
-            public TCplx Evaluate()
+            public TCplx NextSample()
             {
                 double realPart;
                 double imagPart;
@@ -300,20 +304,20 @@ namespace App.Charting
 
         public struct WaveformSpec
         {
-            public string Name;
+            public string FileName;
 
-            public int Cycles;
+            public int FilterIndex;
 
-            public int Samples;
+            public int Delay;
 
             public int Order;
 
             public WaveformSpec(string name,int cycles,int samples,
             int order)
             {
-                Name = name;
-                Cycles = cycles;
-                Samples = samples;
+                FileName = name;
+                FilterIndex = cycles;
+                Delay = samples;
                 Order = order;
             }
         }

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace App.Charting
+{
+	public class AboutForm : Form
+	{
+		public AboutForm()
+		{
+		}
+	}
+}
