@@ -439,7 +439,7 @@ namespace App.Charting
             // The flag must be set before closing so Form_FormClosing takes the save branch
             // instead of asking for confirmation.
             this.licenceAccepted = true;
-            LicenceForm.ActiveForm.Close();
+            this.Close();
         }
 
         private void linkLabelContactus_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -16,8 +16,9 @@ namespace App.Charting
             ShowLicenseIfNeeded();
             ApplyMode();
 
-            Thread SummaryThread = new Thread(ShowAbout);
-            SummaryThread.Start();
+            // The splash runs on this thread: under mono a second UI thread can deadlock the X11
+            // event queue while this one loads.
+            ShowAbout();
             Thread.Sleep(500);
 
             Data.InitializeBuffers();
@@ -306,7 +307,7 @@ namespace App.Charting
             mainTabs.ItemSize = new Size(60, 24);
             mainTabs.SizeMode = TabSizeMode.Fixed;
 
-            LoadCurve(500, "500 samples");
+            LoadCurve(500, EncodedStringTable.ReadPrefixedString(28124));
 
             RebuildChart(true);
             ClearErrorFlags("Direct Inverse (DI) Dimensionality Increase");

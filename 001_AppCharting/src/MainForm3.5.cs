@@ -122,6 +122,8 @@ namespace App.Charting
                     updateInvoker = new System.Windows.Forms.MethodInvoker(CloseSecondForm);
                 object ignore = this.Invoke(updateInvoker);
             }
+            // Mono's Application.Exit raises Closing on this form again: handle it once.
+            this.Closing -= new System.ComponentModel.CancelEventHandler(this.OnFormClosing);
             System.Windows.Forms.Application.Exit();
         }
 

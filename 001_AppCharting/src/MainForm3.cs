@@ -23,7 +23,7 @@ namespace App.Charting
 		private void ShowAbout()
 		{
 			SplashForm f = new SplashForm();
-			DialogResult res = f.ShowDialog();
+			f.Show();
 		}
 
 		private void ActivateExistingWindow()

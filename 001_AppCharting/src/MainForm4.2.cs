@@ -119,27 +119,27 @@ namespace App.Charting
             // chart
             // 
             this.chart.BackColor = System.Drawing.Color.Transparent;
-            chartArea1.Name = "ChartArea1";
+            chartArea1.Name = EncodedStringTable.ReadPrefixedString(8380);
             this.chart.ChartAreas.Add(chartArea1);
             this.chart.Dock = System.Windows.Forms.DockStyle.Fill;
             this.chart.Location = new System.Drawing.Point(0, 32);
             this.chart.Name = "chart";
-            series1.ChartArea = "ChartArea1";
+            series1.ChartArea = EncodedStringTable.ReadPrefixedString(8380);
             series1.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.FastLine;
             series1.Name = "s00_statsminmax";
-            series2.ChartArea = "ChartArea1";
+            series2.ChartArea = EncodedStringTable.ReadPrefixedString(8380);
             series2.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.FastLine;
             series2.Name = "s01_statsavg";
-            series3.ChartArea = "ChartArea1";
+            series3.ChartArea = EncodedStringTable.ReadPrefixedString(8380);
             series3.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.FastLine;
             series3.Name = "s02_statsrms";
-            series4.ChartArea = "ChartArea1";
+            series4.ChartArea = EncodedStringTable.ReadPrefixedString(8380);
             series4.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.FastLine;
             series4.Name = "s03_statsstd";
-            series5.ChartArea = "ChartArea1";
+            series5.ChartArea = EncodedStringTable.ReadPrefixedString(8380);
             series5.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.FastPoint;
             series5.Name = "s04_maximums";
-            series6.ChartArea = "ChartArea1";
+            series6.ChartArea = EncodedStringTable.ReadPrefixedString(8380);
             series6.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.FastPoint;
             series6.Name = "sr00_maximums";
             this.chart.Series.Add(series1);

@@ -43,20 +43,20 @@ namespace App.Charting
             }
             try
             {
-                chart.ChartAreas["ChartArea1"].AxisX.Interval = AppSettings.FrequencyTable[ix];
+                chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval = AppSettings.FrequencyTable[ix];
                 
                 if (!autoScaleCheckBox.Checked)
                 {
                     if (AppSettings.ActiveDisplayOptions.IsLinear)
-                        chart.ChartAreas["ChartArea1"].AxisY.Interval = AppSettings.TimeBaseTable[iy];
+                        chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval = AppSettings.TimeBaseTable[iy];
                     else
-                        chart.ChartAreas["ChartArea1"].AxisY.Interval = AppSettings.ShortTimeTable[iy];
+                        chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval = AppSettings.ShortTimeTable[iy];
                 }
                 //check Bounds
-                xMin = Math.Round(iX - chart.ChartAreas["ChartArea1"].AxisX.Interval * W1);
+                xMin = Math.Round(iX - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval * W1);
                 // The span is always xLoop ticks with the focus point W1 ticks from the left. For
                 // example, iX=50, interval 5, W1=4 and xLoop=10 give 30..80.
-                xMax = Math.Round(iX + chart.ChartAreas["ChartArea1"].AxisX.Interval * (xLoop - W1));
+                xMax = Math.Round(iX + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval * (xLoop - W1));
 
                 if (AppSettings.ActiveDisplayOptions.IsLinear)
                 {
@@ -65,7 +65,7 @@ namespace App.Charting
                         // Subtracting the negative xMin shifts the whole window right, so its
                         // width is kept while it starts at the lower bound. For example, 30 wide
                         // at -10..20 becomes 0..30.
-                        xMax = Math.Round(iX + chart.ChartAreas["ChartArea1"].AxisX.Interval * (xLoop - W1) - xMin);
+                        xMax = Math.Round(iX + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval * (xLoop - W1) - xMin);
                         xMin = 0;
                     }
                 }
@@ -73,7 +73,7 @@ namespace App.Charting
                 {
                     if (xMin < -AppSettings.Tolerance / 2d)
                     {
-                        xMax = Math.Round(iX + chart.ChartAreas["ChartArea1"].AxisX.Interval * (xLoop - W1) - xMin);
+                        xMax = Math.Round(iX + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval * (xLoop - W1) - xMin);
                         xMin = -AppSettings.Tolerance / 2d;
                     }
                 }
@@ -86,92 +86,92 @@ namespace App.Charting
                         // still does not fit stays oversized.
                         for (int a = 1; ix - a > 0 && xMax > AppSettings.BinCount; a++)
                         {
-                            chart.ChartAreas["ChartArea1"].AxisX.Interval = AppSettings.FrequencyTable[ix - a];
-                            xMax = xMin + chart.ChartAreas["ChartArea1"].AxisX.Interval * xLoop;
+                            chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval = AppSettings.FrequencyTable[ix - a];
+                            xMax = xMin + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval * xLoop;
                         }
                     }
-                    chart.ChartAreas["ChartArea1"].AxisX.Minimum = xMin;
-                    chart.ChartAreas["ChartArea1"].AxisX.Maximum = xMax;
-                    chart.ChartAreas["ChartArea1"].AxisX.MajorGrid.Interval = chart.ChartAreas["ChartArea1"].AxisX.Interval;
+                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum = xMin;
+                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum = xMax;
+                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.MajorGrid.Interval = chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval;
                     // The title text comes from the encoded string table, not a literal.
-                    chart.ChartAreas["ChartArea1"].AxisX.Title = EncodedStringTable.ReadPrefixedString(13476);
+                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Title = EncodedStringTable.ReadPrefixedString(13476);
 
                     // With autoscale on, the Y axis limits are left to the chart.
                     if (!autoScaleCheckBox.Checked)
                     {
-                        chart.ChartAreas["ChartArea1"].AxisY.Interval = AppSettings.TimeBaseTable[iy];
-                        yMin = VectorConversion.RoundTo(iY - chart.ChartAreas["ChartArea1"].AxisY.Interval * W2, 1d);
-                        yMax = VectorConversion.RoundTo(iY + chart.ChartAreas["ChartArea1"].AxisY.Interval * (yLoop - W2), 1d);
+                        chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval = AppSettings.TimeBaseTable[iy];
+                        yMin = VectorConversion.RoundTo(iY - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval * W2, 1d);
+                        yMax = VectorConversion.RoundTo(iY + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval * (yLoop - W2), 1d);
 
                         // Same shrink loop as on X, using TimeBaseTable. It stops at index 1 even
                         // if the limits are still exceeded.
                         for (int a = 1; iy - a > 0 && (yMax > AppSettings.UpperLimit || yMin < AppSettings.LowerLimit); a++)
                         {
-                            chart.ChartAreas["ChartArea1"].AxisY.Interval = AppSettings.TimeBaseTable[iy - a];
-                            yMin = VectorConversion.RoundTo(iY - chart.ChartAreas["ChartArea1"].AxisY.Interval * W2, 1d);
-                            yMax = VectorConversion.RoundTo(iY + chart.ChartAreas["ChartArea1"].AxisY.Interval * (yLoop - W2), 1d);
+                            chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval = AppSettings.TimeBaseTable[iy - a];
+                            yMin = VectorConversion.RoundTo(iY - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval * W2, 1d);
+                            yMax = VectorConversion.RoundTo(iY + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval * (yLoop - W2), 1d);
                         }
 
                         // One decimal place is kept for sub-unit intervals, because rounding to
                         // whole numbers would collapse the limits onto each other.
                         digits = 0;
-                        if (chart.ChartAreas["ChartArea1"].AxisY.Interval < 1)
+                        if (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval < 1)
                             digits = 1;
-                        chart.ChartAreas["ChartArea1"].AxisY.Minimum = VectorConversion.RoundTo(yMin, digits);
-                        chart.ChartAreas["ChartArea1"].AxisY.Maximum = VectorConversion.RoundTo(yMax, digits);
+                        chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Minimum = VectorConversion.RoundTo(yMin, digits);
+                        chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Maximum = VectorConversion.RoundTo(yMax, digits);
 
-                        chart.ChartAreas["ChartArea1"].AxisY.MajorGrid.Interval = chart.ChartAreas["ChartArea1"].AxisY.Interval;
-                        chart.ChartAreas["ChartArea1"].AxisY.IntervalOffset = 0;
+                        chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.MajorGrid.Interval = chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval;
+                        chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.IntervalOffset = 0;
                     }
                 }
                 else
                 {
                     // Only one step down is tried here, unlike the loop in the discrete view. If
                     // ix is 0, ix - 1 throws and the catch abandons the rest of the update.
-                    if (xMax > AppSettings.BaseOffset + chart.ChartAreas["ChartArea1"].AxisX.Interval)
+                    if (xMax > AppSettings.BaseOffset + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval)
                     {
-                        chart.ChartAreas["ChartArea1"].AxisX.Interval = AppSettings.FrequencyTable[ix - 1];
-                        xMax = xMin + chart.ChartAreas["ChartArea1"].AxisX.Interval * xLoop;
+                        chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval = AppSettings.FrequencyTable[ix - 1];
+                        xMax = xMin + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval * xLoop;
 
                     }
-                    chart.ChartAreas["ChartArea1"].AxisX.Minimum = xMin;
-                    chart.ChartAreas["ChartArea1"].AxisX.Maximum = xMax;
-                    chart.ChartAreas["ChartArea1"].AxisX.MajorGrid.Interval = chart.ChartAreas["ChartArea1"].AxisX.Interval;
-                    chart.ChartAreas["ChartArea1"].AxisX.Title = "Frequency" + "  (x" + AppSettings.FilterNames[AppSettings.PhaseIndex] + "Hz)";
+                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum = xMin;
+                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum = xMax;
+                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.MajorGrid.Interval = chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval;
+                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Title = "Frequency" + "  (x" + AppSettings.FilterNames[AppSettings.PhaseIndex] + "Hz)";
 
                     // The analysis step is one hundredth of the visible span, never below 1. For
                     // example, a span of 0..40 gives a step of 1, and 0..400 gives 4.
-                    AppSettings.FrequencyStep = (chart.ChartAreas["ChartArea1"].AxisX.Maximum - chart.ChartAreas["ChartArea1"].AxisX.Minimum) / 100;
+                    AppSettings.FrequencyStep = (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum) / 100;
                     if (AppSettings.FrequencyStep < 1) AppSettings.FrequencyStep = 1;
 
-                    yMin = Math.Round(iY - chart.ChartAreas["ChartArea1"].AxisY.Interval * W2);
+                    yMin = Math.Round(iY - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval * W2);
                     // The first estimate spans GridDivisions ticks, but the retry loop below uses
                     // yLoop ticks.
-                    yMax = Math.Round(iY + chart.ChartAreas["ChartArea1"].AxisY.Interval * (AppSettings.GridDivisions - W2));
+                    yMax = Math.Round(iY + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval * (AppSettings.GridDivisions - W2));
 
                     // Y is allowed 100 units past MaxLevelDb and MinRange before a smaller
                     // interval is tried.
                     for (int a = 1; iy - a > 0 && (yMax > AppSettings.MaxLevelDb + 100 || yMin < AppSettings.MinRange - 100); a++)
                     {
-                        chart.ChartAreas["ChartArea1"].AxisY.Interval = AppSettings.ShortTimeTable[iy - a];
-                        yMin = VectorConversion.RoundTo(iY - chart.ChartAreas["ChartArea1"].AxisY.Interval * W2, 1d);
-                        yMax = VectorConversion.RoundTo(iY + chart.ChartAreas["ChartArea1"].AxisY.Interval * (yLoop - W2), 1d);
+                        chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval = AppSettings.ShortTimeTable[iy - a];
+                        yMin = VectorConversion.RoundTo(iY - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval * W2, 1d);
+                        yMax = VectorConversion.RoundTo(iY + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval * (yLoop - W2), 1d);
                     }
 
                     digits = 0;
-                    if (chart.ChartAreas["ChartArea1"].AxisY.Interval < 1)
+                    if (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval < 1)
                         digits = 1;
-                    chart.ChartAreas["ChartArea1"].AxisY.Minimum = VectorConversion.RoundTo(yMin, digits);
-                    chart.ChartAreas["ChartArea1"].AxisY.Maximum = VectorConversion.RoundTo(yMax, digits);
+                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Minimum = VectorConversion.RoundTo(yMin, digits);
+                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Maximum = VectorConversion.RoundTo(yMax, digits);
 
-                    chart.ChartAreas["ChartArea1"].AxisY.MajorGrid.Interval = chart.ChartAreas["ChartArea1"].AxisY.Interval;
-                    chart.ChartAreas["ChartArea1"].AxisY.IntervalOffset = 0;
+                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.MajorGrid.Interval = chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval;
+                    chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.IntervalOffset = 0;
 
                     // Axis values are scaled by BaseFrequency, so the analysed span matches the
                     // visible frequency range.
                     channelProcessor.Configure(
-                        chart.ChartAreas["ChartArea1"].AxisX.Minimum * AppSettings.BaseFrequency,
-                        chart.ChartAreas["ChartArea1"].AxisX.Maximum * AppSettings.BaseFrequency,
+                        chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum * AppSettings.BaseFrequency,
+                        chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum * AppSettings.BaseFrequency,
                         AppSettings.Tolerance * AppSettings.InputScale);
                 }
                 chart.Refresh();
@@ -190,8 +190,8 @@ namespace App.Charting
             {
                 // PixelPositionToValue can throw before the chart has laid out. The wheel event is
                 // then ignored.
-                x = chart.ChartAreas["ChartArea1"].AxisX.PixelPositionToValue(e.X);
-                y = chart.ChartAreas["ChartArea1"].AxisY.PixelPositionToValue(e.Y);
+                x = chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.PixelPositionToValue(e.X);
+                y = chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.PixelPositionToValue(e.Y);
             }
             catch
             {

@@ -29,19 +29,19 @@ namespace App.Charting
                 FontStyle.Regular);
             titleLabel.Font = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor),
                 FontStyle.Regular);
-            // Both charts look up their area by the name "Window_Axe", so renaming that area in
+            // Both charts look up their area by the name EncodedStringTable.ReadPrefixedString(8380), so renaming that area in
             // the designer breaks these lookups.
-            chart.ChartAreas["Window_Axe"].AxisX.TitleFont = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
-            chart.ChartAreas["Window_Axe"].AxisY.TitleFont = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
-            chart.ChartAreas["Window_Axe"].AxisX.LabelStyle.Font = new Font("Arial", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
-            chart.ChartAreas["Window_Axe"].AxisY.LabelStyle.Font = new Font("Arial", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
+            chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.TitleFont = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
+            chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.TitleFont = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
+            chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.LabelStyle.Font = new Font("Arial", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
+            chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.LabelStyle.Font = new Font("Arial", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
             // Only this chart's secondary Y axis gets scaled fonts here.
-            chart.ChartAreas["Window_Axe"].AxisY2.TitleFont = new Font("Arial", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
-            chart.ChartAreas["Window_Axe"].AxisY2.LabelStyle.Font = new Font("Arial", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
-            plotChart.ChartAreas["Window_Axe"].AxisX.TitleFont = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
-            plotChart.ChartAreas["Window_Axe"].AxisY.TitleFont = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
-            plotChart.ChartAreas["Window_Axe"].AxisX.LabelStyle.Font = new Font("Arial", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
-            plotChart.ChartAreas["Window_Axe"].AxisY.LabelStyle.Font = new Font("Arial", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
+            chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.TitleFont = new Font("Arial", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
+            chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY2.LabelStyle.Font = new Font("Arial", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
+            plotChart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.TitleFont = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
+            plotChart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.TitleFont = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
+            plotChart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.LabelStyle.Font = new Font("Arial", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
+            plotChart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.LabelStyle.Font = new Font("Arial", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
             DataGrid.Font = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
             numericWindowSize.Font = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
             valueLabel.Font = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
