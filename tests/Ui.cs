@@ -24,6 +24,8 @@ namespace App.Charting.Tests
 		/// <summary>Runs Program.Main while the steps answer the windows in turn.</summary>
 		public static void RunProgram(params Step[] steps)
 		{
+			// A new process starts with no edition set; the saved config then brings the licence dialog back.
+			AppSettings.PrefixText = "";
 			Drive(() => typeof(MainForm3).Assembly.GetType("App.Charting.Program").GetMethod("Main", All).Invoke(null, null), steps);
 		}
 
@@ -82,6 +84,36 @@ namespace App.Charting.Tests
 					f.DialogResult = result;
 				}
 			};
+		}
+
+		/// <summary>Answers mono's file or folder dialog with a path and presses its OK button.</summary>
+		public static Step Choose(string path)
+		{
+			return new Step
+			{
+				Match = f => f.GetType().Name == "DialogForm",
+				Act = f =>
+				{
+					var dialog = Get<CommonDialog>(f, "owner");
+					if (dialog is FolderBrowserDialog folder)
+					{
+						folder.SelectedPath = path;
+						Get<Button>(dialog, "okButton").PerformClick();
+					}
+					else
+					{
+						Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
+						Get<Button>(dialog, "openSaveButton").PerformClick();
+					}
+				}
+			};
+		}
+
+		/// <summary>Gives the program's static state its start values again, as a new process has them.</summary>
+		public static void ResetStatics()
+		{
+			foreach (var t in typeof(MainForm3).Assembly.GetTypes().Where(t => t.TypeInitializer != null && !t.ContainsGenericParameters))
+				t.TypeInitializer.Invoke(null, null);
 		}
 
 		public static T Get<T>(object o, string name)

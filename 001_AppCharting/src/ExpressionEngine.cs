@@ -496,9 +496,8 @@ namespace App.Charting
                 throw new Exception(EncodedStringTable.ReadPrefixedString(44110));
             }
             // The range is rejected when start is not below end, or when the increment is not
-            // below end. Because the middle test compares the increment with end, start -5,
-            // increment 2 and end 1 is rejected even though it describes a valid range.
-            if (start >= end || increment >= end || end <= start)
+            // below the span from start to end.
+            if (start >= end || increment >= end - start || end <= start)
                 throw new Exception(EncodedStringTable.ReadPrefixedString(44157));
             // Count includes both ends, for example start 0, increment 0.5 and end 2 give
             // round(4)+1 = 5 values: 0, 0.5, 1, 1.5, 2. Rounding lets the last value overshoot or

@@ -2192,8 +2192,8 @@ namespace App.Charting
 			}
 		}
 		/// <summary>
-		/// Clears AppSettings.IsFocused if any root of the polynomial has magnitude below 1 after
-		/// rounding to 4 decimals.
+		/// Clears AppSettings.IsFocused (stable) if any root of the polynomial has magnitude 1 or
+		/// more after rounding to 4 decimals.
 		/// </summary>
 		public void CheckRootMagnitudes(Vector coefficients)
 		{
@@ -2204,7 +2204,7 @@ namespace App.Charting
 			this.EnsureComplex(ref roots);
 			for (int i = 0; i < roots.Length; i++)
 			{
-				if (VectorConversion.RoundTo(Math387.CAbs(roots.CValues[i]), 4.0) < 1.0)
+				if (VectorConversion.RoundTo(Math387.CAbs(roots.CValues[i]), 4.0) >= 1.0)
 				{
 					AppSettings.IsFocused = false;
 					break;
@@ -2213,7 +2213,7 @@ namespace App.Charting
 		}
 		/// <summary>
 		/// Sets IsFocused, then clears it if any of the first RetryCount root entries, or their
-		/// tertiary twins in mode 2, has magnitude below 1 at 4 decimals.
+		/// tertiary twins in mode 2, has magnitude 1 or more at 4 decimals.
 		/// </summary>
 		public void CheckStability()
 		{
@@ -2224,14 +2224,14 @@ namespace App.Charting
 				{
 					for (int i = 0; i < AppSettings.RetryCount; i++)
 					{
-						if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.PrimaryEntries[i].Value), 4.0) < 1.0)
+						if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.PrimaryEntries[i].Value), 4.0) >= 1.0)
 						{
 							AppSettings.IsFocused = false;
 							break;
 						}
 						if (FixedPointMath.QuantizationSettings.Mode == 2)
 						{
-							if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.TertiaryEntries[i].Value), 4.0) < 1.0)
+							if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.TertiaryEntries[i].Value), 4.0) >= 1.0)
 							{
 								AppSettings.IsFocused = false;
 								break;
@@ -2250,14 +2250,14 @@ namespace App.Charting
 				{
 					for (int i = AppSettings.RetryCount; i < AppSettings.RetryCount + AppSettings.FrameCount; i++)
 					{
-						if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.PrimaryEntries[i].Value), 4.0) < 1.0)
+						if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.PrimaryEntries[i].Value), 4.0) >= 1.0)
 						{
 							AppSettings.IsFocused = false;
 							break;
 						}
 						if (FixedPointMath.QuantizationSettings.Mode == 2)
 						{
-							if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.TertiaryEntries[i].Value), 4.0) < 1.0)
+							if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.TertiaryEntries[i].Value), 4.0) >= 1.0)
 							{
 								AppSettings.IsFocused = false;
 								break;
@@ -2279,7 +2279,7 @@ namespace App.Charting
 			{
 				AppSettings.CurrentIndex = order;
 				int divisor = 1;
-				if (FilterSettings.FilterKind == TFilterType.BandpassDesign || FilterSettings.FilterKind == TFilterType.BandstopDesign)
+				if (FilterSettings.FilterKind == TFilterType.ftBandpass || FilterSettings.FilterKind == TFilterType.ftBandstop)
 				{
 					divisor = 2;
 				}
@@ -2318,7 +2318,7 @@ namespace App.Charting
 			AppSettings.IsSyncing = false;
 			AppSettings.IsFocused = true;
 			int bandCount = 1;
-			if (FilterSettings.FilterKind == TFilterType.BandpassDesign || FilterSettings.FilterKind == TFilterType.BandstopDesign)
+			if (FilterSettings.FilterKind == TFilterType.ftBandpass || FilterSettings.FilterKind == TFilterType.ftBandstop)
 			{
 				bandCount = 2;
 			}

@@ -175,7 +175,7 @@ namespace App.Charting
         
         /// <summary>
         /// Checks the bounds in order: Re above Threshold, then Re below Span, then Im above
-        /// Threshold, then Im below LowerBound. When saturate is false, a value that overflows
+        /// Threshold, then Im below Span. When saturate is false, a value that overflows
         /// wraps by the width of the range instead of sticking at the limit.
         /// </summary>
         public static TCplx ClampComplexSymmetric(TCplx value, bool saturate)
@@ -201,7 +201,7 @@ namespace App.Charting
                 else
                     value.Im = QuantizationSettings.Span + value.Im - QuantizationSettings.Threshold;
             }
-            if (value.Im < QuantizationSettings.LowerBound)
+            if (value.Im < QuantizationSettings.Span)
             {
                 if (saturate)
                     value.Im = QuantizationSettings.Span;

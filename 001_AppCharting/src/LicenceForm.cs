@@ -368,7 +368,7 @@ namespace App.Charting
                         // or fewer is written unbroken.
                         for (var zx = 40; zx < this.xlicence.Length; zx = zx + 40)
                             this.xlicence = this.xlicence.Insert(zx, Environment.NewLine);
-                        File.WriteAllText(AppSettings.ProfilePath + "License.Key", this.xlicence);
+                        File.WriteAllText(AppSettings.ProfilePath + @"/license3.mwlk", this.xlicence);
                     }
                     catch
                     {

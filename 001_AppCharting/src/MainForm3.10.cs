@@ -5,7 +5,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 namespace App.Charting {
     public partial class MainForm3 : Form {
         /// <summary>
-        /// Handles a chart click. The left button pans the unlocked axes and, if a point is
+        /// Handles a chart click. The left button pans the unlocked axes or, if a point is
         /// selected, drags it and recalculates every response. Any other button only updates point
         /// tracking.
         /// </summary>
@@ -48,7 +48,7 @@ namespace App.Charting {
 
                 if (!AppSettings.ShowLabels) {
                     g = AppSettings.InputScale / AppSettings.Multiplier;
-                    if (!AppSettings.ShowMarkers || AppSettings.SelectedId != -1) {
+                    if (!AppSettings.ShowMarkers || AppSettings.SelectedId == -1) {
                         if (!LockToggleOne.Checked && autoRadio.Checked) {
                             chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum = AppSettings.Offset + a;
                             // The lower X bound is clamped at -InputOffset. When that clamp

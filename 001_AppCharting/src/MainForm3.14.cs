@@ -23,7 +23,7 @@ namespace App.Charting
             if (AppSettings.Ratio > AppSettings.MinResolution) AppSettings.Ratio = AppSettings.MinResolution;
             if (AppSettings.Ratio < AppSettings.MinLevelDb) AppSettings.Ratio = AppSettings.MinLevelDb;
 
-            if (FilterSettings.FilterKind == TFilterType.LowPass)
+            if (FilterSettings.FilterKind == TFilterType.ftLowpass)
             {
                 if (isLeft)
                 {
@@ -46,7 +46,7 @@ namespace App.Charting
                 point.YValues[0] = AppSettings.Ratio;
             }
 
-            if (FilterSettings.FilterKind == TFilterType.HighPass)
+            if (FilterSettings.FilterKind == TFilterType.ftHighpass)
             {
                 if (isLeft)
                 {
@@ -63,7 +63,7 @@ namespace App.Charting
                 point.YValues[0] = AppSettings.Ratio;
             }
 
-            if (FilterSettings.FilterKind == TFilterType.BandPass && FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))
+            if (FilterSettings.FilterKind == TFilterType.ftBandpass && FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))
             {
                 // With this title, both outer bands share one level. Dragging either outer corner
                 // (1 or 4) moves all four outer points 0, 1, 4 and 5, kept at least TimeStep below
@@ -88,7 +88,7 @@ namespace App.Charting
 
             }
 
-            if (FilterSettings.FilterKind == TFilterType.BandCut && FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))
+            if (FilterSettings.FilterKind == TFilterType.ftBandstop && FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))
             {
                 if ((pointIndex == 1) || (pointIndex == 4))
                 {
@@ -110,7 +110,7 @@ namespace App.Charting
 
             }
 
-            if (FilterSettings.FilterKind == TFilterType.BandPass && FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2636))
+            if (FilterSettings.FilterKind == TFilterType.ftBandpass && FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2636))
             {
                 // With this title the outer bands move on their own. Corner 1 moves points 0 and 1
                 // and corner 4 moves points 4 and 5, each kept under the centre level.
@@ -138,7 +138,7 @@ namespace App.Charting
 
             }
 
-            if (FilterSettings.FilterKind == TFilterType.BandCut && FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2636))
+            if (FilterSettings.FilterKind == TFilterType.ftBandstop && FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2636))
             {
                 if (pointIndex == 1)
                 {
@@ -165,16 +165,16 @@ namespace App.Charting
 
             // For this Remez type no neighbour limit is applied, only the global clamp. The pair
             // moves as in low-pass, and `point` again ends up as the partner.
-            if (FilterSettings.FilterKind == TFilterType.RemezBP && FilterSettings.RemezKind == TRemezType.libFir)
+            if (FilterSettings.FilterKind == TFilterType.ftMultiband && FilterSettings.RemezKind == TRemezType.rmtBandpass)
             {
                 point.YValues[0] = AppSettings.Ratio;
                 if (isLeft) point = this.chart.Series[2].Points[pointIndex + 1]; else point = this.chart.Series[2].Points[pointIndex - 1];
                 point.YValues[0] = AppSettings.Ratio;
             }
 
-            // lxDsp and Janovetz follow the independent-outer band-pass rules: outer corners stay
+            // Hilbert and differentiator follow the independent-outer band-pass rules: outer corners stay
             // under the centre, and the centre stays above point 1 only.
-            if ((FilterSettings.FilterKind == TFilterType.RemezBP && FilterSettings.RemezKind == TRemezType.lxDsp) || (FilterSettings.FilterKind == TFilterType.RemezBP && FilterSettings.RemezKind == TRemezType.Janovetz))
+            if ((FilterSettings.FilterKind == TFilterType.ftMultiband && FilterSettings.RemezKind == TRemezType.rmtHilbert) || (FilterSettings.FilterKind == TFilterType.ftMultiband && FilterSettings.RemezKind == TRemezType.rmtDifferentiator))
             {
                 if (pointIndex == 1)
                 {

@@ -178,7 +178,7 @@ namespace App.Charting {
     }//end OnNoLimitChanged
 
     void OnStartClick(object sender, EventArgs e) {
-      char[] sep = new char[] { ' ', ',', ';', '\t' };
+      string[] sep = new string[] { " ", ",", ";", "\t", EncodedStringTable.ReadPrefixedString(2999) };
 
       int j = 0;
 
@@ -189,7 +189,7 @@ namespace App.Charting {
         for (int i = 0; i < AppSettings.EndOffset; i += 2) {
 
           FirstGrid.Rows[j].Cells[1].Style = new DataGridViewCellStyle { ForeColor = System.Drawing.Color.Black, BackColor = System.Drawing.Color.White };
-          // Column 1 must hold two numbers separated by spaces, commas, semicolons or tabs. Fewer
+          // Column 1 must hold two numbers separated by spaces, commas, semicolons, tabs or the grid's own separator. Fewer
           // than two throws, and the empty catch then skips every remaining row and all the redraw
           // steps. Rows already read stay written.
           var teste = FirstGrid.Rows[j].Cells[1].Value.ToString().Split(sep, StringSplitOptions.RemoveEmptyEntries);
@@ -240,7 +240,7 @@ namespace App.Charting {
 
     void OnApplyClick(object sender, EventArgs e) {
       // This table's separator set has no semicolon.
-      char[] sep = new char[] { ' ', ',', '\t' };
+      string[] sep = new string[] { " ", ",", "\t", EncodedStringTable.ReadPrefixedString(2999) };
 
       int j = 0;
 
@@ -387,7 +387,7 @@ namespace App.Charting {
     }
 
     void LoadTableData() {
-      char[] sep = new char[] { ' ', ',', ';', '\t' };
+      string[] sep = new string[] { " ", ",", ";", "\t", EncodedStringTable.ReadPrefixedString(2999) };
       int j = 0;
 
       // A new array is built on every call. Pairs that cannot be parsed keep -1 as their marker.

@@ -310,7 +310,7 @@ namespace App.Charting
             LoadCurve(500, EncodedStringTable.ReadPrefixedString(28124));
 
             RebuildChart(true);
-            ClearErrorFlags("Direct Inverse (DI) Dimensionality Increase");
+            ClearErrorFlags(EncodedStringTable.ReadPrefixedString(28129));
 
             VectorConversion.ConfigureItems();
             ModeEnableCheck.Checked = true;

@@ -62,15 +62,15 @@ namespace App.Charting
                     // From here on, every Console.Write and Console.WriteLine goes into the report
                     // file rather than to a console.
                     Console.SetOut(osw_TextWriter);
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33150));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34303));
                     Console.WriteLine(AppSettings.GrowthFactor);
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33206));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34344));
                     // FilterNames is indexed by Divisor, so Divisor must be a valid index into
                     // that array.
                     Console.WriteLine(AppSettings.Tolerance + EncodedStringTable.ReadPrefixedString(3870) + AppSettings.FilterNames[AppSettings.Divisor]);
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33237));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34371));
 
                     Console.Write(FilterSettings.Title + EncodedStringTable.ReadPrefixedString(3870));
                     Console.Write(FilterSettings.IsEnabled + EncodedStringTable.ReadPrefixedString(3870));
@@ -82,7 +82,7 @@ namespace App.Charting
                     Console.Write(AppSettings.IsSelecting + EncodedStringTable.ReadPrefixedString(1338));
 
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33290));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(27075));
 
                     // The coefficient count is written before the values, so a reader knows how
                     // many items follow on this row.
@@ -93,7 +93,7 @@ namespace App.Charting
                         else Console.Write(FilterSettings.Coefficients[i].ToString() + EncodedStringTable.ReadPrefixedString(3870));
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33317));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34420));
                     Console.WriteLine(AppSettings.EndOffset);
                     // ChannelTable is written column by column: all EndOffset rows of column 0,
                     // then all rows of column 1. EndOffset must not exceed the first dimension of
@@ -107,7 +107,7 @@ namespace App.Charting
                         }
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33350));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34449));
                     Console.Write(AppSettings.RetryCount + EncodedStringTable.ReadPrefixedString(3870));
                     Console.Write(AppSettings.WarmupCount + EncodedStringTable.ReadPrefixedString(3870));
                     Console.Write(AppSettings.FrameCount + EncodedStringTable.ReadPrefixedString(3870));
@@ -126,13 +126,13 @@ namespace App.Charting
                         }
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33383));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34478));
                     Console.WriteLine(AppSettings.HasChanged.ToString());
                     Console.Write(AppSettings.OffsetValues[0].ToString() + EncodedStringTable.ReadPrefixedString(3870));
                     Console.Write(AppSettings.OffsetValues[1].ToString() + EncodedStringTable.ReadPrefixedString(3870));
                     Console.Write(AppSettings.OffsetValues[2].ToString() + EncodedStringTable.ReadPrefixedString(1338));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33424));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34515));
 
                     // The primary table holds RetryCount + FrameCount entries, and the secondary
                     // table holds WarmupCount + SkipCount. The counts written in the earlier
@@ -148,7 +148,7 @@ namespace App.Charting
                         Console.Write(AppSettings.PrimaryEntries[i].IsPinned + EncodedStringTable.ReadPrefixedString(1338));
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33439));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34526));
                     // The same seven fields are written per entry, in the same order as for the
                     // primary table.
                     for (i = 0; i < AppSettings.WarmupCount + AppSettings.SkipCount; i++)
@@ -162,7 +162,7 @@ namespace App.Charting
                         Console.Write(AppSettings.SecondaryEntries[i].IsPinned + EncodedStringTable.ReadPrefixedString(1338));
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33454));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34537));
                     Console.WriteLine(FilterDesigner.FilterOrder);
 
                     Console.Write(FilterDesigner.Gain + EncodedStringTable.ReadPrefixedString(3870));
@@ -170,7 +170,7 @@ namespace App.Charting
                     Console.Write(FilterDesigner.NumGain + EncodedStringTable.ReadPrefixedString(1338));
 
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33503));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34582));
                     Console.WriteLine(AppSettings.IsPaused);
                     // l counts values on the current output line. After 10 values a line break is
                     // written and the count restarts. For example, 23 coefficients come out as
@@ -191,8 +191,8 @@ namespace App.Charting
                         Console.Write(Math387.CplxToStr(FilterDesigner.NumPolyB.CValues[i], 4, 15));
                         l++;
                     }
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33546));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33561));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(1338) + EncodedStringTable.ReadPrefixedString(33195));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34621));
                     l = 1;
                     // The denominator uses FrameCount + 1 values and the same 10-per-line
                     // wrapping. Its counter is reset first so its line breaks do not depend on the
@@ -208,11 +208,11 @@ namespace App.Charting
                         Console.Write(Math387.CplxToStr(FilterDesigner.DenPolyB.CValues[i], 4, 15));
                         l++;
                     }
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33546));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33608));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(1338) + EncodedStringTable.ReadPrefixedString(33195));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34664));
                     Console.WriteLine(dragToggle.Checked + EncodedStringTable.ReadPrefixedString(3870) + AppSettings.LastMessage);
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33651));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34703));
                     Console.WriteLine(filterTypeCombo.SelectedIndex + EncodedStringTable.ReadPrefixedString(3870) +
                     typeCombo.SelectedIndex + EncodedStringTable.ReadPrefixedString(3870) +
                     kindCombo.SelectedIndex + EncodedStringTable.ReadPrefixedString(3870) +
@@ -233,7 +233,7 @@ namespace App.Charting
                                      AppSettings.FontSize);
 
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33679));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34724));
                     Console.WriteLine(FixedPointMath.QuantizationSettings.Mode + EncodedStringTable.ReadPrefixedString(3870) +
                                       FixedPointMath.QuantizationSettings.IsEnabled + EncodedStringTable.ReadPrefixedString(3870) +
                                       FixedPointMath.QuantizationSettings.WordBits + EncodedStringTable.ReadPrefixedString(3870) +
@@ -250,7 +250,7 @@ namespace App.Charting
                                       FixedPointMath.QuantizationSettings.ShowDetails + EncodedStringTable.ReadPrefixedString(3870) +
                                       FixedPointMath.QuantizationSettings.Strict);
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33724));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34765));
                     Console.WriteLine(AppSettings.IsSeeking + EncodedStringTable.ReadPrefixedString(3870) + AppSettings.IsMuted);
                     Console.WriteLine(AppSettings.ActiveDisplayOptions.ShowGrid + EncodedStringTable.ReadPrefixedString(3870) +
                                       AppSettings.ActiveDisplayOptions.ShowAxes + EncodedStringTable.ReadPrefixedString(3870) +
@@ -270,7 +270,7 @@ namespace App.Charting
                                       AppSettings.ActiveDisplayOptions.LineIndex);
 
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33775));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34812));
                     Console.WriteLine(AppSettings.LabelCount);
 
                     for (i = 0; i < AppSettings.LabelCount; i++)
@@ -296,7 +296,7 @@ namespace App.Charting
                             AppSettings.ChannelSlots[i].Spec.FileName != null)
                             Console.Write(AppSettings.ChannelSlots[i].Spec.FileName + EncodedStringTable.ReadPrefixedString(3870));
                         else
-                            Console.Write(EncodedStringTable.ReadPrefixedString(33830));
+                            Console.Write(EncodedStringTable.ReadPrefixedString(35089) + EncodedStringTable.ReadPrefixedString(3870));
                         Console.Write(AppSettings.ChannelSlots[i].Spec.FilterIndex + EncodedStringTable.ReadPrefixedString(3870));
                         Console.Write(AppSettings.ChannelSlots[i].Spec.Delay + EncodedStringTable.ReadPrefixedString(3870));
                         Console.Write(AppSettings.ChannelSlots[i].Spec.Order + EncodedStringTable.ReadPrefixedString(1338));
@@ -313,7 +313,7 @@ namespace App.Charting
                     {
                         fit = EncodedStringTable.ReadPrefixedString(16680);
                     }
-                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(33841));
+                    Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34863));
                     // The length is written before the text because the text may span several
                     // lines. A reader can take exactly that many characters.
                     Console.WriteLine(fit.Length);

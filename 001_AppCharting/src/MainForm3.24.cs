@@ -102,11 +102,9 @@ namespace App.Charting
             if (content.Contains(EncodedStringTable.ReadPrefixedString(33995)))
             {
                 markerIndex = content.IndexOf(EncodedStringTable.ReadPrefixedString(33995));
-                // The stored hash starts 5 characters after the marker's start and stops 2
-                // characters before the end of the text. With the marker at 100 in a 150-character
-                // file, it reads 43 characters from 105 to 147. Any change to the marker length or
-                // the file's trailing characters breaks this.
-                storedHash = content.Substring(markerIndex + 5, content.Length - (markerIndex + 7));
+                // The stored hash starts right after the marker and stops before the line end
+                // that closes the file.
+                storedHash = content.Substring(markerIndex + EncodedStringTable.ReadPrefixedString(33995).Length, content.Length - (markerIndex + EncodedStringTable.ReadPrefixedString(33995).Length + Environment.NewLine.Length));
                 // Everything from the marker onward is cut off, so the hash covers only the body
                 // that came before the checksum.
                 content = content.Remove(markerIndex, content.Length - markerIndex);
@@ -116,6 +114,8 @@ namespace App.Charting
                 if (computedHash != storedHash) return false;
             }
             else return false;
+            // Rows the writer ended with this line end are read as lines.
+            content = content.Replace(EncodedStringTable.ReadPrefixedString(1338), Environment.NewLine);
             // This section must be present before any ParseSection call. The sections are then
             // parsed in order, and the first one that fails stops the load. Settings parsed before
             // that failure are already applied.

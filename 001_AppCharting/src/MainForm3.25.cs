@@ -21,14 +21,13 @@ namespace App.Charting
             // at the first marker that follows it.
             int end = content.IndexOf(EncodedStringTable.ReadPrefixedString(33195), start);
             if (end == -1) return false;
-            // The slice is widened by seven characters past the start of the marker so that the
-            // marker line falls inside the slice and the read loop can stop on it. This assumes
-            // the marker is seven characters long.
-            end = end + 7;
+            // The slice is widened past the marker so that the marker line falls inside the slice
+            // and the read loop can stop on it.
+            end = end + EncodedStringTable.ReadPrefixedString(33195).Length;
             string section = content.Substring(start, end - start);
             System.IO.StringReader reader;
             reader = new System.IO.StringReader(section);
-            char[] separators = { ',' };
+            string[] separators = { EncodedStringTable.ReadPrefixedString(3870) };
             string extraText = null;
             int polyIndex = 0;
             // This is cleared on every call and set again only on a version mismatch, so it

@@ -228,7 +228,7 @@ namespace App.Charting
                 allStr = File.ReadAllText(AppSettings.ProfilePath + EncodedStringTable.ReadPrefixedString(35252));
                 if (allStr != null)
                 {
-                    StringReader stringReader = new StringReader(allStr);
+                    StringReader stringReader = new StringReader(allStr.Replace(EncodedStringTable.ReadPrefixedString(1338), Environment.NewLine));
                     string inputPath, exportPath, suffixText, autoScale;
                     inputPath = stringReader.ReadLine();
                     exportPath = stringReader.ReadLine();

@@ -19,7 +19,7 @@ namespace App.Charting
             if (isReady)
             {
                 //CHEQUEO DE CAMBIOS
-                if (e.TabPage.Name == "cf9e955d8ccf011febf838aedb5254dfa" && FilterSettings.Title == "ceaea3f9db0ec083c647f44ae98bcc713")
+                if (e.TabPage.Name == EncodedStringTable.ReadPrefixedString(21630) && FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2636))
                 {
                     // Any answer other than No resets the primary tab and lets the switch go
                     // ahead. Only an explicit No cancels it.
@@ -29,7 +29,7 @@ namespace App.Charting
                 }
 
                 //SIN CAMBIOS, PERO CON CONFIGURACION PREVIA GENERADA EN DIGAMMA
-                if (e.TabPage.Name == "cf9e955d8ccf011febf838aedb5254dfa" && AppSettings.IsRunning)
+                if (e.TabPage.Name == EncodedStringTable.ReadPrefixedString(21630) && AppSettings.IsRunning)
                 {
                     // Yes resets the primary tab. No keeps the current data and only restyles the
                     // series. Cancel stops the tab change. Any other result falls through with no
@@ -41,11 +41,11 @@ namespace App.Charting
                 }
 
                 //SIN CAMBIOS, PERO ESTAN LOS COEFICIENTES
-                if (e.TabPage.Name == "cf9e955d8ccf011febf838aedb5254dfa" && !AppSettings.IsRunning)
+                if (e.TabPage.Name == EncodedStringTable.ReadPrefixedString(21630) && !AppSettings.IsRunning)
                     ApplySeriesStyle("cb1b9704f2bb477c0370b57047db97ff9");
 
                 //CAMBIOS REALIZADOS EN EL DISEÑO
-                if (e.TabPage.Name == "c882ea993a94edde2c3a1ab5d5618b7dc" && FilterSettings.Title == "cdb377cc131b48f130aba4727947aa4ff")
+                if (e.TabPage.Name == EncodedStringTable.ReadPrefixedString(22108) && FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))
                 {
                     // This mirrors the primary-tab check for the secondary tab. Only No cancels;
                     // any other answer resets the secondary tab.
@@ -55,7 +55,7 @@ namespace App.Charting
                 }
 
                 //SIN CAMBIOS, PERO ESTA GENERADO CON DIGAMMA
-                if (e.TabPage.Name == "c882ea993a94edde2c3a1ab5d5618b7dc" && AppSettings.IsRunning)
+                if (e.TabPage.Name == EncodedStringTable.ReadPrefixedString(22108) && AppSettings.IsRunning)
                 {
                     // Same three-way handling as the primary tab, applied to the secondary tab's
                     // reset.
@@ -66,7 +66,7 @@ namespace App.Charting
                 }
 
                 //DE LA PESTAÑA PARTICIONES A LA PESTAÑA COEFICIENTES
-                if (e.TabPage.Name == "c509848f3f34cc86a6df84e44273fe133")
+                if (e.TabPage.Name == "spectrumParamsTabPage")
                 {
                     // The coefficients page is rebuilt on every entry, so earlier edits to its
                     // controls are overwritten by the recalculated state.
@@ -75,7 +75,7 @@ namespace App.Charting
                 }
 
                 //DE LA PESTAÑA COEFICIENTES A LA PESTAÑA REVISAR
-                if (e.TabPage.Name == "cbc4f903d8040ed69f61cc982547a08e3")
+                if (e.TabPage.Name == "tabDataTabPage")
                 {
                     // The flag is set before the chart type is updated, so UpdateChartTypeState
                     // sees the review page as opened.
@@ -138,9 +138,9 @@ namespace App.Charting
             }
             else
             {
-                // Outside mode 2, the window modes are re-enabled only once a design is loaded.
-                // Otherwise they keep their previous enabled state.
-                if (RunState.DesignLoaded)
+                // Outside mode 2, the window modes are re-enabled only once the review page has
+                // been opened. Otherwise they keep their previous enabled state.
+                if (RunState.ReviewOpened)
                 {
                     SecondModeCheck.Enabled = true;
                     FirstModeCheck.Enabled = true;
@@ -179,7 +179,7 @@ namespace App.Charting
                         // Index 0 shows the overall gain with five decimals, for example 0.5 is
                         // shown as 0.50000.
                         InputCombo.Text = String.Format("{0:0.00000}", FilterDesigner.NumGain);
-                        if (FilterSettings.Title == "cdb377cc131b48f130aba4727947aa4ff" && FilterSettings.IsEnabled)
+                        if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500) && FilterSettings.IsEnabled)
                         {
                             // When SectionTotal is 0 or more this always picks 0. The else branch
                             // is reached only when SectionTotal is negative.
@@ -197,7 +197,7 @@ namespace App.Charting
                         // Positive indexes are 1-based into SectionWeights. For example, x = 2
                         // reads item 1 and selects combo entry 1. Any index above SectionTotal
                         // falls back to entry 0.
-                        if (FilterSettings.Title == "cdb377cc131b48f130aba4727947aa4ff" && (x > 0 && x <= FilterDesigner.SectionTotal) && FilterSettings.IsEnabled)
+                        if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500) && (x > 0 && x <= FilterDesigner.SectionTotal) && FilterSettings.IsEnabled)
                         {
                             InputCombo.Text =((double)FilterDesigner.SectionWeights.Values.get_Items(x - 1)).ToString("0.#####");
                             PointCountCombo.SelectedIndex = (x - 1);

@@ -108,6 +108,7 @@ namespace App.Charting
 				ChainCheck.Checked = isChained;
 				HighlightPoint(ChainCheck.Checked);
 				UpdatePolarPlot();
+				ComputeResults(false);
 			}
 			else if (IsWithinAxisRange(e.X, e.Y))
 			{
@@ -293,8 +294,8 @@ namespace App.Charting
 						PointCountCombo.SelectedIndex = 0;
 					}
 				}
-				// A stage of -1 marks the root as chained.
-				if(stage == -1) ChainCheck.Checked = true; else ChainCheck.Checked = false;
+				// A stage of -1 marks a root without a linked conjugate.
+				if(stage == -1) ChainCheck.Checked = false; else ChainCheck.Checked = true;
 				applyButton2.Enabled = true;
 				try 
 				{

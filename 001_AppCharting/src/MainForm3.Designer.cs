@@ -920,7 +920,7 @@ namespace App.Charting
 			this.displayTabPage.Controls.Add(this.displayColumnLbl);
 			this.displayTabPage.Controls.Add(this.typeCombo);
 			this.displayTabPage.Location = new System.Drawing.Point(4, 28);
-			this.displayTabPage.Name = "displayTabPage";
+			this.displayTabPage.Name = EncodedStringTable.ReadPrefixedString(21630);
 			this.displayTabPage.Padding = new System.Windows.Forms.Padding(3, 3, 3, 3);
 			this.displayTabPage.Size = new System.Drawing.Size(360, 266);
 			this.displayTabPage.TabIndex = 0;
@@ -1079,7 +1079,7 @@ namespace App.Charting
 			this.analyzerTabPage.Controls.Add(this.DataGrid);
 			this.analyzerTabPage.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.analyzerTabPage.Location = new System.Drawing.Point(4, 22);
-			this.analyzerTabPage.Name = "analyzerTabPage";
+			this.analyzerTabPage.Name = EncodedStringTable.ReadPrefixedString(22108);
 			this.analyzerTabPage.Padding = new System.Windows.Forms.Padding(3, 3, 3, 3);
 			this.analyzerTabPage.Size = new System.Drawing.Size(360, 272);
 			this.analyzerTabPage.TabIndex = 1;
@@ -2288,9 +2288,12 @@ namespace App.Charting
 			this.Name = "MainForm";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Dźwięk - Raport Analizatora";
+			this.AllowDrop = true;
 			this.Activated += new System.EventHandler( this.EnableTracking );
 			this.Closing += new System.ComponentModel.CancelEventHandler( this.OnFormClosing );
 			this.Deactivate += new System.EventHandler( this.DisableTracking );
+			this.DragDrop += new System.Windows.Forms.DragEventHandler( this.OnDragDrop );
+			this.DragEnter += new System.Windows.Forms.DragEventHandler( this.OnDragEnter );
 			this.Load += new System.EventHandler(this.HandleLoad);
 			this.Resize += new System.EventHandler( this.OnFormResize );
 			this.outerSplitContainer.Panel1.ResumeLayout(false);

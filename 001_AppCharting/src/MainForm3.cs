@@ -225,7 +225,7 @@ namespace App.Charting
 
 		/// <summary>
 		/// Paths shorter than 70 characters are returned unchanged. Longer ones keep everything
-		/// from the last backslash on and cut the front, so the result is exactly 70 characters.
+		/// from the last folder separator on and cut the front, so the result is exactly 70 characters.
 		/// For example, a 9-character file part with a 3-character marker leaves 58 characters of
 		/// prefix.
 		/// </summary>
@@ -234,7 +234,7 @@ namespace App.Charting
 			int maxlen = 70;
 			if(fileName.Length < maxlen)return fileName;
 
-			int pos = fileName.LastIndexOf('\\');
+			int pos = fileName.LastIndexOf(Path.DirectorySeparatorChar);
 			String f = fileName.Substring(pos, fileName.Length-pos);
 			String dots = EncodedStringTable.ReadPrefixedString(29315);
 			String p = fileName.Substring(0, maxlen-(f.Length + dots.Length));

@@ -15,7 +15,6 @@ namespace App.Charting
 		public static bool IsRestarting;
 		public static bool IsDesigned;
 		public static bool ReviewOpened;
-		public static bool DesignLoaded;
 		public static bool ResetRequested;
 		public static bool ClearRequested;
 	}

@@ -62,7 +62,7 @@ namespace App.Charting
         {
             // EndOffset is reset before any preset is chosen.
             AppSettings.EndOffset = 0;
-            if (filterType == "Notch-Fmid")
+            if (filterType == EncodedStringTable.ReadPrefixedString(2700))
             {
                 // In each preset the frequency and gain arrays must have the same length, because
                 // index i pairs a frequency with its gain. Frequencies rise from 0 to 1 on a
@@ -72,21 +72,21 @@ namespace App.Charting
             }
 
             // Each check is a separate if, so at most one preset matches a given name.
-            if (filterType == "Highpass")
+            if (filterType == EncodedStringTable.ReadPrefixedString(31175))
                 UpdateFilterData(0, new[] { 0, 0.1, 0.5, 1 }, new[] { -80, -80, .001, .001 });
-            if (filterType == "BandReject")
+            if (filterType == EncodedStringTable.ReadPrefixedString(2732))
             {
                 UpdateFilterData(0, new[] { 0, 0.2, 0.4, 0.6, 0.8, 1 },
                                             new[] { -60, -60, .001, .001, -60, -60 });
             }
 
-            if (filterType == "BandPass")
+            if (filterType == EncodedStringTable.ReadPrefixedString(2749))
             {
                 UpdateFilterData(0, new[] { 0, 0.2, 0.4, 0.6, 0.8, 1 },
                                            new[] { .001, .001, -60, -60, .001, .001 });
             }
 
-            if (filterType == "Peak")
+            if (filterType == EncodedStringTable.ReadPrefixedString(2766))
             {
                 // The gain rises in steps, -60 to -20 to .001, which gives a shelf at 0.3 to 0.4
                 // before the peak at 0.5 to 0.6.
@@ -94,14 +94,14 @@ namespace App.Charting
                                            new[] { -60, -60, -20, -20, .001, .001, -60, -60 });
             }
 
-            if (filterType == "BandPass-Fmid")
+            if (filterType == EncodedStringTable.ReadPrefixedString(2785))
             {
                 UpdateFilterData(0, new[] { 0, 0.2, 0.4, 0.6, 0.8, 1 },
                                            new[] { -60, -60, .001, .001, -60, -60 });
             }
 
 
-            if (filterType == "Notch-Fmid_HPass")
+            if (filterType == EncodedStringTable.ReadPrefixedString(2800))
             {
                 // Unlike the other presets, this one has unequal stopbands: -40 below 0.06 and -50
                 // above 0.8.

@@ -49,8 +49,8 @@ namespace App.Charting
         public static string FormatNumber(double value,int digits)
         {
             string text = value.ToString("E" + digits);
-            int intDigits = text.IndexOf("E") - 1;
-            string sign = " ";
+            int intDigits = text.IndexOf(".") - 1;
+            string sign = "-";
 
                 if(value >= 0)
                 {
@@ -154,8 +154,8 @@ namespace App.Charting
         {
             int i;
 
-            // Only the "BAK" title is checked. Every other title passes unconditionally.
-            if(FilterSettings.Title == "BAK")
+            // Only the optimal FIR title is checked. Every other title passes unconditionally.
+            if(FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2636))
             {
                 // The numerator must already be complex, because its CValues are read below.
                 if(FilterDesigner.NumPoly.Complex == false)

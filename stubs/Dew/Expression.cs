@@ -3,7 +3,8 @@
 // values (TValueRec and its typed variants), constants and functions given as TExprFunc delegates.
 // Syntax: numbers (3, 2.5e-3, imaginary 3i or 3j), names, + - * / ^, unary minus, parentheses,
 // function calls f(a, b), 0-based element reads m(r, c), and assignments "name = expr" or
-// "name(r, c) = expr" (":=" works as well). Names are not case-sensitive.
+// "name(r, c) = expr" (":=" works as well). Names are not case-sensitive; a defined name (constant,
+// variable or function) that is not a plain identifier is recognised as written.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -240,6 +241,11 @@ namespace Dew.Math
             throw new Exception("Unknown function '" + name + "'.");
         }
 
+        /// <summary>The longest defined name that is not a plain identifier and is written at text[i], or null.</summary>
+        string RegisteredAt(string text, int i) =>
+            vars.Keys.Concat(funcs.Keys).Where(n => n.Length > 0 && !n.All(c => char.IsLetterOrDigit(c) || c == '_') &&
+                string.Compare(text, i, n, 0, n.Length, StringComparison.OrdinalIgnoreCase) == 0).OrderByDescending(n => n.Length).FirstOrDefault();
+
         TValueRec Variable(string name)
         {
             if (vars.TryGetValue(name, out TValueRec v)) return v;
@@ -345,7 +351,9 @@ namespace Dew.Math
                     char ch = text[i];
                     if (char.IsWhiteSpace(ch)) { i++; continue; }
                     int s = i;
-                    if (char.IsDigit(ch) || ch == '.' && i + 1 < text.Length && char.IsDigit(text[i + 1]))
+                    string registered = owner.RegisteredAt(text, i);
+                    if (registered != null) i += registered.Length;
+                    else if (char.IsDigit(ch) || ch == '.' && i + 1 < text.Length && char.IsDigit(text[i + 1]))
                     {
                         while (i < text.Length && (char.IsDigit(text[i]) || text[i] == '.')) i++;
                         if (i < text.Length && (text[i] == 'e' || text[i] == 'E'))
