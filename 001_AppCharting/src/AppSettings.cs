@@ -770,21 +770,9 @@ namespace App.Charting {
 
             public int ModeIndex;
 
-            public bool FreeCursor;
-
-            public bool HoldDisplay;
-
             public bool Paused;
 
-            public bool TransformEnabled;
-
-            public int ForwardTransform;
-
-            public int InverseTransform;
-
             public bool QuantOptSet;
-
-            public bool Enabled;
 
             /// <summary>
             /// Every field must be assigned here, because the language requires a struct

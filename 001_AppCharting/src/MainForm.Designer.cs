@@ -62,7 +62,7 @@ public class MainForm : System.Windows.Forms.Form
     private System.Windows.Forms.Label audioGainMinLabel;
     private bool isInitialized = false;
     private bool dropAccepted = false;
-    private bool lastDisplayEnabled = !AppSettings.ActiveDisplayOptions.Enabled;
+    private bool lastDisplayEnabled = !AppSettings.ActiveDisplayOptions.Fixed;
     public System.Windows.Forms.Timer refreshTimer = new System.Windows.Forms.Timer();
     private System.Windows.Forms.ToolTip toolTip = new System.Windows.Forms.ToolTip();
     public MainForm2 plotForm = null;
@@ -803,10 +803,10 @@ public class MainForm : System.Windows.Forms.Form
             LoadTextFile(files[0]);
     }
     private void refreshTimer_Tick(object sender, System.EventArgs e) {
-        if (AppSettings.ActiveDisplayOptions.Enabled != this.lastDisplayEnabled)
+        if (AppSettings.ActiveDisplayOptions.Fixed != this.lastDisplayEnabled)
         {
-            this.lastDisplayEnabled = AppSettings.ActiveDisplayOptions.Enabled;
-            this.bufferTrackBar.Enabled = AppSettings.ActiveDisplayOptions.Enabled;
+            this.lastDisplayEnabled = AppSettings.ActiveDisplayOptions.Fixed;
+            this.bufferTrackBar.Enabled = AppSettings.ActiveDisplayOptions.Fixed;
         }
         RefreshStatus();
         UpdateModeStatus();
@@ -820,7 +820,7 @@ public class MainForm : System.Windows.Forms.Form
     }
     private void UpdateModeStatus()
     {
-        if (AppSettings.ActiveDisplayOptions.Enabled)
+        if (AppSettings.ActiveDisplayOptions.Fixed)
             modeStatusLabel.Text = EncodedStringTable.ReadPrefixedString(41268);
         else
             modeStatusLabel.Text = EncodedStringTable.ReadPrefixedString(41297);
@@ -993,7 +993,7 @@ public class MainForm : System.Windows.Forms.Form
     }
     private void rerunButton_Click(object sender, System.EventArgs e) {
         VectorConversion.InitializeItems();
-        RunState.IsRestarting = true;
+        RunState.ResetRequested = true;
         AppSettings.IsLoaded = true;
         UpdateWriteIndex();
         UpdateRunButton();
@@ -1131,7 +1131,7 @@ public class MainForm : System.Windows.Forms.Form
         line = parts[0];
         separators = new char[] {(char)48, (char)49, (char)50, (char)51, (char)52, (char)53, (char)54, (char)55, (char)56, (char)57, (char)48, (char)105, (char)106, (char)46, (char)43, (char)45};
         parts = line.Split(separators, System.StringSplitOptions.RemoveEmptyEntries);
-        if (parts.Length == 0)
+        if (parts.Length != 0)
             return 2;
         int imaginaryCount = 0, i;
         for (i = 0; i < line.Length; i++)

@@ -80,7 +80,7 @@ namespace App.Charting   //* Deze code staat in bestand: "Dialogen.Designer.cs"
             this.kopieerbtn.Name = "kopieerbtn";
             this.kopieerbtn.Size = new System.Drawing.Size(23, 22);
             this.kopieerbtn.Text = "toolStripButton1";
-            this.kopieerbtn.Click += new System.EventHandler(this.browsebtn_Click);
+            this.kopieerbtn.Click += new System.EventHandler(this.kopieerbtn_Click);
             // 
             // toolStripSeparator1
             // 
@@ -105,7 +105,7 @@ namespace App.Charting   //* Deze code staat in bestand: "Dialogen.Designer.cs"
             this.plakkenbtn.Name = "plakkenbtn";
             this.plakkenbtn.Size = new System.Drawing.Size(23, 22);
             this.plakkenbtn.Text = "toolStripButton2";
-            this.plakkenbtn.Click += new System.EventHandler(this.kopieerbtn_Click);
+            this.plakkenbtn.Click += new System.EventHandler(this.plakkenbtn_Click);
             // 
             // browsebtn
             // 
@@ -115,7 +115,7 @@ namespace App.Charting   //* Deze code staat in bestand: "Dialogen.Designer.cs"
             this.browsebtn.Name = "browsebtn";
             this.browsebtn.Size = new System.Drawing.Size(23, 22);
             this.browsebtn.Text = "toolStripButton4";
-            this.browsebtn.Click += new System.EventHandler(this.plakkenbtn_Click);
+            this.browsebtn.Click += new System.EventHandler(this.browsebtn_Click);
             // 
             // toolStripSeparator2
             // 

@@ -68,7 +68,7 @@ namespace App.Charting    //* Deze code staat in bestand: "Dialogen.cs"
                     // With meldingen false each line gets a two-digit number in front, so the
                     // first file line shows as 01 followed by two spaces.
                     if (meldingen == false)
-                        rtBox.Text += String.Format("{0:d2}  {1}", i.ToString(), tekstregel);
+                        rtBox.Text += String.Format("{0:d2}  {1}\n", i.ToString(), tekstregel);
                     else
                         rtBox.Text += String.Format("{0}", tekstregel);
                     i++;

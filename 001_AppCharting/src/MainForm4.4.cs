@@ -397,7 +397,7 @@ namespace App.Charting
         {
           bool handled = false;
 
-          if (!AppSettings.ActiveDisplayOptions.HoldDisplay)
+          if (!AppSettings.ActiveDisplayOptions.Fixed)
           {
             VectorConversion.InitializeItems();
             RunState.ResetRequested = true;
@@ -436,7 +436,7 @@ namespace App.Charting
       {
         if (!AppSettings.IsSaved)
         {
-          if (!AppSettings.ActiveDisplayOptions.HoldDisplay)
+          if (!AppSettings.ActiveDisplayOptions.Fixed)
           {
             VectorConversion.InitializeItems();
             RunState.ResetRequested = true;

@@ -370,14 +370,14 @@ namespace App.Charting
 
             // When transforms are disabled, the method returns before any polar conversion is
             // made.
-            if (!AppSettings.ActiveDisplayOptions.TransformEnabled)
+            if (!AppSettings.ActiveDisplayOptions.ShowLabels)
                 return value;
             else
                 polar = Math387.CartToPolar(value);
 
             // Forward transformation.
             if (forward)
-                switch (AppSettings.ActiveDisplayOptions.ForwardTransform)
+                switch (AppSettings.ActiveDisplayOptions.AxisIndex)
                 {
                     // Index 0 means no transformation. Indexes outside 0 to 4 fall through to the
                     // unchanged return at the end.
@@ -398,7 +398,7 @@ namespace App.Charting
                 }
             // Inverse transformation.
             else
-                switch (AppSettings.ActiveDisplayOptions.InverseTransform)
+                switch (AppSettings.ActiveDisplayOptions.StyleIndex)
                 {
                     case 0:
                         return value;

@@ -42,7 +42,7 @@ namespace App.Charting
             
             if (AppSettings.IsTracking)
             {
-                if (!AppSettings.ActiveDisplayOptions.FreeCursor)
+                if (!AppSettings.ActiveDisplayOptions.IsLinear)
                 {
                     // Every point in the window is tested and the last match wins, so with several
                     // points inside the window the one with the highest index is kept. Each series
@@ -140,7 +140,7 @@ namespace App.Charting
                 string outstr5;
                 if (AppSettings.IsTracking)
                 {
-                    if (AppSettings.GridIndex > -1 && !AppSettings.ActiveDisplayOptions.FreeCursor)
+                    if (AppSettings.GridIndex > -1 && !AppSettings.ActiveDisplayOptions.IsLinear)
                     {
                         if (AppSettings.ActiveDisplayOptions.Series0Active)
                         {
@@ -186,7 +186,7 @@ namespace App.Charting
                             statusLabel2.Text = string.Format(EncodedStringTable.ReadPrefixedString(13818), chart.Series[0].Points[AppSettings.GridIndex].XValue, AppSettings.FilterNames[AppSettings.PhaseIndex], chart.Series[0].Points[AppSettings.GridIndex].YValues[0]);
                         }
                     }
-                    else if (AppSettings.GridIndex > -1 && AppSettings.ActiveDisplayOptions.FreeCursor)
+                    else if (AppSettings.GridIndex > -1 && AppSettings.ActiveDisplayOptions.IsLinear)
                     {
                         chart.Series[4].Points[0].SetValueXY(chart.Series[AppSettings.ZoomIndex].Points[AppSettings.GridIndex].XValue, chart.Series[AppSettings.ZoomIndex].Points[AppSettings.GridIndex].YValues[0]);
                         statusLabel2.Text = string.Format(EncodedStringTable.ReadPrefixedString(13893), AppSettings.MenuLabels[AppSettings.ZoomIndex], chart.Series[AppSettings.ZoomIndex].Points[AppSettings.GridIndex].XValue, chart.Series[AppSettings.ZoomIndex].Points[AppSettings.GridIndex].YValues[0]);

@@ -12,7 +12,6 @@ namespace App.Charting
 		public static bool stopRequested;
 		public static bool NeedsUpdate;
 		public static bool IsProcessing;
-		public static bool IsRestarting;
 		public static bool IsDesigned;
 		public static bool ReviewOpened;
 		public static bool ResetRequested;

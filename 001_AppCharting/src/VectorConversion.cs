@@ -196,11 +196,11 @@ namespace App.Charting
 
             for(i = 0;i < AppSettings.LabelCount;i++)
             {
-                // For the random shapes, Step carries the amplitude rather than a phase increment.
-                if(AppSettings.ChannelSlots[i].ShapeName == "RANDOM" || AppSettings.ChannelSlots[i].ShapeName == "RND2")
+                // For the one-shot shapes, Step re-arms them with the amplitude.
+                if(AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37048) || AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37079))
                     AppSettings.ChannelSlots[i].Step = AppSettings.ChannelSlots[i].Gain;
 
-                if(AppSettings.ChannelSlots[i].ShapeName == "FILE")
+                if(AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(14808))
                     AppSettings.ChannelSlots[i].InitRandom(Math.Pow(2,31),22695477,1,12357,134567);
 
                 // Each run restarts from the configured phase, and HeadIndex is reset to 0 so
@@ -220,9 +220,8 @@ namespace App.Charting
                 AppSettings.ChannelSlots[i].IsRunning = false;
                 AppSettings.ChannelSlots[i].ShapeName = AppSettings.SourceLabels[i];
 
-                // RANDOM and RND2 enter this block too, but the block at the end overwrites these
-                // settings. That later block must stay after this one.
-                if(AppSettings.ChannelSlots[i].ShapeName == "GAUSS" || AppSettings.ChannelSlots[i].ShapeName == "SINUS" || AppSettings.ChannelSlots[i].ShapeName == "TRIANGLE" || AppSettings.ChannelSlots[i].ShapeName == "RANDOM" || AppSettings.ChannelSlots[i].ShapeName == "RND2")
+                // The periodic shapes.
+                if(AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37088) || AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37101) || AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37114) || AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37127) || AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37144))
                 {
                     AppSettings.ChannelSlots[i].Gain = 1;
                     AppSettings.ChannelSlots[i].Period = AppSettings.Tolerance * AppSettings.InputScale;
@@ -234,26 +233,26 @@ namespace App.Charting
                     AppSettings.ChannelSlots[i].IsComplete = false;
                 }
 
-                if(AppSettings.ChannelSlots[i].ShapeName == "FILE")
+                if(AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(14808))
                 {
                     AppSettings.ChannelSlots[i].Gain = 0.1;
                     AppSettings.ChannelSlots[i].InitRandom(Math.Pow(2,31),22695477,1,12357,134567);
                     AppSettings.ChannelSlots[i].IsComplete = false;
                 }
 
-                if(AppSettings.ChannelSlots[i].ShapeName == "SWEEP1")
+                if(AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37161))
                 {
                     AppSettings.ChannelSlots[i].SetupSweep("",0,0,0);
                     AppSettings.ChannelSlots[i].IsComplete = false;
                 }
 
-                if(AppSettings.ChannelSlots[i].ShapeName == "SWEEP2")
+                if(AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37182))
                 {
                     AppSettings.ChannelSlots[i].SetupSweep("",0,0,0);
                     AppSettings.ChannelSlots[i].IsComplete = false;
                 }
 
-                if(AppSettings.ChannelSlots[i].ShapeName == "OFF")
+                if(AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37201))
                 {
                     AppSettings.ChannelSlots[i].Gain = 0;
                     AppSettings.ChannelSlots[i].Period = 0;
@@ -263,9 +262,9 @@ namespace App.Charting
                     AppSettings.ChannelSlots[i].IsComplete = false;
                 }
 
-                // Random shapes use no rate, frequency or phase. Step is 1 here, and
+                // The one-shot shapes use no rate, frequency or phase. Step is 1 here, and
                 // InitializeItems later replaces it with the amplitude.
-                if(AppSettings.ChannelSlots[i].ShapeName == "RANDOM" || AppSettings.ChannelSlots[i].ShapeName == "RND2")
+                if(AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37048) || AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37079))
                 {
                     AppSettings.ChannelSlots[i].Gain = 1;
                     AppSettings.ChannelSlots[i].Period = 0;
