@@ -113,7 +113,7 @@ namespace App.Charting.Tests
 				Assert.Equal(input, Ui.Get<TextBox>(main, "InputPathBox").Text);
 				Assert.Equal(export, Ui.Get<TextBox>(main, "OutputPathBox").Text);
 				string start = null;
-				Open(main, new Ui.Step { Match = f => f.GetType().Name == "DialogForm", Act = f => { start = Ui.Get<FileDialog>(f, "owner").InitialDirectory; f.Close(); } });
+				Open(main, new Ui.Step { Match = f => f.GetType().Name == "DialogForm", Act = f => { var d = Ui.Get<FileDialog>(f, "owner"); start = d.InitialDirectory; Ui.Settle(d); f.Close(); } });
 				Assert.Equal(input, start);
 				folders.HideDropDown();
 				main.Close();

@@ -37,18 +37,6 @@ namespace App.Charting.Tests
 			return path;
 		}
 
-		/// <summary>Answers a file dialog with a file name.</summary>
-		static Ui.Step FileDialog(string path) => new Ui.Step
-		{
-			Match = f => f.GetType().Name == "DialogForm",
-			Act = f =>
-			{
-				var dialog = Ui.Get<FileDialog>(f, "owner");
-				Ui.Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
-				Ui.Get<Button>(dialog, "openSaveButton").PerformClick();
-			}
-		};
-
 		static void DoubleClick(Control c, params Ui.Step[] steps) => Ui.Drive(() => Ui.Call(c, "OnDoubleClick", EventArgs.Empty), steps);
 
 		static void Select(MainForm panel, int slot) => Ui.Get<CheckedListBox>(panel, "sourceList").SelectedIndex = slot;
@@ -91,7 +79,7 @@ namespace App.Charting.Tests
 			{
 				Sim.Sources(panel);
 				Select(panel, 10);
-				DoubleClick(Ui.Get<TextBox>(panel, "fileInfoTextBox"), FileDialog(file));
+				DoubleClick(Ui.Get<TextBox>(panel, "fileInfoTextBox"), Ui.Choose(file));
 				Assert.Equal(3, AppSettings.ScanIndex);
 				Assert.True(Ui.Get<CheckedListBox>(panel, "sourceList").GetItemChecked(10));
 				Ui.Get<NumericUpDown>(panel, "delayUpDown").Value = 2;
@@ -120,7 +108,7 @@ namespace App.Charting.Tests
 				Assert.Equal(all.Trim(), text.Text.Trim());
 				string saved = Path.Combine(Folder, "saved.txt");
 				var console = Console.Out;
-				Ui.Drive(() => Ui.Get<ToolStripButton>(viewer, "browsebtn").PerformClick(), FileDialog(saved), Ui.Answer(DialogResult.OK));
+				Ui.Drive(() => Ui.Get<ToolStripButton>(viewer, "browsebtn").PerformClick(), Ui.Choose(saved), Ui.Answer(DialogResult.OK));
 				Console.SetOut(console); // the viewer leaves Console writing to the closed file
 				Assert.Equal(text.Text, File.ReadAllText(saved));
 			});
@@ -134,7 +122,7 @@ namespace App.Charting.Tests
 			{
 				Sim.Sources(panel);
 				Select(panel, 10);
-				DoubleClick(Ui.Get<TextBox>(panel, "fileInfoTextBox"), FileDialog(file));
+				DoubleClick(Ui.Get<TextBox>(panel, "fileInfoTextBox"), Ui.Choose(file));
 				Assert.Equal(S(41984), Ui.Get<ToolStripStatusLabel>(panel, "statusLabel").Text);
 				Assert.False(Ui.Get<CheckedListBox>(panel, "sourceList").GetItemChecked(10));
 				Assert.Equal(1, AppSettings.ScratchValueVector.Values[1]);
@@ -151,7 +139,7 @@ namespace App.Charting.Tests
 				Sim.Sources(panel);
 				Select(panel, 9);
 				var info = Ui.Get<TextBox>(panel, "audioInfoTextBox");
-				DoubleClick(info, FileDialog(wav));
+				DoubleClick(info, Ui.Choose(wav));
 				Assert.StartsWith(wav, info.Text);
 				Assert.EndsWith(S(42376), info.Text);
 				Assert.Equal(wav, AppSettings.FilterText);
@@ -182,7 +170,7 @@ namespace App.Charting.Tests
 			{
 				Sim.Sources(panel);
 				Select(panel, 9);
-				DoubleClick(Ui.Get<TextBox>(panel, "audioInfoTextBox"), FileDialog(wav));
+				DoubleClick(Ui.Get<TextBox>(panel, "audioInfoTextBox"), Ui.Choose(wav));
 				Assert.Equal(S(message), Ui.Get<ToolStripStatusLabel>(panel, "statusLabel").Text);
 				Assert.False(AppSettings.IsExporting);
 				Assert.False(Ui.Get<CheckedListBox>(panel, "sourceList").GetItemChecked(9));

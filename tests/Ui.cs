@@ -102,11 +102,23 @@ namespace App.Charting.Tests
 					}
 					else
 					{
+						Settle((FileDialog)dialog);
 						Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
 						Get<Button>(dialog, "openSaveButton").PerformClick();
 					}
 				}
 			};
+		}
+
+		/// <summary>
+		/// Stops the file dialog's thumbnail thread before the dialog closes: mono's close waits for
+		/// that thread while the thread waits for the UI thread when the folder holds images.
+		/// </summary>
+		public static void Settle(FileDialog dialog)
+		{
+			var creator = Get<object>(Get<object>(dialog, "mwfFileView"), "thumbCreator");
+			if (creator != null) creator.GetType().GetField("stopped", All).SetValue(creator, true);
+			for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
 		}
 
 		/// <summary>Gives the program's static state its start values again, as a new process has them.</summary>
