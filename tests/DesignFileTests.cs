@@ -49,6 +49,8 @@ namespace App.Charting.Tests
 				Ui.Get<ToolStripMenuItem>(main, "recentItem1").PerformClick();
 				Restored(main, Design);
 				ZPlane.Clear(main);
+				// A drop after a cancelled open dialog reads the dropped file.
+				Open(main, new Ui.Step { Match = f => f.GetType().Name == "DialogForm", Act = f => { Ui.Settle(Ui.Get<FileDialog>(f, "owner")); f.Close(); } });
 				var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { dropped }), 0, 10, 10, DragDropEffects.Copy, DragDropEffects.None);
 				Ui.Call(main, "OnDragEnter", drop);
 				Assert.Equal(DragDropEffects.Copy, drop.Effect);

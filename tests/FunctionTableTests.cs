@@ -11,7 +11,7 @@ namespace App.Charting.Tests
 	{
 		const string Radius = "r S15392|* 0 S3978|* 1 S5140|* 0.5 S3870|* 0.9";
 
-		/// <summary>M11: the zero typed in the function table reaches the design, a parameter tuned in
+		/// <summary>The zero typed in the function table reaches the design, a parameter tuned in
 		/// RangeEditorForm moves it, and closing the window stops the poll.</summary>
 		[Fact]
 		public void FormulasReachTheDesignAndTheParameterTunesThem()

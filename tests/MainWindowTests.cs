@@ -7,7 +7,7 @@ using Xunit;
 
 namespace App.Charting.Tests
 {
-	/// <summary>The main window's design jobs (M2-M7, M12, M13, M19-M21), run as the unlicensed user.</summary>
+	/// <summary>The main window's design jobs, run as the unlicensed user.</summary>
 	public class MainWindowTests
 	{
 		static string S(int n) => EncodedStringTable.ReadPrefixedString(n);

@@ -797,6 +797,21 @@ namespace App.Charting {
                 this.BottomMargin = 0;
                 this.LineIndex = 0;
                 this.Precision = 2;
+                this.IsLinear = false;
+                this.ShowSeries1 = false;
+                this.ShowSeries2Alt = false;
+                this.Series0Active = false;
+                this.Series2Active = false;
+                this.Color2Index = 0;
+                this.ColorIndex = 0;
+                this.Override = false;
+                this.Fixed = false;
+                this.ShowLabels = false;
+                this.AxisIndex = 0;
+                this.StyleIndex = 0;
+                this.ModeIndex = 0;
+                this.Paused = false;
+                this.QuantOptSet = false;
             }
         }
     }

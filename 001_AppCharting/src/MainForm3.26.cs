@@ -342,7 +342,7 @@ namespace App.Charting
 
         private void ViewSignalsToolStripButtonClick(object sender, EventArgs e)
         {
-            SaveReport(false);
+            SaveReport(AppSettings.OutputPath == null);
         }
 
         private void rightViewMenuItemClick(object sender, EventArgs e)

@@ -357,7 +357,7 @@ namespace App.Charting
 
 				try
 				{
-					if(fileDialog.FileName != "") fileCont = File.ReadAllText(allFiles[0]);
+					fileCont = File.ReadAllText(allFiles[0]);
 				}
 				catch{ return;}
 

@@ -29,7 +29,7 @@ namespace App.Charting
                 FontStyle.Regular);
             titleLabel.Font = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor),
                 FontStyle.Regular);
-            // Both charts look up their area by the name EncodedStringTable.ReadPrefixedString(8380), so renaming that area in
+            // Both charts look up their area by the same name, so renaming that area in
             // the designer breaks these lookups.
             chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.TitleFont = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);
             chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.TitleFont = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor), FontStyle.Regular);

@@ -10,18 +10,18 @@ using NWaves.Audio;
 
 namespace Dew.Signal
 {
-    /// <summary>Filter kinds. ftMultiBand and ftMultiband are one member spelled two ways; the other
-    /// names are separate members, as the code does not show them to be the same.</summary>
+    /// <summary>Filter kinds. ftMultiBand and ftMultiband are one member spelled two ways; TwoWay and
+    /// Reverse are kinds of their own.</summary>
     public enum TFilterType
     {
         ftLowpass, ftHighpass, ftBandpass, ftBandstop, ftMultiBand, ftMultiband = ftMultiBand,
-        LowPass, HighPass, BandPass, BandCut, RemezBP, BandpassDesign, BandstopDesign, TwoWay, Reverse
+        TwoWay, Reverse
     }
 
     /// <summary>Remez design kinds. rmtBandPass and rmtBandpass are one member spelled two ways.</summary>
     public enum TRemezType
     {
-        rmtBandPass, rmtBandpass = rmtBandPass, rmtHilbert, rmtDifferentiator, BandpassFirstType, libFir, lxDsp, Janovetz
+        rmtBandPass, rmtBandpass = rmtBandPass, rmtHilbert, rmtDifferentiator, BandpassFirstType
     }
 
     /// <summary>State of a pipe element after Pull/Update: data ready or written (psReady, psDone),
