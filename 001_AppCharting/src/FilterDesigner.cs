@@ -547,7 +547,7 @@ namespace App.Charting
 			{
 				for (int p = realPlaced; p < realPoleCount; p++)
 				{
-					distance = realZeros - realPoles.CValues[p];
+					distance = realZeros - realPoles.CValues[p + 1];
 					distance.Abs();
 					distance.Min(out minValue, out index, 1, realZeroCount);
 					if (slotCount - 1 - placed >= 0)
@@ -793,7 +793,7 @@ namespace App.Charting
 		/// Spreads the section weights evenly while keeping their product. The largest weight w
 		/// becomes 1 and every other weight is multiplied by w^(1/(N-1)). For example, [4,1,1]
 		/// becomes [1,2,2] and then goes on toward equal weights. The loop stops once the largest
-		/// weight is at most 1, or after N rounds.
+		/// weight is at most 1, or after N rounds. A single section keeps its weight.
 		/// </summary>
 		private void BalanceSectionWeights()
 		{
@@ -802,7 +802,7 @@ namespace App.Charting
 			for (int i = 0; i < SectionTotal; i++)
 			{
 				SectionWeights.Max(out maxWeight, out maxIndex, 0, SectionTotal);
-				if (maxWeight <= 1.0)
+				if (maxWeight <= 1.0 || SectionTotal < 2)
 				{
 					return;
 				}
