@@ -1149,6 +1149,8 @@ namespace App.Charting {
                     }
                 } catch (IOException ex) {
                     MessageBox.Show(ex.Message, "Error!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                } catch (UnauthorizedAccessException ex) {
+                    MessageBox.Show(ex.Message, "Error!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 } finally {
                     if (consoleWriterOld != null) {
                         ((StreamWriter)consoleWriterOld).Close();

@@ -171,6 +171,10 @@ namespace App.Charting    //* Deze code staat in bestand: "Dialogen.cs"
                 {
                     MessageBox.Show(ex.Message, "fouten bij opslaan", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
+                catch (UnauthorizedAccessException ex)
+                {
+                    MessageBox.Show(ex.Message, "fouten bij opslaan", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                }
                 finally
                 {
                     if (sw != null)

@@ -438,6 +438,11 @@ namespace App.Charting
                     DialogResult res = MessageBox.Show(EncodedStringTable.ReadPrefixedString(35977) + ex.Message);
                     return;
                 }
+                catch (UnauthorizedAccessException ex)
+                {
+                    DialogResult res = MessageBox.Show(EncodedStringTable.ReadPrefixedString(35977) + ex.Message);
+                    return;
+                }
                 finally
                 {
                     // Closing the writer flushes the buffered text to the file; this runs even

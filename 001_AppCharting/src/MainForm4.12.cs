@@ -196,6 +196,10 @@ namespace App.Charting
                 {                   
                     MessageBox.Show(err.Message, EncodedStringTable.ReadPrefixedString(7486), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
+                catch (UnauthorizedAccessException err)
+                {
+                    MessageBox.Show(err.Message, EncodedStringTable.ReadPrefixedString(7486), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
                 finally
                 {
                     // The success message is shown whenever the writer was created, so an
