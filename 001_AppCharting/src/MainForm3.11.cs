@@ -63,9 +63,9 @@ namespace App.Charting {
         if (!f) AppSettings.CurrentStep++;
       }
 
-      // The loop tests e, which never changes inside it, so only the ScaleMinimum check can end
-      // it. Each pass moves to the next larger step and widens the span below ScaleMaximum.
-      while (AppSettings.ScaleMinimum > a && e < AppSettings.LongTimeTable.Length - 1)
+      // The loop ends when ScaleMinimum reaches a or CurrentStep reaches the table end. Each pass
+      // moves to the next larger step and widens the span below ScaleMaximum.
+      while (AppSettings.ScaleMinimum > a && AppSettings.CurrentStep < AppSettings.LongTimeTable.Length)
         AppSettings.ScaleMinimum = AppSettings.ScaleMaximum - AppSettings.LongTimeTable[AppSettings.CurrentStep++]* AppSettings.GridDivisions;
     }
 
@@ -228,15 +228,15 @@ namespace App.Charting {
               plotChart.Series[7].Points[a].SetValueXY(-100, -100);
               AppSettings.QuaternaryEntries[a] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
             }
-            for (a = 0; a < AppSettings.RetryCount; ++a)
+            for (a = 0; a < AppSettings.RetryCount && a < AppSettings.BufferSize; ++a)
             {
               plotChart.Series[8].Points[a].SetValueXY(FilterDesigner.Poles.CValues[a].Re, FilterDesigner.Poles.CValues[a].Im);
-              AppSettings.TertiaryEntries[a] = new AppSettings.ComplexEntry(FilterDesigner.Poles.CValues[a], false, false, 1, true);
+              AppSettings.TertiaryEntries[a] = new AppSettings.ComplexEntry(FilterDesigner.Poles.CValues[a], true, false, 1, true);
             }
             for (a = AppSettings.RetryCount; a < AppSettings.BufferSize; ++a)
             {
               plotChart.Series[8].Points[a].SetValueXY(-100, -100);
-              AppSettings.TertiaryEntries[a] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
+              AppSettings.TertiaryEntries[a] = new AppSettings.ComplexEntry(Data.OneC, true, false, -1, true);
             }
           }
         }
