@@ -24,7 +24,7 @@ namespace App.Charting
         private bool isReady = false;
         private int dragStartY;
         private int dragStartDistance;
-        private bool isDragging = false;
+        private bool isDragging = true;
         private DialogResult lastDialogResult;
         private bool fileDragAccepted;
         private MethodInvoker updateInvoker;
