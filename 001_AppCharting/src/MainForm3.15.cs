@@ -15,7 +15,7 @@ namespace App.Charting
 			n /= 2;
 			// Capacity check; on failure it returns false before anything in the table, EndOffset
 			// or the chart changes.
-			if (AppSettings.EndOffset+n > AppSettings.ChannelCount) return false;
+			if (AppSettings.EndOffset+frequencies.Length > AppSettings.ChannelCount) return false;
 
 			int n3 = AppSettings.EndOffset+frequencies.Length;
 			int j = 0;
