@@ -260,16 +260,14 @@ namespace App.Charting
                                                                             // complex value has its mirror. With c from entry
                                                                             // 32471, the pairs are c and conj(c), then 2c and
                                                                             // conj(2c), and so on. If the gap j3 - j2 is odd,
-                                                                            // the last step writes i2 + 1 == j3, one past the
-                                                                            // used range, which needs S_ to be longer than j3.
-                                                                            for (i2 = j2; i2 < j3; i2 += 2)
+                                                                            // the last slot is left for the loop below.
+                                                                            for (i2 = j2; i2 + 1 < j3; i2 += 2)
                                                                             {
                                                                                 S_.CValues[i2] = k;
                                                                                 S_.CValues[i2 + 1] = Math387.Conj(k);
                                                                                 k += c;
                                                                             }
-                                                                            // After the paired loop i2 is already at or past j3,
-                                                                            // so this loop adds no values.
+                                                                            // Fills a slot left unpaired by the loop above.
                                                                             for (; i2 < j3; i2++)
                                                                                 S_.CValues[i2] = Data.HalfC;
                                                                         }
