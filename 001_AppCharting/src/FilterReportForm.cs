@@ -1149,13 +1149,14 @@ namespace App.Charting {
                     }
                 } catch (IOException ex) {
                     MessageBox.Show(ex.Message, "Error!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    if (consoleWriterOld != null) consoleWriterOld.Close();
+                    consoleWriterOld = null;
                 } catch (UnauthorizedAccessException ex) {
                     MessageBox.Show(ex.Message, "Error!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 } finally {
                     if (consoleWriterOld != null) {
                         ((StreamWriter)consoleWriterOld).Close();
-                        // This confirmation appears whenever the file was opened, even if a write
-                        // failed after opening.
+                        // This confirmation appears only when the whole text was written.
                         MessageBox.Show("Report Saved", "Error!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }

@@ -170,6 +170,8 @@ namespace App.Charting    //* Deze code staat in bestand: "Dialogen.cs"
                 catch (IOException ex)
                 {
                     MessageBox.Show(ex.Message, "fouten bij opslaan", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    if (sw != null) sw.Close();
+                    sw = null;
                 }
                 catch (UnauthorizedAccessException ex)
                 {

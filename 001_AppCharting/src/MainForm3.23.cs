@@ -326,6 +326,7 @@ namespace App.Charting
                 {
                     ShowStatus(EncodedStringTable.ReadPrefixedString(33921), 2);
                     if (osw_TextWriter != null) osw_TextWriter.Close();
+                    osw_TextWriter = null;
                     return;
                 }
                 finally

@@ -195,6 +195,8 @@ namespace App.Charting
                 catch (IOException err)
                 {                   
                     MessageBox.Show(err.Message, EncodedStringTable.ReadPrefixedString(7486), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    if (ExportText != null) ExportText.Close();
+                    ExportText = null;
                 }
                 catch (UnauthorizedAccessException err)
                 {
@@ -202,9 +204,8 @@ namespace App.Charting
                 }
                 finally
                 {
-                    // The success message is shown whenever the writer was created, so an
-                    // IOException thrown while writing gives the error box and then the success
-                    // box as well.
+                    // The success message is shown only when the writer was created and no
+                    // IOException was thrown while writing.
                     if (ExportText != null)
                     {
                         ExportText.Close();
