@@ -88,8 +88,7 @@ namespace App.Charting
 
         /// <summary>
         /// Prepares the coefficients page. IsInverted stays true for the whole method and is
-        /// cleared only at the end. The early return for an index of -1 skips that reset, which
-        /// leaves it true.
+        /// cleared at the end. The early return for an index of -1 clears it before returning.
         /// </summary>
         private void PrepareInstallPage()
         {
@@ -170,8 +169,9 @@ namespace App.Charting
                     x = GetCurrentIndex();
                     if (x == -1)
                     {
-                        // Returns before IsInverted is reset to false and before the window-mode
+                        // Resets IsInverted to false and returns before the window-mode
                         // block runs.
+                        AppSettings.IsInverted = false;
                         return;
                     }
                     else if (x == 0)
@@ -248,7 +248,7 @@ namespace App.Charting
                 ChainCheck.Text = "J";
             }
 
-            // IsInverted is cleared only on this normal exit path.
+            // IsInverted is cleared on this normal exit path.
             AppSettings.IsInverted = false;
 
         }
