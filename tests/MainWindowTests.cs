@@ -132,6 +132,10 @@ namespace App.Charting.Tests
 				Assert.Equal(0, (y.Minimum + y.IntervalOffset) % y.Interval, 9);
 				Mouse(chart, "OnMouseWheel", MouseButtons.None, 100, -100, 120);
 				Assert.True(x.Maximum - x.Minimum < 230);
+				// A high-resolution wheel's larger forward step zooms in as well.
+				double span = x.Maximum - x.Minimum;
+				Mouse(chart, "OnMouseWheel", MouseButtons.None, 100, -100, 240);
+				Assert.True(x.Maximum - x.Minimum < span);
 				Mouse(chart, "OnMouseMove", MouseButtons.None, 100, -50);
 				Mouse(chart, "OnMouseMove", MouseButtons.None, 100, -50);
 				Assert.StartsWith(S(31031), Get<ToolStripStatusLabel>(main, "statusLabel").Text);

@@ -22,7 +22,7 @@ namespace App.Charting
             {
                 return;
             }
-            if (e.Delta == 120)
+            if (e.Delta > 0)
                 FindNearestGridLines(xCursor, yCursor, yCursor2, true);
             else
                 FindNearestGridLines(xCursor, yCursor, yCursor2, false);
