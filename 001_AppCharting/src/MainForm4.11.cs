@@ -102,7 +102,7 @@ namespace App.Charting
 				// rejects it.
 				minimum = -AppSettings.Tolerance * AppSettings.InputScale / scale;
 			}
-			unitsLabel.Text = (minimum + interval * 10.0).ToString() + AppSettings.FilterNames[intervalCombo.SelectedIndex];
+			unitsLabel.Text = (minimum + interval * 10.0).ToString() + (intervalCombo.SelectedIndex >= 0 ? AppSettings.FilterNames[intervalCombo.SelectedIndex] : string.Empty);
 			unitsLabel.Refresh();
 			// The span is accepted only if the typed minimum is a whole number, both ends scaled
 			// by the unit step fall within plus or minus half of Tolerance times InputScale, and
