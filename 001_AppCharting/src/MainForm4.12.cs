@@ -48,8 +48,11 @@ namespace App.Charting
                     try
                     {
                         chart.SaveImage(stream, System.Drawing.Imaging.ImageFormat.Png);
-                        Image image = Image.FromStream(stream);
-                        Clipboard.SetDataObject(image);
+                        using (Image decoded = Image.FromStream(stream))
+                        {
+                            Image image = new Bitmap(decoded);
+                            Clipboard.SetDataObject(image);
+                        }
                     }
                     finally
                     {
