@@ -117,6 +117,10 @@ namespace App.Charting.Tests
 				wheelIn();
 				double zoomed = span();
 				Assert.True(zoomed < full);
+				// A high-resolution wheel's larger forward step zooms in as well.
+				Ui.Call(chart, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, chart.Width / 2, chart.Height / 2, 240));
+				Assert.True(span() < zoomed);
+				zoomed = span();
 				Ui.Get<CheckBox>(sim, "autoScaleCheck").Checked = true;
 				wheelIn();
 				Assert.Equal(zoomed, span());

@@ -198,9 +198,8 @@ namespace App.Charting
                 return;
             }
 
-            // Only a delta of exactly 120 zooms in. Any other delta, including larger positive
-            // steps from high-resolution wheels, zooms out.
-            if (e.Delta == 120)//wheel up
+            // Any positive delta zooms in. A zero or negative delta zooms out.
+            if (e.Delta > 0)//wheel up
                 ZoomAtPoint(x, y, true);
             else
                 ZoomAtPoint(x, y, false);
