@@ -179,9 +179,9 @@ namespace App.Charting
             if (startFrequency == 0)
             {
                 TimeAxis.Values[0] = AppSettings.MinStep;
-                // This value is TimeAxis*2*pi, with no division by sampleRate, so it is not on the
-                // same scale as the other Frequencies entries.
-                Frequencies.Values[0] = TimeAxis.Values[0] * r*sampleRate;
+                // This value is TimeAxis*2*pi/sampleRate, on the same scale as the other
+                // Frequencies entries.
+                Frequencies.Values[0] = TimeAxis.Values[0] * r;
             }
             
             var b = new Vector(AppSettings.BinCount * 2); b.Complex = true;
@@ -307,6 +307,7 @@ namespace App.Charting
                 gain = 1;
 
                 if (WindowType != null) window = WindowFunctions.CreateWindow(ref gain, Size, WindowType);
+                else WindowFunctions.RectangularWindow(Size, ref window);
 
             }
 
