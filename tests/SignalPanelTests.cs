@@ -54,6 +54,12 @@ namespace App.Charting.Tests
 				Assert.False(AppSettings.IsLoaded);
 				Assert.Equal(new[] { 2, 3, 3, -1.0 }, new[] { 0, 1, 2, 5 }.Select(n => AppSettings.TimeVector.CValues[n].Re));
 
+				// A triangle at a quarter of the sampling rate reaches its peak and its trough.
+				Sim.Sources(panel, 4);
+				Sim.Source(panel, 4, 1, frequency: 0.25);
+				Sim.RunAndPause(panel);
+				Assert.Equal(new[] { 0, 2, 0, -2.0 }, Enumerable.Range(0, 4).Select(n => AppSettings.TimeVector.CValues[n].Re));
+
 				// With the simulator's freeze on, the block length is the user's and restart begins again.
 				Ui.Get<CheckBox>(sim, "fixedCheck").Checked = true;
 				var block = Ui.Get<TrackBar>(panel, "bufferTrackBar");

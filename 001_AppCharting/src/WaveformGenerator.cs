@@ -254,23 +254,22 @@ namespace App.Charting
                 return true;
             }
             /// <summary>
-            /// Piecewise triangle over four quarter turns with peak at π/2 and trough at 3π/2; an
-            /// angle of exactly 3π/2 matches no branch and gives 0.
+            /// Piecewise triangle over four quarter turns with peak at π/2 and trough at 3π/2.
             /// </summary>
             private double TriangleWave(double angle)
             {
                 // Position within the current quarter turn, 0 up to just below 1.
                 double fraction = angle % MathConstants.HalfPi /
                 MathConstants.HalfPi;
-                if (angle <= MathConstants.HalfPi)
+                if (angle < MathConstants.HalfPi)
                     return 2 * fraction;
-                if (angle > MathConstants.HalfPi && 
+                if (angle >= MathConstants.HalfPi && 
                 angle < MathConstants.Pi)
                     return 2 * (1 - fraction);
                 if (angle >= MathConstants.Pi &&
                 angle < MathConstants.ThreePiOverTwo)
                     return -2 * fraction;
-                if (angle > MathConstants.ThreePiOverTwo)
+                if (angle >= MathConstants.ThreePiOverTwo)
                     return 2 * (-1 + fraction);
                 return 0;
             }
