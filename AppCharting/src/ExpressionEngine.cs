@@ -190,8 +190,8 @@ namespace App.Charting
             Vector values = new Vector(expr.Args[0].MatrixValue.Length);
             // Sorting works in place on values. The returned references are not needed, because
             // values itself is converted and copied out.
-            TMtxVec copied = values.Copy(expr.Args[0].MatrixValue);
-            TVec sorted = values.SortAscend();
+            values.Copy(expr.Args[0].MatrixValue);
+            values.SortAscend();
             VectorConversion.ConvertToComplex(ref values);
             TMtx result = new Matrix();
             result.CopyVec(values, values.Length);
@@ -210,7 +210,7 @@ namespace App.Charting
                 throw new Exception(EncodedStringTable.ReadPrefixedString(43836));
             Vector values = new Vector(expr.Args[0].MatrixValue.Length);
             values.Copy(expr.Args[0].MatrixValue);
-            TVec sorted = values.SortDescend();
+            values.SortDescend();
             VectorConversion.ConvertToComplex(ref values);
             TMtx result = new Matrix();
             result.CopyVec(values, values.Length);
@@ -373,7 +373,7 @@ namespace App.Charting
                     else
                     {
                         operands[i] = new Matrix(rows, cols);
-                        TMtxVec copied = ((TMtxVec)operands[i]).Copy(expr.Args[i].MatrixValue);
+                        ((TMtxVec)operands[i]).Copy(expr.Args[i].MatrixValue);
                     }
                 }
             }
@@ -445,7 +445,7 @@ namespace App.Charting
                         else
                         {
                             operands[i] = new Matrix(rows, cols);
-                            TMtxVec copied = ((TMtxVec)operands[i]).Copy(expr.Args[i].MatrixValue);
+                            ((TMtxVec)operands[i]).Copy(expr.Args[i].MatrixValue);
                         }
                     }
                 }

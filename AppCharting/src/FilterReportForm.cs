@@ -1143,7 +1143,7 @@ namespace App.Charting {
                     consoleWriterOld = new StreamWriter(this.saveFileDialog.FileName, false);
                     // Console output is redirected into the file and written one character at a
                     // time. It is not restored to the previous writer afterwards.
-                    Console.SetOut((TextWriter)consoleWriterOld);
+                    Console.SetOut(consoleWriterOld);
                     for (int charIx = 0; charIx < targetString.Length; charIx++) {
                         Console.Write(targetString[charIx]);
                     }
@@ -1155,7 +1155,7 @@ namespace App.Charting {
                     MessageBox.Show(ex.Message, "Error!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 } finally {
                     if (consoleWriterOld != null) {
-                        ((StreamWriter)consoleWriterOld).Close();
+                        consoleWriterOld.Close();
                         // This confirmation appears only when the whole text was written.
                         MessageBox.Show("Report Saved", "Error!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }

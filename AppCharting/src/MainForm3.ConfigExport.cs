@@ -435,12 +435,12 @@ namespace App.Charting
                 }
                 catch (System.IO.IOException ex)
                 {
-                    DialogResult res = MessageBox.Show(EncodedStringTable.ReadPrefixedString(35977) + ex.Message);
+                    MessageBox.Show(EncodedStringTable.ReadPrefixedString(35977) + ex.Message);
                     return;
                 }
                 catch (UnauthorizedAccessException ex)
                 {
-                    DialogResult res = MessageBox.Show(EncodedStringTable.ReadPrefixedString(35977) + ex.Message);
+                    MessageBox.Show(EncodedStringTable.ReadPrefixedString(35977) + ex.Message);
                     return;
                 }
                 finally

@@ -289,8 +289,8 @@ namespace App.Charting
                                                             Data.DenominatorPoly = new Vector(j2*2);
                                                             Data.NumeratorPoly.Complex = true;
                                                             Data.DenominatorPoly.Complex = true;
-                                                            TMtxVec f2 = Data.NumeratorPoly.Copy(S, 0, 0, j3);
-                                                            TMtxVec N2 = Data.DenominatorPoly.Copy(S_, 0, 0, j2);
+                                                            Data.NumeratorPoly.Copy(S, 0, 0, j3);
+                                                            Data.DenominatorPoly.Copy(S_, 0, 0, j2);
                                                             AppSettings.IsPaused = false;
 
 

@@ -59,7 +59,7 @@ namespace App.Charting
 			}
 			catch
 			{
-				DialogResult result = MessageBox.Show(EncodedStringTable.ReadPrefixedString(28954));
+				MessageBox.Show(EncodedStringTable.ReadPrefixedString(28954));
 				Application.Exit();
 			}
 		}

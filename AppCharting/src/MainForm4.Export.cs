@@ -49,10 +49,7 @@ namespace App.Charting
                     {
                         chart.SaveImage(stream, System.Drawing.Imaging.ImageFormat.Png);
                         using (Image decoded = Image.FromStream(stream))
-                        {
-                            Image image = new Bitmap(decoded);
-                            Clipboard.SetDataObject(image);
-                        }
+                            Clipboard.SetDataObject(new Bitmap(decoded));
                     }
                     finally
                     {

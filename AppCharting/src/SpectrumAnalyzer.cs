@@ -192,7 +192,7 @@ namespace App.Charting
                 // The column for sample i holds exp(-j*omega*i) for every bin. Later samples are
                 // written to lower column numbers.
                 b = MtxExpr.Expj(-Frequencies * i);
-                var r2 = DftMatrix.SetCol(b, 0, 0, MathConstants.MaxSamples - 1 - i, AppSettings.BinCount);
+                DftMatrix.SetCol(b, 0, 0, MathConstants.MaxSamples - 1 - i, AppSettings.BinCount);
 
             }	
         }
@@ -323,7 +323,7 @@ namespace App.Charting
                 // from the prior call.
                 Previous.Copy(Current);
                   
-                var x1 = Current.Copy(x);
+                Current.Copy(x);
 
         
                 for (var f = 0; f < BinCount; f++)
