@@ -542,7 +542,7 @@ namespace App.Charting {
             IsFocused = false;
             // Sized from BufferSize (500), so this must come after BufferSize is set. Elements of
             // a struct array start zeroed and do not pass through the ComplexEntry constructor, so
-            // each unwritten entry has IsAnchored false and Index 0.
+            // each unwritten entry has IsConjugateLinked false and Index 0.
             PrimaryEntries = new AppSettings.ComplexEntry[BufferSize];
             SecondaryEntries = new AppSettings.ComplexEntry[BufferSize];
             TertiaryEntries = new AppSettings.ComplexEntry[BufferSize];
@@ -671,7 +671,7 @@ namespace App.Charting {
         
         /// <summary>
         /// One complex value together with its per-entry state flags. Entries made by the
-        /// constructor differ from zeroed array elements: the constructor sets IsAnchored to true,
+        /// constructor differ from zeroed array elements: the constructor sets IsConjugateLinked to true,
         /// while a zeroed element has it false.
         /// </summary>
         public struct ComplexEntry {
@@ -682,26 +682,26 @@ namespace App.Charting {
             
             public Dew.Math.TCplx Value;
             
-            public bool IsSelected;
+            public bool IsGainLocked;
 
-            public bool IsHighlighted;
+            public bool IsFrequencyLocked;
 
-            public bool IsAnchored;
+            public bool IsConjugateLinked;
 
-            public bool IsPinned;
+            public bool IsRadiusLimited;
 
             /// <summary>
             /// A struct constructor must assign every field before it returns. Any field added to
             /// ComplexEntry therefore needs an assignment here as well.
             /// </summary>
-            public ComplexEntry(Dew.Math.TCplx value, bool isSelected, bool isPinned, int index, bool isEnabled) {
+            public ComplexEntry(Dew.Math.TCplx value, bool isPole, bool isRadiusLimited, int index, bool isEnabled) {
                 this.IsEnabled = isEnabled;
                 this.Index = index;
                 this.Value = value;
-                this.IsSelected = false;
-                this.IsHighlighted = false;
-                this.IsAnchored = true;
-                this.IsPinned = isPinned;
+                this.IsGainLocked = false;
+                this.IsFrequencyLocked = false;
+                this.IsConjugateLinked = true;
+                this.IsRadiusLimited = isRadiusLimited;
             }
         }
         

@@ -150,10 +150,10 @@ namespace App.Charting
                             AppSettings.PrimaryEntries[index].IsEnabled = System.Convert.ToBoolean(fields[0]);
                             AppSettings.PrimaryEntries[index].Index = System.Convert.ToInt16(fields[1]);
                             AppSettings.PrimaryEntries[index].Value = Dew.Math.Units.Math387.StrToCplx(fields[2]);
-                            AppSettings.PrimaryEntries[index].IsAnchored = System.Convert.ToBoolean(fields[3]);
-                            AppSettings.PrimaryEntries[index].IsHighlighted = System.Convert.ToBoolean(fields[4]);
-                            AppSettings.PrimaryEntries[index].IsSelected = System.Convert.ToBoolean(fields[5]);
-                            AppSettings.PrimaryEntries[index].IsPinned = System.Convert.ToBoolean(fields[6]);
+                            AppSettings.PrimaryEntries[index].IsConjugateLinked = System.Convert.ToBoolean(fields[3]);
+                            AppSettings.PrimaryEntries[index].IsFrequencyLocked = System.Convert.ToBoolean(fields[4]);
+                            AppSettings.PrimaryEntries[index].IsGainLocked = System.Convert.ToBoolean(fields[5]);
+                            AppSettings.PrimaryEntries[index].IsRadiusLimited = System.Convert.ToBoolean(fields[6]);
                         }
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(34526))
@@ -166,10 +166,10 @@ namespace App.Charting
                             AppSettings.SecondaryEntries[index].IsEnabled = System.Convert.ToBoolean(fields[0]);
                             AppSettings.SecondaryEntries[index].Index = System.Convert.ToInt16(fields[1]);
                             AppSettings.SecondaryEntries[index].Value = Dew.Math.Units.Math387.StrToCplx(fields[2]);
-                            AppSettings.SecondaryEntries[index].IsAnchored = System.Convert.ToBoolean(fields[3]);
-                            AppSettings.SecondaryEntries[index].IsHighlighted = System.Convert.ToBoolean(fields[4]);
-                            AppSettings.SecondaryEntries[index].IsSelected = System.Convert.ToBoolean(fields[5]);
-                            AppSettings.SecondaryEntries[index].IsPinned = System.Convert.ToBoolean(fields[6]);
+                            AppSettings.SecondaryEntries[index].IsConjugateLinked = System.Convert.ToBoolean(fields[3]);
+                            AppSettings.SecondaryEntries[index].IsFrequencyLocked = System.Convert.ToBoolean(fields[4]);
+                            AppSettings.SecondaryEntries[index].IsGainLocked = System.Convert.ToBoolean(fields[5]);
+                            AppSettings.SecondaryEntries[index].IsRadiusLimited = System.Convert.ToBoolean(fields[6]);
                         }
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(34537))

@@ -142,10 +142,10 @@ namespace App.Charting
                         Console.Write(AppSettings.PrimaryEntries[i].IsEnabled + EncodedStringTable.ReadPrefixedString(3870));
                         Console.Write(AppSettings.PrimaryEntries[i].Index + EncodedStringTable.ReadPrefixedString(3870));
                         Console.Write(Math387.CplxToStr(AppSettings.PrimaryEntries[i].Value, 4, 15) + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].IsAnchored + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].IsHighlighted + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].IsSelected + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].IsPinned + EncodedStringTable.ReadPrefixedString(1338));
+                        Console.Write(AppSettings.PrimaryEntries[i].IsConjugateLinked + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.PrimaryEntries[i].IsFrequencyLocked + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.PrimaryEntries[i].IsGainLocked + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.PrimaryEntries[i].IsRadiusLimited + EncodedStringTable.ReadPrefixedString(1338));
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34526));
@@ -156,10 +156,10 @@ namespace App.Charting
                         Console.Write(AppSettings.SecondaryEntries[i].IsEnabled + EncodedStringTable.ReadPrefixedString(3870));
                         Console.Write(AppSettings.SecondaryEntries[i].Index + EncodedStringTable.ReadPrefixedString(3870));
                         Console.Write(Math387.CplxToStr(AppSettings.SecondaryEntries[i].Value, 4, 15) + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].IsAnchored + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].IsHighlighted + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].IsSelected + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].IsPinned + EncodedStringTable.ReadPrefixedString(1338));
+                        Console.Write(AppSettings.SecondaryEntries[i].IsConjugateLinked + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.SecondaryEntries[i].IsFrequencyLocked + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.SecondaryEntries[i].IsGainLocked + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.SecondaryEntries[i].IsRadiusLimited + EncodedStringTable.ReadPrefixedString(1338));
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34537));

@@ -450,24 +450,24 @@ namespace App.Charting
                 flag = AppSettings.IsSyncing;
                 if (flag)
                 {
-                    AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsHighlighted = false;
-                    AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsSelected = false;
+                    AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked = false;
+                    AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsGainLocked = false;
                     flag = segment > -1;
                     if (flag)
                     {
-                        AppSettings.PrimaryEntries[segment].IsHighlighted = false;
-                        AppSettings.PrimaryEntries[segment].IsSelected = false;
+                        AppSettings.PrimaryEntries[segment].IsFrequencyLocked = false;
+                        AppSettings.PrimaryEntries[segment].IsGainLocked = false;
                     }
                 }
                 else
                 {
-                    AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsHighlighted = false;
-                    AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsSelected = false;
+                    AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked = false;
+                    AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsGainLocked = false;
                     flag = segment > -1;
                     if (flag)
                     {
-                        AppSettings.SecondaryEntries[segment].IsHighlighted = false;
-                        AppSettings.SecondaryEntries[segment].IsSelected = false;
+                        AppSettings.SecondaryEntries[segment].IsFrequencyLocked = false;
+                        AppSettings.SecondaryEntries[segment].IsGainLocked = false;
                     }
                 }
                 // These conversions are outside the try, so unparsable text here throws out of the
@@ -510,8 +510,8 @@ namespace App.Charting
             {
                 this.FindSelectedIndex(this.ChainCheck.Checked);
                 flag = AppSettings.IsSyncing;
-                if (flag) AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsAnchored = this.ChainCheck.Checked;
-                else AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsAnchored = this.ChainCheck.Checked;
+                if (flag) AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked = this.ChainCheck.Checked;
+                else AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked = this.ChainCheck.Checked;
                 this.HighlightPoint(this.ChainCheck.Checked);
             }
         }
@@ -533,10 +533,10 @@ namespace App.Charting
         /// </summary>
         private int GetCurrentIndex()
         {
-            int coilHelix;
-            if (AppSettings.IsSyncing) coilHelix = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Index;
-            else coilHelix = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Index;
-            return coilHelix;
+            int section;
+            if (AppSettings.IsSyncing) section = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Index;
+            else section = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Index;
+            return section;
         }
 
         private void ShowActionMenu(object sender, MouseEventArgs e)

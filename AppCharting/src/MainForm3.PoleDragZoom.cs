@@ -17,10 +17,10 @@ namespace App.Charting
             // 0 and the secondary entries.
             if (AppSettings.IsSyncing) seriesIndex = 1;//other
             if (AppSettings.IsSyncing)
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsAnchored)
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked)
                     conjugateIndex = VectorConversion.FindAdjacentIndex();
                 else { }
-            else if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsAnchored)
+            else if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked)
                 conjugateIndex = VectorConversion.FindAdjacentIndex();
             // The cursor position (PanOffset, Ratio) is turned into polar form: Re holds the
             // radius and Im the angle.
@@ -32,26 +32,26 @@ namespace App.Charting
                 plotChart.Series[seriesIndex].Points[AppSettings.TriggerIndex].YValues[0]));
             if (AppSettings.IsSyncing)
             {
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsSelected)
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsGainLocked)
                     cpval.Re = tcpval.Re;//scale
                 // The radius limit keeps the point on or inside the unit circle; a lock applied
                 // first may still be clipped here.
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsPinned)//prevent from autoscale
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsRadiusLimited)//prevent from autoscale
                 {
                     if (cpval.Re > 1) cpval.Re = 1;
                 }
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsHighlighted)
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked)
                     cpval.Im = tcpval.Im;//angle
             }
             else
             {
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsSelected)
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsGainLocked)
                     cpval.Re = tcpval.Re;//scale
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsPinned)
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsRadiusLimited)
                 {
                     if (cpval.Re > 1) cpval.Re = 1;
                 }
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsHighlighted)
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked)
                     cpval.Im = tcpval.Im;//angle
             }
             // HandleRadius is applied after the per-entry locks, so it bounds the radius even for

@@ -124,7 +124,7 @@ namespace App.Charting
 					{
 						plotChart.Series[0].Points[AppSettings.TriggerIndex].BorderColor = Color.Green;
 						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[0].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[0].Points[AppSettings.TriggerIndex].YValues[0]));
-						hasConjugate = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsAnchored;
+						hasConjugate = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked;
 					}
 					else
 					{
@@ -136,7 +136,7 @@ namespace App.Charting
 							plotChart.Series[1].Points[AppSettings.TriggerIndex].Color = Color.Green;
 
 						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[1].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[1].Points[AppSettings.TriggerIndex].YValues[0]));
-						hasConjugate = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsAnchored;
+						hasConjugate = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked;
 					}
 
 					Cursor = Cursors.SizeAll;
@@ -199,12 +199,12 @@ namespace App.Charting
 			{
 				// Only the current point's conjugate flag, chosen by IsSyncing, decides whether
 				// the linked point is recoloured at all.
-				if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsAnchored)
+				if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked)
 					hasConjugate = true;
 			}
 			else
 			{
-				if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsAnchored)
+				if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked)
 					hasConjugate = true;
 			}
 
@@ -329,7 +329,7 @@ namespace App.Charting
 					{
 						plotChart.Series[0].Points[AppSettings.TriggerIndex].BorderColor = Color.Green;
 						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[0].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[0].Points[AppSettings.TriggerIndex].YValues[0]));
-						hasConjugate = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsAnchored;
+						hasConjugate = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked;
 					}
 					else
 					{
@@ -339,7 +339,7 @@ namespace App.Charting
 							plotChart.Series[1].Points[AppSettings.TriggerIndex].Color = Color.Green;
 
 						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[1].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[1].Points[AppSettings.TriggerIndex].YValues[0]));
-						hasConjugate = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsAnchored;
+						hasConjugate = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked;
 					}
 
 					ShowValues(polar.Re, polar.Im, FindSelectedIndex(hasConjugate));

@@ -92,12 +92,12 @@ namespace App.Charting
 				if(AppSettings.IsSyncing) 
 				{
 					pair[0] = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value;
-					isChained = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsAnchored;
+					isChained = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked;
 				}
 				else
 				{
 					pair[0] = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value;
-					isChained = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsAnchored;
+					isChained = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked;
 				}
 				// The conjugate mirrors the chosen root across the real axis, so the pair gives
 				// real filter coefficients.

@@ -24,7 +24,7 @@ namespace App.Charting
         private bool isReady = false;
         private int dragStartY;
         private int dragStartDistance;
-        private bool isDragging = true;
+        private bool awaitingDragStart = true;
         private DialogResult lastDialogResult;
         private bool fileDragAccepted;
         private MethodInvoker updateInvoker;
@@ -304,23 +304,23 @@ namespace App.Charting
 
         }
         /// <summary>
-        /// Captures the cursor and splitter start once per drag. isDragging is re-armed only by
+        /// Captures the cursor and splitter start once per drag. awaitingDragStart is re-armed only by
         /// OnSplitterMoved, so later Moving events in the same drag keep the first values.
         /// </summary>
         private void OnSplitterMoving(object sender, System.Windows.Forms.SplitterCancelEventArgs e)
         {
-            if (isDragging == true)
+            if (awaitingDragStart == true)
             {
                 dragStartY = e.MouseCursorY;
                 dragStartDistance = outerSplitContainer.SplitterDistance;
-                isDragging = false;
+                awaitingDragStart = false;
 
             }
         }
         private void OnSplitterMoved(object sender, System.Windows.Forms.SplitterEventArgs e)
         {
             // Re-arms capture for the next drag.
-            isDragging = true;
+            awaitingDragStart = true;
             try
             {
                 if (dragStartY < innerSplitContainer.SplitterDistance)

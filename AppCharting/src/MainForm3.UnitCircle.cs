@@ -135,12 +135,12 @@ namespace App.Charting
             {
                 if (AppSettings.IsSyncing)
                 {
-                    if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsSelected)
+                    if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsGainLocked)
                     {
                         verticalLine = Math387.CAbs(AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value);
                         line1Err = true;
                     }
-                    if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsHighlighted)
+                    if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked)
                     {
                         var polar = Math387.CartToPolar(AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value);
                         angle = polar.Im;
@@ -149,12 +149,12 @@ namespace App.Charting
                 }
                 else
                 {
-                    if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsSelected)
+                    if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsGainLocked)
                     {
                         verticalLine = Math387.CAbs(AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value);
                         line1Err = true;
                     }
-                    if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsHighlighted)
+                    if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked)
                     {
                         var polar = Math387.CartToPolar(AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value);
                         angle = polar.Im;

@@ -69,10 +69,10 @@ namespace App.Charting
 
                 // Flags are only ever set here, never cleared. This relies on the checkboxes
                 // starting unchecked, which they do from InitializeComponent.
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsSelected == true) gainLockCheckBox.Checked = true;
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsHighlighted == true) frequencyLockCheckBox.Checked = true;
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsPinned == true) optionCheckBox.Checked = true;
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsAnchored == true) conjugateCheckBox.Checked = true;
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsGainLocked == true) gainLockCheckBox.Checked = true;
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked == true) frequencyLockCheckBox.Checked = true;
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsRadiusLimited == true) optionCheckBox.Checked = true;
+                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked == true) conjugateCheckBox.Checked = true;
 
                 UpdateControls(AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value);
 
@@ -86,10 +86,10 @@ namespace App.Charting
                 else
                     orderLabel.Text = EncodedStringTable.ReadPrefixedString(38271);
 
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsSelected == true) gainLockCheckBox.Checked = true;
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsHighlighted == true) frequencyLockCheckBox.Checked = true;
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsPinned == true) optionCheckBox.Checked = true;
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsAnchored == true) conjugateCheckBox.Checked = true;
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsGainLocked == true) gainLockCheckBox.Checked = true;
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked == true) frequencyLockCheckBox.Checked = true;
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsRadiusLimited == true) optionCheckBox.Checked = true;
+                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked == true) conjugateCheckBox.Checked = true;
 
                 UpdateControls(AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value);
             }
@@ -133,31 +133,31 @@ namespace App.Charting
             if (AppSettings.IsSyncing == true)
             {
 
-                if (gainLockCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsSelected = true;
-                else AppSettings.PrimaryEntries[index].IsSelected = false;
+                if (gainLockCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsGainLocked = true;
+                else AppSettings.PrimaryEntries[index].IsGainLocked = false;
 
-                if (frequencyLockCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsHighlighted = true;
-                else AppSettings.PrimaryEntries[index].IsHighlighted = false;
+                if (frequencyLockCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsFrequencyLocked = true;
+                else AppSettings.PrimaryEntries[index].IsFrequencyLocked = false;
 
-                if (optionCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsPinned = true;
-                else AppSettings.PrimaryEntries[index].IsPinned = false;
+                if (optionCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsRadiusLimited = true;
+                else AppSettings.PrimaryEntries[index].IsRadiusLimited = false;
 
-                if (conjugateCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsAnchored = true;
-                else AppSettings.PrimaryEntries[index].IsAnchored = false;
+                if (conjugateCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsConjugateLinked = true;
+                else AppSettings.PrimaryEntries[index].IsConjugateLinked = false;
             } 
             else
             {
-                if (gainLockCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsSelected = true;
-                else AppSettings.SecondaryEntries[index].IsSelected = false;
+                if (gainLockCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsGainLocked = true;
+                else AppSettings.SecondaryEntries[index].IsGainLocked = false;
 
-                if (frequencyLockCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsHighlighted = true;
-                else AppSettings.SecondaryEntries[index].IsHighlighted = false;
+                if (frequencyLockCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsFrequencyLocked = true;
+                else AppSettings.SecondaryEntries[index].IsFrequencyLocked = false;
 
-                if (optionCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsPinned = true;
-                else AppSettings.SecondaryEntries[index].IsPinned = false;
+                if (optionCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsRadiusLimited = true;
+                else AppSettings.SecondaryEntries[index].IsRadiusLimited = false;
 
-                if (conjugateCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsAnchored = true;
-                else AppSettings.SecondaryEntries[index].IsAnchored = false;
+                if (conjugateCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsConjugateLinked = true;
+                else AppSettings.SecondaryEntries[index].IsConjugateLinked = false;
             }
         }
 
