@@ -25,9 +25,9 @@ namespace App.Charting.Tests
 
 		static void Restored(MainForm3 main, string file)
 		{
-			Assert.Equal(2, AppSettings.FrameCount);
-			Assert.Equal(2, AppSettings.SkipCount);
-			var pole = ZPlane.Root(main, true, AppSettings.RetryCount);
+			Assert.Equal(2, AppSettings.AddedPoleCount);
+			Assert.Equal(2, AppSettings.AddedZeroCount);
+			var pole = ZPlane.Root(main, true, AppSettings.DesignPoleCount);
 			Assert.Equal(0.647213595499958, pole.XValue, 9);
 			Assert.Equal(0.470228201833979, pole.YValues[0], 9);
 			Assert.Equal(R(29654), Status(main));
@@ -73,12 +73,12 @@ namespace App.Charting.Tests
 			string said = null;
 			Ui.RunProgram(Ui.AcceptLicence(), Ui.On<MainForm3>(main =>
 			{
-				int poles = AppSettings.RetryCount + AppSettings.FrameCount;
+				int poles = AppSettings.DesignPoleCount + AppSettings.AddedPoleCount;
 				Open(main, Ui.Choose(tampered));
 				Assert.Equal(R(34222), Status(main));
 				Open(main, Ui.Choose(other), Ui.Answer(DialogResult.OK, t => said = t));
 				Assert.Equal(R(29714), Status(main));
-				Assert.Equal(poles, AppSettings.RetryCount + AppSettings.FrameCount);
+				Assert.Equal(poles, AppSettings.DesignPoleCount + AppSettings.AddedPoleCount);
 				Assert.Null(AppSettings.OutputPath);
 				main.Close();
 			}));

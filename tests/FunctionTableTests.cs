@@ -23,12 +23,12 @@ namespace App.Charting.Tests
 			Action<double> zeroAt = radius =>
 			{
 				Ui.Call(main, "OnTimerTick", null, EventArgs.Empty);
-				var point = Ui.Get<Chart>(main, "plotChart").Series[0].Points[AppSettings.WarmupCount];
+				var point = Ui.Get<Chart>(main, "plotChart").Series[0].Points[AppSettings.DesignZeroCount];
 				Assert.Equal(radius * Math.Cos(0.4 * Math.PI), point.XValue, 9);
 				Assert.Equal(radius * Math.Sin(0.4 * Math.PI), point.YValues[0], 9);
 				Assert.Equal(-point.YValues[0], FilterDesigner.NumPolyB.CValues[1].Im, 9);
 				Assert.Equal(2, FilterDesigner.NumGain);
-				Assert.Equal(3, AppSettings.FrameCount);
+				Assert.Equal(3, AppSettings.AddedPoleCount);
 			};
 			try
 			{
@@ -82,7 +82,7 @@ namespace App.Charting.Tests
 			finally
 			{
 				// The statics outlive the run in this process: the next run starts without these roots.
-				AppSettings.SkipCount = AppSettings.FrameCount = 0;
+				AppSettings.AddedZeroCount = AppSettings.AddedPoleCount = 0;
 				FilterDesigner.NumGain = 1;
 			}
 		}
@@ -121,8 +121,8 @@ namespace App.Charting.Tests
 		[InlineData("f S15392|* 0 S3978|* S43428|*S43422|*2 S5140|* 1 S3870|* 600", "a", 0, 3)]
 		public void ValidateEntryCodes(string definition, string description, int count, int code)
 		{
-			double fs = AppSettings.Tolerance;
-			AppSettings.Tolerance = 1000;
+			double fs = AppSettings.SamplingRate;
+			AppSettings.SamplingRate = 1000;
 			AppSettings.ChannelStates[0].Description = "used";
 			FunctionTable.Functions[0] = new FunctionTable.FunctionEntry { HasParameter = definition != "", ParameterDefinition = definition, ParameterDescription = description };
 			try
@@ -131,7 +131,7 @@ namespace App.Charting.Tests
 			}
 			finally
 			{
-				AppSettings.Tolerance = fs;
+				AppSettings.SamplingRate = fs;
 				AppSettings.ChannelStates[0] = default(FormulaParser.RangedParameter);
 			}
 		}

@@ -84,12 +84,12 @@ namespace App.Charting.Tests
 		{
 			Ui.RunProgram(Ui.AcceptLicence(), Ui.On<MainForm3>(main =>
 			{
-				int first = AppSettings.RetryCount;
+				int first = AppSettings.DesignPoleCount;
 				var before = ZPlane.Curve(main);
 				ZPlane.Add(main, true, "0.8", "50");
 				var data = Ui.Get<FilterDesigner>(main, "Data");
 				double angle = 2 * Math.PI * 50 / data.SampleRate;
-				Assert.Equal(2, AppSettings.FrameCount);
+				Assert.Equal(2, AppSettings.AddedPoleCount);
 				Near(0.8 * Math.Cos(angle), 0.8 * Math.Sin(angle), ZPlane.Root(main, true, first));
 				Near(0.8 * Math.Cos(angle), -0.8 * Math.Sin(angle), ZPlane.Root(main, true, first + 1));
 				Assert.Equal(0.8 * Math.Sin(angle), data.Denominator.CValues[0].Im, 9);
@@ -105,7 +105,7 @@ namespace App.Charting.Tests
 		{
 			Ui.RunProgram(Ui.AcceptLicence(), Ui.On<MainForm3>(main =>
 			{
-				int first = AppSettings.RetryCount;
+				int first = AppSettings.DesignPoleCount;
 				ZPlane.Add(main, true, "0.8", "50");
 				var partner = ZPlane.Root(main, true, first + 1);
 				double re = partner.XValue, im = partner.YValues[0];
@@ -129,7 +129,7 @@ namespace App.Charting.Tests
 		{
 			Ui.RunProgram(Ui.AcceptLicence(), Ui.On<MainForm3>(main =>
 			{
-				int first = AppSettings.RetryCount;
+				int first = AppSettings.DesignPoleCount;
 				ZPlane.Add(main, true, "0.8", "50");
 				var before = ZPlane.Curve(main);
 				var root = ZPlane.Root(main, true, first);
@@ -155,14 +155,14 @@ namespace App.Charting.Tests
 			Ui.RunProgram(Ui.AcceptLicence(), Ui.On<MainForm3>(main =>
 			{
 				ZPlane.Add(main, true, "0.8", "50");
-				var added = ZPlane.Root(main, true, AppSettings.RetryCount);
+				var added = ZPlane.Root(main, true, AppSettings.DesignPoleCount);
 				double re = added.XValue, im = added.YValues[0];
 				ZPlane.Menu(main, "ExportMenuItem");
-				Assert.Equal(0, AppSettings.FrameCount);
-				Assert.Contains(Enumerable.Range(0, AppSettings.RetryCount), i =>
-					AppSettings.PrimaryEntries[i].Index > 0 && Math.Abs(ZPlane.Root(main, true, i).XValue - re) < 1e-9 && Math.Abs(ZPlane.Root(main, true, i).YValues[0] - im) < 1e-9);
+				Assert.Equal(0, AppSettings.AddedPoleCount);
+				Assert.Contains(Enumerable.Range(0, AppSettings.DesignPoleCount), i =>
+					AppSettings.PoleEntries[i].Index > 0 && Math.Abs(ZPlane.Root(main, true, i).XValue - re) < 1e-9 && Math.Abs(ZPlane.Root(main, true, i).YValues[0] - im) < 1e-9);
 				ZPlane.Clear(main);
-				Assert.Equal(0, AppSettings.RetryCount + AppSettings.FrameCount + AppSettings.WarmupCount + AppSettings.SkipCount);
+				Assert.Equal(0, AppSettings.DesignPoleCount + AppSettings.AddedPoleCount + AppSettings.DesignZeroCount + AppSettings.AddedZeroCount);
 				Assert.All(Ui.Get<Chart>(main, "plotChart").Series[1].Points.Take(10), p => Assert.Equal(-100, p.XValue));
 				Assert.Equal(AppSettings.TitleText + EncodedStringTable.ReadPrefixedString(2031) + AppSettings.PrefixText, main.Text);
 				main.Close();
@@ -194,9 +194,9 @@ namespace App.Charting.Tests
 			{
 				ZPlane.Clear(main);
 				ZPlane.Add(main, false, "0.9", "20");
-				for (int i = 0; i < 60 && AppSettings.SkipCount < AppSettings.MaxPoints; i++) Ui.Get<Button>(main, "StartButton").PerformClick();
+				for (int i = 0; i < 60 && AppSettings.AddedZeroCount < AppSettings.MaxPoints; i++) Ui.Get<Button>(main, "StartButton").PerformClick();
 				Ui.Get<Button>(main, "StartButton").PerformClick();
-				Assert.Equal(100, AppSettings.SkipCount);
+				Assert.Equal(100, AppSettings.AddedZeroCount);
 				Assert.Equal(EncodedStringTable.ReadPrefixedString(31587), Ui.Get<ToolStripStatusLabel>(main, "StatusLabel").Text);
 				main.Close();
 			}));

@@ -80,7 +80,7 @@ namespace App.Charting.Tests
 				var analyzer = Ui.Get<SpectrumAnalyzer>(sim, "channelProcessor");
 				var input = AppSettings.MagnitudeVector;
 				int peak = Enumerable.Range(0, AppSettings.BinCount).OrderBy(i => -input.Values[i]).First();
-				double fs = AppSettings.Tolerance * AppSettings.InputScale, bin = fs / AppSettings.BinCount;
+				double fs = AppSettings.SamplingRate * AppSettings.InputScale, bin = fs / AppSettings.BinCount;
 				Assert.True(Math.Abs(analyzer.TimeAxis.Values[peak] - fs / 10) <= bin);
 				Assert.True(AppSettings.PhaseVector.Values[peak] > -160);
 
@@ -264,7 +264,7 @@ namespace App.Charting.Tests
 		public static void Source(MainForm panel, int slot, double gain, double frequency = 0.1, double phase = 0, bool complex = false)
 		{
 			Ui.Get<CheckedListBox>(panel, "sourceList").SelectedIndex = slot;
-			Ui.Get<NumericUpDown>(panel, "amplitudeUpDown").Value = (decimal)(frequency * AppSettings.Tolerance);
+			Ui.Get<NumericUpDown>(panel, "amplitudeUpDown").Value = (decimal)(frequency * AppSettings.SamplingRate);
 			Ui.Get<NumericUpDown>(panel, "phaseUpDown").Value = (decimal)phase;
 			Ui.Get<CheckBox>(panel, "complexCheckBox").Checked = complex;
 			Ui.Get<NumericUpDown>(panel, "gainUpDown").Value = (decimal)gain;

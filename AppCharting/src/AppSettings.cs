@@ -18,7 +18,7 @@ namespace App.Charting {
         public static string InputPath;
         public static string ExportPath;
         public static string ProfilePath;
-        public static double Tolerance;
+        public static double SamplingRate;
         public static int SampleCount;
         public static string[] ModeNames;
         public static string[] UnitNames;
@@ -92,13 +92,13 @@ namespace App.Charting {
         public static int PreviousIndex;
         public static int ProcessedCount;
         public static int ErrorCount;
-        public static int RetryCount;
-        public static int WarmupCount;
-        public static int FrameCount;
-        public static int SkipCount;
-        public static int TriggerIndex;
+        public static int DesignPoleCount;
+        public static int DesignZeroCount;
+        public static int AddedPoleCount;
+        public static int AddedZeroCount;
+        public static int SelectedRootIndex;
         public static bool IsArmed;
-        public static bool IsSyncing;
+        public static bool SelectedIsPole;
         public static bool IsCalibrating;
         public static int PendingIndex;
         public static FilterReportForm ActiveTrace;
@@ -106,7 +106,7 @@ namespace App.Charting {
         public static MainForm ActiveMarkers;
         public static FunctionTable ActiveSignal;
         public static AboutForm ActiveChannelState;
-        public static bool IsReversed;
+        public static bool DesignFailed;
         public static double DegreesToRadians;
         public static double Epsilon;
         public static double[] FrequencyTable;
@@ -142,9 +142,9 @@ namespace App.Charting {
         public static System.Threading.Thread WorkerThread;
         public static bool IsHovering;
         public static bool IsVisible;
-        public static bool IsFocused;
-        public static AppSettings.ComplexEntry[] PrimaryEntries;
-        public static AppSettings.ComplexEntry[] SecondaryEntries;
+        public static bool IsStable;
+        public static AppSettings.ComplexEntry[] PoleEntries;
+        public static AppSettings.ComplexEntry[] ZeroEntries;
         public static AppSettings.ComplexEntry[] TertiaryEntries;
         public static AppSettings.ComplexEntry[] QuaternaryEntries;
         public static int MinimumIndex;
@@ -228,7 +228,7 @@ namespace App.Charting {
         /// Runs once, on the first access to any member of AppSettings. An exception here, such as
         /// a failed string read, surfaces as a TypeInitializationException, and the type stays
         /// unusable for the rest of the process. Fields not assigned below keep the CLR default of
-        /// 0, false or null; Tolerance, OutputScale and Gain are among them.
+        /// 0, false or null; SamplingRate, OutputScale and Gain are among them.
         /// </summary>
         static AppSettings() {
             TitleText = EncodedStringTable.ReadPrefixedString(37220);
@@ -388,13 +388,13 @@ namespace App.Charting {
             UndefinedValue = -1;
             LastValue = -1;
             SelectedId = -1;
-            RetryCount = 0;
-            WarmupCount = 0;
-            FrameCount = 0;
-            SkipCount = 0;
-            TriggerIndex = -1;
+            DesignPoleCount = 0;
+            DesignZeroCount = 0;
+            AddedPoleCount = 0;
+            AddedZeroCount = 0;
+            SelectedRootIndex = -1;
             IsArmed = false;
-            IsSyncing = false;
+            SelectedIsPole = false;
             IsCalibrating = false;
             PendingIndex = -1;
             ActiveTrace = null;
@@ -402,7 +402,7 @@ namespace App.Charting {
             ActiveMarkers = null;
             ActiveSignal = null;
             ActiveChannelState = null;
-            IsReversed = false;
+            DesignFailed = false;
             // Equals pi / 180. For example, 90 degrees times this factor gives about 1.5708
             // radians.
             DegreesToRadians = 0.017453292519943295;
@@ -539,12 +539,12 @@ namespace App.Charting {
             IsDragging = false;
             IsHovering = false;
             IsVisible = true;
-            IsFocused = false;
+            IsStable = false;
             // Sized from BufferSize (500), so this must come after BufferSize is set. Elements of
             // a struct array start zeroed and do not pass through the ComplexEntry constructor, so
             // each unwritten entry has IsConjugateLinked false and Index 0.
-            PrimaryEntries = new AppSettings.ComplexEntry[BufferSize];
-            SecondaryEntries = new AppSettings.ComplexEntry[BufferSize];
+            PoleEntries = new AppSettings.ComplexEntry[BufferSize];
+            ZeroEntries = new AppSettings.ComplexEntry[BufferSize];
             TertiaryEntries = new AppSettings.ComplexEntry[BufferSize];
             QuaternaryEntries = new AppSettings.ComplexEntry[BufferSize];
             // Starts below zero, so this value is not a valid array index until it is reassigned.

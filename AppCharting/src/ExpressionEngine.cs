@@ -99,16 +99,16 @@ namespace App.Charting
             {
                 throw new Exception(EncodedStringTable.ReadPrefixedString(43681));
             }
-            // Amplitude must lie in 0 to 5 and frequency in 0 to AppSettings.Tolerance, both ends
+            // Amplitude must lie in 0 to 5 and frequency in 0 to AppSettings.SamplingRate, both ends
             // included. The range checks run after parsing, so their messages are not replaced by
             // the parse-failure message.
             if (amplitude < 0 || amplitude > 5)
                 throw new Exception(EncodedStringTable.ReadPrefixedString(43708));
-            if (frequency < 0 || frequency > AppSettings.Tolerance)
+            if (frequency < 0 || frequency > AppSettings.SamplingRate)
                 throw new Exception(EncodedStringTable.ReadPrefixedString(43773));
-            // The frequency is scaled so that AppSettings.Tolerance maps to a full turn. With
-            // Tolerance 1000, amplitude 2 and frequency 250 give 2·e^(jπ/2) = 2j.
-            TCplx result = amplitude * Math387.Expj(frequency * 2 * Math387.PI / AppSettings.Tolerance);
+            // The frequency is scaled so that AppSettings.SamplingRate maps to a full turn. With
+            // SamplingRate 1000, amplitude 2 and frequency 250 give 2·e^(jπ/2) = 2j.
+            TCplx result = amplitude * Math387.Expj(frequency * 2 * Math387.PI / AppSettings.SamplingRate);
             expr.Res.ComplexValue = result;
         }
        

@@ -362,8 +362,8 @@ namespace App.Charting
 			return result;
 		}
 		/// <summary>
-		/// Builds monic quadratic sections from the extra zeros (Numerator, SkipCount of them) and
-		/// poles (Denominator, FrameCount of them). Each row is [1, -(a+b), a·b] for its pair of
+		/// Builds monic quadratic sections from the extra zeros (Numerator, AddedZeroCount of them) and
+		/// poles (Denominator, AddedPoleCount of them). Each row is [1, -(a+b), a·b] for its pair of
 		/// roots.
 		/// </summary>
 		public void BuildTransformMatrix()
@@ -371,10 +371,10 @@ namespace App.Charting
 			// The order is the larger of the two counts, rounded up to even so that roots pair up
 			// exactly. For example, 3 poles and 2 zeros give order 4 and 2 sections; the missing
 			// slots stay zero.
-			int order = AppSettings.FrameCount;
-			if (order < AppSettings.SkipCount)
+			int order = AppSettings.AddedPoleCount;
+			if (order < AppSettings.AddedZeroCount)
 			{
-				order = AppSettings.SkipCount;
+				order = AppSettings.AddedZeroCount;
 			}
 			if (order % 2 != 0)
 			{
@@ -382,11 +382,11 @@ namespace App.Charting
 			}
 			Vector poles = new Vector(order * 2);
 			poles.Complex = true;
-			poles.Copy(this.Denominator, 0, 0, AppSettings.FrameCount);
+			poles.Copy(this.Denominator, 0, 0, AppSettings.AddedPoleCount);
 			this.ConcatResidueColumns(ref poles);
 			Vector zeros = new Vector(order * 2);
 			zeros.Complex = true;
-			zeros.Copy(this.Numerator, 0, 0, AppSettings.SkipCount);
+			zeros.Copy(this.Numerator, 0, 0, AppSettings.AddedZeroCount);
 			this.ConcatResidueColumns(ref zeros);
 			HalfOrder = Convert.ToInt16(order / 2);
 			for (int i = 0; i < HalfOrder; i++)
@@ -1343,7 +1343,7 @@ namespace App.Charting
 		/// </summary>
 		public void AccumulateRootTerms()
 		{
-			if (AppSettings.FrameCount > 0 || AppSettings.SkipCount > 0)
+			if (AppSettings.AddedPoleCount > 0 || AppSettings.AddedZeroCount > 0)
 			{
 				this.BuildTransformMatrix();
 				Vector row = default(Vector);
@@ -2113,17 +2113,17 @@ namespace App.Charting
 			}
 		}
 		/// <summary>
-		/// Expands the first SkipCount entries of Numerator and the first FrameCount entries of
+		/// Expands the first AddedZeroCount entries of Numerator and the first AddedPoleCount entries of
 		/// Denominator into NumPolyB and DenPolyB. On failure the previous polynomials stay.
 		/// </summary>
 		public void ComputePolyCoefficientsB()
 		{
-			Vector zeros = new Vector(AppSettings.SkipCount * 2);
-			Vector poles = new Vector(AppSettings.FrameCount * 2);
+			Vector zeros = new Vector(AppSettings.AddedZeroCount * 2);
+			Vector poles = new Vector(AppSettings.AddedPoleCount * 2);
 			zeros.Complex = true;
 			poles.Complex = true;
-			zeros.Copy(this.Numerator, 0, 0, AppSettings.SkipCount);
-			poles.Copy(this.Denominator, 0, 0, AppSettings.FrameCount);
+			zeros.Copy(this.Numerator, 0, 0, AppSettings.AddedZeroCount);
+			poles.Copy(this.Denominator, 0, 0, AppSettings.AddedPoleCount);
 			try
 			{
 				Polynoms.PolyCoeff(zeros, NumPolyB);
@@ -2142,57 +2142,57 @@ namespace App.Charting
 		/// </summary>
 		public void BuildSectionMatrix()
 		{
-			int trigger = AppSettings.TriggerIndex;
+			int trigger = AppSettings.SelectedRootIndex;
 			if (trigger == -1)
 			{
 				return;
 			}
-			if (!(AppSettings.PrimaryEntries[trigger].Index != 0 && AppSettings.SecondaryEntries[trigger].Index != 0))
+			if (!(AppSettings.PoleEntries[trigger].Index != 0 && AppSettings.ZeroEntries[trigger].Index != 0))
 			{
 				return;
 			}
 			TCplx partner = this.HalfC;
-			if (AppSettings.IsSyncing)
+			if (AppSettings.SelectedIsPole)
 			{
-				int section = AppSettings.PrimaryEntries[trigger].Index;
-				TCplx root = AppSettings.PrimaryEntries[trigger].Value;
+				int section = AppSettings.PoleEntries[trigger].Index;
+				TCplx root = AppSettings.PoleEntries[trigger].Value;
 				if (trigger > 0)
 				{
-					if (AppSettings.PrimaryEntries[trigger - 1].Index == section)
+					if (AppSettings.PoleEntries[trigger - 1].Index == section)
 					{
-						partner = AppSettings.PrimaryEntries[trigger - 1].Value;
+						partner = AppSettings.PoleEntries[trigger - 1].Value;
 					}
 				}
 				// trigger+1 is read without a bound check, so the entry arrays need one element
-				// past TriggerIndex.
-				if (AppSettings.PrimaryEntries[trigger + 1].Index == section)
+				// past SelectedRootIndex.
+				if (AppSettings.PoleEntries[trigger + 1].Index == section)
 				{
-					partner = AppSettings.PrimaryEntries[trigger + 1].Value;
+					partner = AppSettings.PoleEntries[trigger + 1].Value;
 				}
 				Vector row = this.BuildQuadraticSection(root, partner);
 				SosMatrix.SetRow(row, 0, section - 1, 3, 3);
 			}
 			else
 			{
-				int section = AppSettings.SecondaryEntries[trigger].Index;
-				TCplx root = AppSettings.SecondaryEntries[trigger].Value;
+				int section = AppSettings.ZeroEntries[trigger].Index;
+				TCplx root = AppSettings.ZeroEntries[trigger].Value;
 				if (trigger > 0)
 				{
-					if (AppSettings.SecondaryEntries[trigger - 1].Index == section)
+					if (AppSettings.ZeroEntries[trigger - 1].Index == section)
 					{
-						partner = AppSettings.SecondaryEntries[trigger - 1].Value;
+						partner = AppSettings.ZeroEntries[trigger - 1].Value;
 					}
 				}
-				if (AppSettings.SecondaryEntries[trigger + 1].Index == section)
+				if (AppSettings.ZeroEntries[trigger + 1].Index == section)
 				{
-					partner = AppSettings.SecondaryEntries[trigger + 1].Value;
+					partner = AppSettings.ZeroEntries[trigger + 1].Value;
 				}
 				Vector row = this.BuildQuadraticSection(root, partner);
 				SosMatrix.SetRow(row, 0, section - 1, 0, 3);
 			}
 		}
 		/// <summary>
-		/// Clears AppSettings.IsFocused (stable) if any root of the polynomial has magnitude 1 or
+		/// Clears AppSettings.IsStable (stable) if any root of the polynomial has magnitude 1 or
 		/// more after rounding to 4 decimals.
 		/// </summary>
 		public void CheckRootMagnitudes(Vector coefficients)
@@ -2206,34 +2206,34 @@ namespace App.Charting
 			{
 				if (VectorConversion.RoundTo(Math387.CAbs(roots.CValues[i]), 4.0) >= 1.0)
 				{
-					AppSettings.IsFocused = false;
+					AppSettings.IsStable = false;
 					break;
 				}
 			}
 		}
 		/// <summary>
-		/// Sets IsFocused, then clears it if any of the first RetryCount root entries, or their
+		/// Sets IsStable, then clears it if any of the first DesignPoleCount root entries, or their
 		/// tertiary twins in mode 2, has magnitude 1 or more at 4 decimals.
 		/// </summary>
 		public void CheckStability()
 		{
 			if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))
 			{
-				AppSettings.IsFocused = true;
-				if (AppSettings.RetryCount > 0)
+				AppSettings.IsStable = true;
+				if (AppSettings.DesignPoleCount > 0)
 				{
-					for (int i = 0; i < AppSettings.RetryCount; i++)
+					for (int i = 0; i < AppSettings.DesignPoleCount; i++)
 					{
-						if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.PrimaryEntries[i].Value), 4.0) >= 1.0)
+						if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.PoleEntries[i].Value), 4.0) >= 1.0)
 						{
-							AppSettings.IsFocused = false;
+							AppSettings.IsStable = false;
 							break;
 						}
 						if (FixedPointMath.QuantizationSettings.Mode == 2)
 						{
 							if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.TertiaryEntries[i].Value), 4.0) >= 1.0)
 							{
-								AppSettings.IsFocused = false;
+								AppSettings.IsStable = false;
 								break;
 							}
 						}
@@ -2246,20 +2246,20 @@ namespace App.Charting
 		{
 			if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))
 			{
-				if (AppSettings.FrameCount > 0)
+				if (AppSettings.AddedPoleCount > 0)
 				{
-					for (int i = AppSettings.RetryCount; i < AppSettings.RetryCount + AppSettings.FrameCount; i++)
+					for (int i = AppSettings.DesignPoleCount; i < AppSettings.DesignPoleCount + AppSettings.AddedPoleCount; i++)
 					{
-						if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.PrimaryEntries[i].Value), 4.0) >= 1.0)
+						if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.PoleEntries[i].Value), 4.0) >= 1.0)
 						{
-							AppSettings.IsFocused = false;
+							AppSettings.IsStable = false;
 							break;
 						}
 						if (FixedPointMath.QuantizationSettings.Mode == 2)
 						{
 							if (VectorConversion.RoundTo(Math387.CAbs(AppSettings.TertiaryEntries[i].Value), 4.0) >= 1.0)
 							{
-								AppSettings.IsFocused = false;
+								AppSettings.IsStable = false;
 								break;
 							}
 						}
@@ -2308,15 +2308,15 @@ namespace App.Charting
 			}
 		}
 		/// <summary>
-		/// Entry point that designs the filter from FilterSettings. Afterwards IsReversed is true
+		/// Entry point that designs the filter from FilterSettings. Afterwards DesignFailed is true
 		/// when the design failed or produced values outside the finite range.
 		/// </summary>
 		public void DesignFilter()
 		{
 			AppSettings.ShowGridLines = true;
-			AppSettings.TriggerIndex = 0;
-			AppSettings.IsSyncing = false;
-			AppSettings.IsFocused = true;
+			AppSettings.SelectedRootIndex = 0;
+			AppSettings.SelectedIsPole = false;
+			AppSettings.IsStable = true;
 			int bandCount = 1;
 			if (FilterSettings.FilterKind == TFilterType.ftBandpass || FilterSettings.FilterKind == TFilterType.ftBandstop)
 			{
@@ -2330,27 +2330,27 @@ namespace App.Charting
 				{
 					if (FilterSettings.ShapeName == EncodedStringTable.ReadPrefixedString(37281))
 					{
-						FilterOrder = IIRFilters.ButterOrder(FilterSettings.Coefficients, FilterSettings.StopbandEdge, FilterSettings.PassbandEdge, FilterSettings.FilterKind, ref Ws, false);
+						FilterOrder = IIRFilters.ButterOrder(FilterSettings.EdgeFrequencies, FilterSettings.PassbandRipple, FilterSettings.StopbandAttenuation, FilterSettings.FilterKind, ref Ws, false);
 						this.ClampFilterOrder(ref FilterOrder);
 						IIRFilters.ButterFilter(FilterOrder, Ws, FilterSettings.FilterKind, false, this.NumeratorPoly, this.DenominatorPoly, out Gain, 0);
 					}
 					if (FilterSettings.ShapeName == EncodedStringTable.ReadPrefixedString(37304))
 					{
-						FilterOrder = IIRFilters.ChebyshevIOrder(FilterSettings.Coefficients, FilterSettings.StopbandEdge, FilterSettings.PassbandEdge, FilterSettings.FilterKind, ref Ws, false);
+						FilterOrder = IIRFilters.ChebyshevIOrder(FilterSettings.EdgeFrequencies, FilterSettings.PassbandRipple, FilterSettings.StopbandAttenuation, FilterSettings.FilterKind, ref Ws, false);
 						this.ClampFilterOrder(ref FilterOrder);
-						IIRFilters.ChebyshevIFilter(FilterOrder, FilterSettings.StopbandEdge, Ws, FilterSettings.FilterKind, false, this.NumeratorPoly, this.DenominatorPoly, out Gain, 0);
+						IIRFilters.ChebyshevIFilter(FilterOrder, FilterSettings.PassbandRipple, Ws, FilterSettings.FilterKind, false, this.NumeratorPoly, this.DenominatorPoly, out Gain, 0);
 					}
 					if (FilterSettings.ShapeName == EncodedStringTable.ReadPrefixedString(37337))
 					{
-						FilterOrder = IIRFilters.ChebyshevIIOrder(FilterSettings.Coefficients, FilterSettings.StopbandEdge, FilterSettings.PassbandEdge, FilterSettings.FilterKind, ref Ws, false);
+						FilterOrder = IIRFilters.ChebyshevIIOrder(FilterSettings.EdgeFrequencies, FilterSettings.PassbandRipple, FilterSettings.StopbandAttenuation, FilterSettings.FilterKind, ref Ws, false);
 						this.ClampFilterOrder(ref FilterOrder);
-						IIRFilters.ChebyshevIIFilter(FilterOrder, FilterSettings.PassbandEdge, Ws, FilterSettings.FilterKind, false, this.NumeratorPoly, this.DenominatorPoly, out Gain, 0);
+						IIRFilters.ChebyshevIIFilter(FilterOrder, FilterSettings.StopbandAttenuation, Ws, FilterSettings.FilterKind, false, this.NumeratorPoly, this.DenominatorPoly, out Gain, 0);
 					}
 					if (FilterSettings.ShapeName == EncodedStringTable.ReadPrefixedString(37372))
 					{
-						FilterOrder = IIRFilters.EllipticOrder(FilterSettings.Coefficients, FilterSettings.StopbandEdge, FilterSettings.PassbandEdge, FilterSettings.FilterKind, ref Ws, false);
+						FilterOrder = IIRFilters.EllipticOrder(FilterSettings.EdgeFrequencies, FilterSettings.PassbandRipple, FilterSettings.StopbandAttenuation, FilterSettings.FilterKind, ref Ws, false);
 						this.ClampFilterOrder(ref FilterOrder);
-						IIRFilters.EllipticFilter(FilterOrder, FilterSettings.StopbandEdge, FilterSettings.PassbandEdge, Ws, FilterSettings.FilterKind, false, this.NumeratorPoly, this.DenominatorPoly, ref Gain, 0);
+						IIRFilters.EllipticFilter(FilterOrder, FilterSettings.PassbandRipple, FilterSettings.StopbandAttenuation, Ws, FilterSettings.FilterKind, false, this.NumeratorPoly, this.DenominatorPoly, ref Gain, 0);
 					}
 					this.EnsureComplex(ref this.NumeratorPoly);
 					this.EnsureComplex(ref this.DenominatorPoly);
@@ -2370,16 +2370,16 @@ namespace App.Charting
 							this.ComputeStability(false, false);
 							this.DesignPolynomialFilter(true);
 						}
-						AppSettings.IsReversed = false;
+						AppSettings.DesignFailed = false;
 					}
 					else
 					{
-						AppSettings.IsReversed = true;
+						AppSettings.DesignFailed = true;
 					}
 				}
 				catch
 				{
-					AppSettings.IsReversed = true;
+					AppSettings.DesignFailed = true;
 				}
 			}
 			if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2636))
@@ -2424,7 +2424,7 @@ namespace App.Charting
 					NumPoly = this.ToComplex(this.firTaps);
 					if (VectorConversion.ValidateVector())
 					{
-						AppSettings.IsReversed = false;
+						AppSettings.DesignFailed = false;
 						this.TryComputeRoots();
 						this.ConcatPhasorColumns(ref this.NumeratorPoly);
 						Gain = 1.0;
@@ -2435,12 +2435,12 @@ namespace App.Charting
 					}
 					else
 					{
-						AppSettings.IsReversed = true;
+						AppSettings.DesignFailed = true;
 					}
 				}
 				catch
 				{
-					AppSettings.IsReversed = true;
+					AppSettings.DesignFailed = true;
 				}
 			}
 		}

@@ -133,7 +133,7 @@ namespace App.Charting {
             string str = EncodedStringTable.ReadPrefixedString(2060);
             // With no filter order and no delay polynomial there is nothing to report, so a fixed
             // message replaces the whole summary.
-            if ((FilterDesigner.FilterOrder == 0) && (AppSettings.FrameCount == 0) && (AppSettings.SkipCount == 0)) {
+            if ((FilterDesigner.FilterOrder == 0) && (AppSettings.AddedPoleCount == 0) && (AppSettings.AddedZeroCount == 0)) {
                 return EncodedStringTable.ReadPrefixedString(2113);
             }
             if (FixedPointMath.QuantizationSettings.Mode == 0) {
@@ -160,7 +160,7 @@ namespace App.Charting {
                 if (!AppSettings.IsBusy && (FilterDesigner.FilterOrder > 0)) {
                     str = str + EncodedStringTable.ReadPrefixedString(2598) + this.GetTypeSuffix(FilterSettings.IsEnabled) + EncodedStringTable.ReadPrefixedString(2042);
                 }
-                str = str + EncodedStringTable.ReadPrefixedString(2617) + this.GetTypeSuffix(AppSettings.IsFocused) + EncodedStringTable.ReadPrefixedString(2042);
+                str = str + EncodedStringTable.ReadPrefixedString(2617) + this.GetTypeSuffix(AppSettings.IsStable) + EncodedStringTable.ReadPrefixedString(2042);
                 str = str + this.BuildRateLines();
                 if (!(AppSettings.IsSelecting || AppSettings.IsInitialized)) {
                     str = str + this.BuildChannelLines();
@@ -271,12 +271,12 @@ namespace App.Charting {
         }
 
         private string BuildRateLines() {
-            // Tolerance is followed directly by the unit name chosen by Divisor.
-            string str = EncodedStringTable.ReadPrefixedString(3106) + AppSettings.Tolerance + AppSettings.FilterNames[AppSettings.Divisor] + EncodedStringTable.ReadPrefixedString(2042);
+            // SamplingRate is followed directly by the unit name chosen by Divisor.
+            string str = EncodedStringTable.ReadPrefixedString(3106) + AppSettings.SamplingRate + AppSettings.FilterNames[AppSettings.Divisor] + EncodedStringTable.ReadPrefixedString(2042);
             if (!AppSettings.IsBusy && (FilterDesigner.FilterOrder > 0)) {
-                // While selecting with the first title, WarmupCount is reported as the order
+                // While selecting with the first title, DesignZeroCount is reported as the order
                 // instead of FilterOrder.
-                str = (AppSettings.IsSelecting && (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))) ? (str + EncodedStringTable.ReadPrefixedString(3149) + AppSettings.WarmupCount.ToString() + EncodedStringTable.ReadPrefixedString(2042)) : (str + EncodedStringTable.ReadPrefixedString(3149) + FilterDesigner.FilterOrder.ToString() + EncodedStringTable.ReadPrefixedString(2042));
+                str = (AppSettings.IsSelecting && (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))) ? (str + EncodedStringTable.ReadPrefixedString(3149) + AppSettings.DesignZeroCount.ToString() + EncodedStringTable.ReadPrefixedString(2042)) : (str + EncodedStringTable.ReadPrefixedString(3149) + FilterDesigner.FilterOrder.ToString() + EncodedStringTable.ReadPrefixedString(2042));
             }
             if (AppSettings.HasChanged) {
                 // Only the third offset value is shown, and only after a change has been flagged.
@@ -288,10 +288,10 @@ namespace App.Charting {
         private string BuildPrefixedRateLines(string prefix) {
             // Unlike the plain summary, the library listings multiply tolerance by InputScale
             // instead of showing the raw value.
-            string str = prefix + string.Format(EncodedStringTable.ReadPrefixedString(3241), AppSettings.Tolerance * AppSettings.InputScale);
+            string str = prefix + string.Format(EncodedStringTable.ReadPrefixedString(3241), AppSettings.SamplingRate * AppSettings.InputScale);
             if (!AppSettings.IsBusy) {
                 if (AppSettings.IsSelecting && (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))) {
-                    str = str + prefix + EncodedStringTable.ReadPrefixedString(3274) + AppSettings.WarmupCount.ToString() + EncodedStringTable.ReadPrefixedString(3293);
+                    str = str + prefix + EncodedStringTable.ReadPrefixedString(3274) + AppSettings.DesignZeroCount.ToString() + EncodedStringTable.ReadPrefixedString(3293);
                 } else {
                     str = str + prefix + EncodedStringTable.ReadPrefixedString(3274) + FilterDesigner.FilterOrder.ToString() + EncodedStringTable.ReadPrefixedString(3293);
                 }
@@ -310,10 +310,10 @@ namespace App.Charting {
                 str = EncodedStringTable.ReadPrefixedString(3360);
             }
             string str2 = EncodedStringTable.ReadPrefixedString(3371);
-            str2 = str2 + string.Format(str + EncodedStringTable.ReadPrefixedString(3414), AppSettings.Tolerance * AppSettings.InputScale);
+            str2 = str2 + string.Format(str + EncodedStringTable.ReadPrefixedString(3414), AppSettings.SamplingRate * AppSettings.InputScale);
             if (!AppSettings.IsBusy) {
                 if (AppSettings.IsSelecting && (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))) {
-                    str2 = str2 + EncodedStringTable.ReadPrefixedString(3447) + AppSettings.WarmupCount.ToString() + EncodedStringTable.ReadPrefixedString(3293);
+                    str2 = str2 + EncodedStringTable.ReadPrefixedString(3447) + AppSettings.DesignZeroCount.ToString() + EncodedStringTable.ReadPrefixedString(3293);
                 } else {
                     str2 = str2 + EncodedStringTable.ReadPrefixedString(3447) + FilterDesigner.FilterOrder.ToString() + EncodedStringTable.ReadPrefixedString(3293);
                 }
@@ -605,11 +605,11 @@ namespace App.Charting {
 
         private string BuildPolynomialText() {
             // Both orders zero means no polynomial to show.
-            if ((AppSettings.WarmupCount == 0) && (AppSettings.RetryCount == 0)) {
+            if ((AppSettings.DesignZeroCount == 0) && (AppSettings.DesignPoleCount == 0)) {
                 return null;
             }
-            // With IsReversed set, a fixed message replaces the coefficients.
-            if (AppSettings.IsReversed) {
+            // With DesignFailed set, a fixed message replaces the coefficients.
+            if (AppSettings.DesignFailed) {
                 return EncodedStringTable.ReadPrefixedString(4341);
             }
             try {
@@ -618,11 +618,11 @@ namespace App.Charting {
                     str = str + string.Format(EncodedStringTable.ReadPrefixedString(4414), AppSettings.MeanValue);
                 }
                 str = str + string.Format(EncodedStringTable.ReadPrefixedString(4465), FilterDesigner.Gain);
-                if (AppSettings.WarmupCount > 0) {
+                if (AppSettings.DesignZeroCount > 0) {
                     str = str + EncodedStringTable.ReadPrefixedString(4496);
                     // A polynomial of order n has n + 1 coefficients, so indices run
-                    // 0..WarmupCount.
-                    for (int index1 = 0; index1 < (AppSettings.WarmupCount + 1); index1++) {
+                    // 0..DesignZeroCount.
+                    for (int index1 = 0; index1 < (AppSettings.DesignZeroCount + 1); index1++) {
                         if (FixedPointMath.QuantizationSettings.Mode == 2) {
                             str = str + string.Format(EncodedStringTable.ReadPrefixedString(4531), index1, VectorConversion.FormatComplex(FilterDesigner.NumPoly.CValues[index1], true), this.FormatFixedPoint(FilterDesigner.NumPoly.CValues[index1]));
                         } else {
@@ -630,10 +630,10 @@ namespace App.Charting {
                         }
                     }
                     // The shorter polynomial is padded with zeros up to the longer one's length.
-                    // For example, WarmupCount 2 and RetryCount 4 give real entries 0..2 and zeros
+                    // For example, DesignZeroCount 2 and DesignPoleCount 4 give real entries 0..2 and zeros
                     // at 3 and 4.
-                    if ((AppSettings.WarmupCount + 1) < (AppSettings.RetryCount + 1)) {
-                        for (int index2 = AppSettings.WarmupCount + 1; index2 < (AppSettings.RetryCount + 1); index2++) {
+                    if ((AppSettings.DesignZeroCount + 1) < (AppSettings.DesignPoleCount + 1)) {
+                        for (int index2 = AppSettings.DesignZeroCount + 1; index2 < (AppSettings.DesignPoleCount + 1); index2++) {
                             if (FixedPointMath.QuantizationSettings.Mode == 2) {
                                 str = str + string.Format(EncodedStringTable.ReadPrefixedString(4617), index2, 0);
                             } else {
@@ -643,17 +643,17 @@ namespace App.Charting {
                     }
                 }
                 // Only the first title lists a denominator.
-                if ((FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500)) && (AppSettings.RetryCount > 0)) {
+                if ((FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500)) && (AppSettings.DesignPoleCount > 0)) {
                     str = str + EncodedStringTable.ReadPrefixedString(4701);
-                    for (int index3 = 0; index3 < (AppSettings.RetryCount + 1); index3++) {
+                    for (int index3 = 0; index3 < (AppSettings.DesignPoleCount + 1); index3++) {
                         if (FixedPointMath.QuantizationSettings.Mode == 2) {
                             str = str + string.Format(EncodedStringTable.ReadPrefixedString(4740), index3, VectorConversion.FormatComplex(FilterDesigner.DenPoly.CValues[index3], true), this.FormatFixedPoint(FilterDesigner.DenPoly.CValues[index3]));
                         } else {
                             str = str + string.Format(EncodedStringTable.ReadPrefixedString(4789), index3, VectorConversion.FormatComplex(FilterDesigner.DenPoly.CValues[index3], true));
                         }
                     }
-                    if ((AppSettings.RetryCount + 1) < (AppSettings.WarmupCount + 1)) {
-                        for (int index4 = AppSettings.RetryCount + 1; index4 < (AppSettings.WarmupCount + 1); index4++) {
+                    if ((AppSettings.DesignPoleCount + 1) < (AppSettings.DesignZeroCount + 1)) {
+                        for (int index4 = AppSettings.DesignPoleCount + 1; index4 < (AppSettings.DesignZeroCount + 1); index4++) {
                             if (FixedPointMath.QuantizationSettings.Mode == 2) {
                                 str = str + string.Format(EncodedStringTable.ReadPrefixedString(4740), index4, 0);
                             } else {
@@ -669,10 +669,10 @@ namespace App.Charting {
         }
 
         private string BuildPrefixedPolynomialText(string prefix) {
-            if ((AppSettings.WarmupCount == 0) && (AppSettings.RetryCount == 0)) {
+            if ((AppSettings.DesignZeroCount == 0) && (AppSettings.DesignPoleCount == 0)) {
                 return null;
             }
-            if (AppSettings.IsReversed) {
+            if (AppSettings.DesignFailed) {
                 return EncodedStringTable.ReadPrefixedString(4341);
             }
             try {
@@ -686,9 +686,9 @@ namespace App.Charting {
                         num1 = -1.0;
                     }
                 }
-                if (AppSettings.WarmupCount > 0) {
+                if (AppSettings.DesignZeroCount > 0) {
                     str = str + prefix + EncodedStringTable.ReadPrefixedString(4859);
-                    for (int index1 = 0; index1 < (AppSettings.WarmupCount + 1); index1++) {
+                    for (int index1 = 0; index1 < (AppSettings.DesignZeroCount + 1); index1++) {
                         if (index1 > 0) {
                             // Six values per line, as in the section arrays.
                             if ((index1 % 6) == 0) {
@@ -699,16 +699,16 @@ namespace App.Charting {
                         }
                         str = str + string.Format(EncodedStringTable.ReadPrefixedString(4888), index1, VectorConversion.FormatComplex(num1 * FilterDesigner.NumPoly.CValues[index1], true));
                     }
-                    if ((AppSettings.WarmupCount + 1) < (AppSettings.RetryCount + 1)) {
-                        for (int index2 = AppSettings.WarmupCount + 1; index2 < (AppSettings.RetryCount + 1); index2++) {
+                    if ((AppSettings.DesignZeroCount + 1) < (AppSettings.DesignPoleCount + 1)) {
+                        for (int index2 = AppSettings.DesignZeroCount + 1; index2 < (AppSettings.DesignPoleCount + 1); index2++) {
                             str = str + string.Format(EncodedStringTable.ReadPrefixedString(4895), index2, 0);
                         }
                     }
                     str = str + EncodedStringTable.ReadPrefixedString(4222);
                 }
-                if ((FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500)) && (AppSettings.RetryCount > 0)) {
+                if ((FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500)) && (AppSettings.DesignPoleCount > 0)) {
                     str = str + prefix + EncodedStringTable.ReadPrefixedString(4904);
-                    for (int index3 = 0; index3 < (AppSettings.RetryCount + 1); index3++) {
+                    for (int index3 = 0; index3 < (AppSettings.DesignPoleCount + 1); index3++) {
                         if (index3 > 0) {
                             if ((index3 % 6) == 0) {
                                 str = str + EncodedStringTable.ReadPrefixedString(4209);
@@ -718,8 +718,8 @@ namespace App.Charting {
                         }
                         str = str + string.Format(EncodedStringTable.ReadPrefixedString(4888), index3, VectorConversion.FormatComplex(FilterDesigner.DenPoly.CValues[index3], true));
                     }
-                    if ((AppSettings.RetryCount + 1) < (AppSettings.WarmupCount + 1)) {
-                        for (int index4 = AppSettings.RetryCount + 1; index4 < (AppSettings.WarmupCount + 1); index4++) {
+                    if ((AppSettings.DesignPoleCount + 1) < (AppSettings.DesignZeroCount + 1)) {
+                        for (int index4 = AppSettings.DesignPoleCount + 1; index4 < (AppSettings.DesignZeroCount + 1); index4++) {
                             str = str + string.Format(EncodedStringTable.ReadPrefixedString(4895), index4, 0);
                         }
                     }
@@ -737,10 +737,10 @@ namespace App.Charting {
         }
 
         private string BuildAwgPolynomialText() {
-            if ((AppSettings.WarmupCount == 0) && (AppSettings.RetryCount == 0)) {
+            if ((AppSettings.DesignZeroCount == 0) && (AppSettings.DesignPoleCount == 0)) {
                 return null;
             }
-            if (AppSettings.IsReversed) {
+            if (AppSettings.DesignFailed) {
                 return EncodedStringTable.ReadPrefixedString(4341);
             }
             string str = EncodedStringTable.ReadPrefixedString(3347);
@@ -765,13 +765,13 @@ namespace App.Charting {
                 }
                 // Twelve digits for FormatNumber, as in the section arrays.
                 int num2 = 12;
-                if (AppSettings.WarmupCount > 0) {
+                if (AppSettings.DesignZeroCount > 0) {
                     text2 = text2 + EncodedStringTable.ReadPrefixedString(5041);
-                    text2 = text2 + str + EncodedStringTable.ReadPrefixedString(5102) + AppSettings.WarmupCount + EncodedStringTable.ReadPrefixedString(5125);
-                    str2 = str + EncodedStringTable.ReadPrefixedString(5102) + AppSettings.WarmupCount + EncodedStringTable.ReadPrefixedString(5125);
+                    text2 = text2 + str + EncodedStringTable.ReadPrefixedString(5102) + AppSettings.DesignZeroCount + EncodedStringTable.ReadPrefixedString(5125);
+                    str2 = str + EncodedStringTable.ReadPrefixedString(5102) + AppSettings.DesignZeroCount + EncodedStringTable.ReadPrefixedString(5125);
                     // Continuation lines are indented to the width of the declaration head.
                     str2 = new string(' ', str2.Length);
-                    for (int index1 = 0; index1 < (AppSettings.WarmupCount + 1); index1++) {
+                    for (int index1 = 0; index1 < (AppSettings.DesignZeroCount + 1); index1++) {
                         if (index1 > 0) {
                             text2 = text2 + EncodedStringTable.ReadPrefixedString(3865) + str2;
                         }
@@ -786,19 +786,19 @@ namespace App.Charting {
                     }
                     // Zero rows pad the numerator to the denominator's length so both arrays have
                     // the same count.
-                    if ((AppSettings.WarmupCount + 1) < (AppSettings.RetryCount + 1)) {
-                        for (int index2 = AppSettings.WarmupCount + 1; index2 < (AppSettings.RetryCount + 1); index2++) {
+                    if ((AppSettings.DesignZeroCount + 1) < (AppSettings.DesignPoleCount + 1)) {
+                        for (int index2 = AppSettings.DesignZeroCount + 1; index2 < (AppSettings.DesignPoleCount + 1); index2++) {
                             text2 = text2 + EncodedStringTable.ReadPrefixedString(3865) + str2 + EncodedStringTable.ReadPrefixedString(3978) + VectorConversion.FormatNumber(0.0, num2) + EncodedStringTable.ReadPrefixedString(2999) + VectorConversion.FormatNumber(0.0, num2) + EncodedStringTable.ReadPrefixedString(5140);
                         }
                     }
                     text2 = text2 + EncodedStringTable.ReadPrefixedString(3890);
                 }
-                if ((FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500)) && (AppSettings.RetryCount > 0)) {
+                if ((FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500)) && (AppSettings.DesignPoleCount > 0)) {
                     text2 = text2 + EncodedStringTable.ReadPrefixedString(5143);
-                    text2 = text2 + str + EncodedStringTable.ReadPrefixedString(5214) + AppSettings.RetryCount + EncodedStringTable.ReadPrefixedString(5125);
-                    str2 = str + EncodedStringTable.ReadPrefixedString(5214) + AppSettings.RetryCount + EncodedStringTable.ReadPrefixedString(5125);
+                    text2 = text2 + str + EncodedStringTable.ReadPrefixedString(5214) + AppSettings.DesignPoleCount + EncodedStringTable.ReadPrefixedString(5125);
+                    str2 = str + EncodedStringTable.ReadPrefixedString(5214) + AppSettings.DesignPoleCount + EncodedStringTable.ReadPrefixedString(5125);
                     str2 = new string(' ', str2.Length);
-                    for (int index3 = 0; index3 < (AppSettings.RetryCount + 1); index3++) {
+                    for (int index3 = 0; index3 < (AppSettings.DesignPoleCount + 1); index3++) {
                         if (index3 > 0) {
                             text2 = text2 + EncodedStringTable.ReadPrefixedString(3865) + str2;
                         }
@@ -808,8 +808,8 @@ namespace App.Charting {
                             text2 = text2 + EncodedStringTable.ReadPrefixedString(3978) + VectorConversion.FormatNumber(FilterDesigner.DenPoly.CValues[index3].Re, num2) + EncodedStringTable.ReadPrefixedString(2999) + VectorConversion.FormatNumber(FilterDesigner.DenPoly.CValues[index3].Im, num2) + EncodedStringTable.ReadPrefixedString(5140);
                         }
                     }
-                    if ((AppSettings.RetryCount + 1) < (AppSettings.WarmupCount + 1)) {
-                        for (int index4 = AppSettings.RetryCount + 1; index4 < (AppSettings.WarmupCount + 1); index4++) {
+                    if ((AppSettings.DesignPoleCount + 1) < (AppSettings.DesignZeroCount + 1)) {
+                        for (int index4 = AppSettings.DesignPoleCount + 1; index4 < (AppSettings.DesignZeroCount + 1); index4++) {
                             text2 = text2 + EncodedStringTable.ReadPrefixedString(3865) + str2 + EncodedStringTable.ReadPrefixedString(3978) + VectorConversion.FormatNumber(0.0, num2) + EncodedStringTable.ReadPrefixedString(2999) + VectorConversion.FormatNumber(0.0, num2) + EncodedStringTable.ReadPrefixedString(5140);
                         }
                     }
@@ -822,35 +822,35 @@ namespace App.Charting {
         }
 
         private string BuildDelayText() {
-            if ((AppSettings.SkipCount == 0) && (AppSettings.FrameCount == 0)) {
+            if ((AppSettings.AddedZeroCount == 0) && (AppSettings.AddedPoleCount == 0)) {
                 return null;
             }
             string str = EncodedStringTable.ReadPrefixedString(5241);
-            // With FrameCount zero, a different heading string is used.
-            if (AppSettings.FrameCount == 0) {
+            // With AddedPoleCount zero, a different heading string is used.
+            if (AppSettings.AddedPoleCount == 0) {
                 str = EncodedStringTable.ReadPrefixedString(5346);
             }
             try {
                 str = str + string.Format(EncodedStringTable.ReadPrefixedString(5451), FilterDesigner.NumGain);
-                if (AppSettings.SkipCount > 0) {
+                if (AppSettings.AddedZeroCount > 0) {
                     str = str + EncodedStringTable.ReadPrefixedString(5486);
-                    for (int index1 = 0; index1 < (AppSettings.SkipCount + 1); index1++) {
+                    for (int index1 = 0; index1 < (AppSettings.AddedZeroCount + 1); index1++) {
                         str = str + string.Format(EncodedStringTable.ReadPrefixedString(4580), index1, VectorConversion.FormatComplex(FilterDesigner.NumPolyB.CValues[index1], true));
                     }
-                    if ((AppSettings.SkipCount + 1) < (AppSettings.FrameCount + 1)) {
-                        for (int index2 = AppSettings.SkipCount + 1; index2 < (AppSettings.FrameCount + 1); index2++) {
+                    if ((AppSettings.AddedZeroCount + 1) < (AppSettings.AddedPoleCount + 1)) {
+                        for (int index2 = AppSettings.AddedZeroCount + 1; index2 < (AppSettings.AddedPoleCount + 1); index2++) {
                             str = str + string.Format(EncodedStringTable.ReadPrefixedString(4580), index2, 0);
                         }
                     }
                     str = str + EncodedStringTable.ReadPrefixedString(2042);
                 }
-                if (AppSettings.FrameCount > 0) {
+                if (AppSettings.AddedPoleCount > 0) {
                     str = str + EncodedStringTable.ReadPrefixedString(5519);
-                    for (int index3 = 0; index3 < (AppSettings.FrameCount + 1); index3++) {
+                    for (int index3 = 0; index3 < (AppSettings.AddedPoleCount + 1); index3++) {
                         str = str + string.Format(EncodedStringTable.ReadPrefixedString(4789), index3, VectorConversion.FormatComplex(FilterDesigner.DenPolyB.CValues[index3], true));
                     }
-                    if ((AppSettings.FrameCount + 1) < (AppSettings.SkipCount + 1)) {
-                        for (int index4 = AppSettings.FrameCount + 1; index4 < (AppSettings.SkipCount + 1); index4++) {
+                    if ((AppSettings.AddedPoleCount + 1) < (AppSettings.AddedZeroCount + 1)) {
+                        for (int index4 = AppSettings.AddedPoleCount + 1; index4 < (AppSettings.AddedZeroCount + 1); index4++) {
                             str = str + string.Format(EncodedStringTable.ReadPrefixedString(4789), index4, 0);
                         }
                     }
@@ -862,36 +862,36 @@ namespace App.Charting {
         }
 
         private string BuildPrefixedDelayText(string prefix) {
-            if ((AppSettings.SkipCount == 0) && (AppSettings.FrameCount == 0)) {
+            if ((AppSettings.AddedZeroCount == 0) && (AppSettings.AddedPoleCount == 0)) {
                 return null;
             }
             string str = null;
             str = str + string.Format(prefix + EncodedStringTable.ReadPrefixedString(5556), FilterDesigner.NumGain);
-            if (AppSettings.SkipCount > 0) {
+            if (AppSettings.AddedZeroCount > 0) {
                 str = str + prefix + EncodedStringTable.ReadPrefixedString(5599);
-                for (int index1 = 0; index1 < (AppSettings.SkipCount + 1); index1++) {
+                for (int index1 = 0; index1 < (AppSettings.AddedZeroCount + 1); index1++) {
                     if (index1 > 0) {
                         str = str + EncodedStringTable.ReadPrefixedString(3870);
                     }
                     str = str + string.Format(EncodedStringTable.ReadPrefixedString(4888), index1, VectorConversion.FormatComplex(FilterDesigner.NumPolyB.CValues[index1], true));
                 }
-                if ((AppSettings.SkipCount + 1) < (AppSettings.FrameCount + 1)) {
-                    for (int index2 = AppSettings.SkipCount + 1; index2 < (AppSettings.FrameCount + 1); index2++) {
+                if ((AppSettings.AddedZeroCount + 1) < (AppSettings.AddedPoleCount + 1)) {
+                    for (int index2 = AppSettings.AddedZeroCount + 1; index2 < (AppSettings.AddedPoleCount + 1); index2++) {
                         str = str + string.Format(EncodedStringTable.ReadPrefixedString(4895), index2, 0);
                     }
                 }
                 str = str + EncodedStringTable.ReadPrefixedString(4222);
             }
-            if (AppSettings.FrameCount > 0) {
+            if (AppSettings.AddedPoleCount > 0) {
                 str = str + prefix + EncodedStringTable.ReadPrefixedString(5632);
-                for (int index3 = 0; index3 < (AppSettings.FrameCount + 1); index3++) {
+                for (int index3 = 0; index3 < (AppSettings.AddedPoleCount + 1); index3++) {
                     if (index3 > 0) {
                         str = str + EncodedStringTable.ReadPrefixedString(3870);
                     }
                     str = str + string.Format(EncodedStringTable.ReadPrefixedString(4888), index3, VectorConversion.FormatComplex(FilterDesigner.DenPolyB.CValues[index3], true));
                 }
-                if ((AppSettings.FrameCount + 1) < (AppSettings.SkipCount + 1)) {
-                    for (int index4 = AppSettings.FrameCount + 1; index4 < (AppSettings.SkipCount + 1); index4++) {
+                if ((AppSettings.AddedPoleCount + 1) < (AppSettings.AddedZeroCount + 1)) {
+                    for (int index4 = AppSettings.AddedPoleCount + 1; index4 < (AppSettings.AddedZeroCount + 1); index4++) {
                         str = str + string.Format(EncodedStringTable.ReadPrefixedString(4895), index4, 0);
                     }
                 }
@@ -901,7 +901,7 @@ namespace App.Charting {
         }
 
         private string BuildAwgDelayText() {
-            if ((AppSettings.SkipCount == 0) && (AppSettings.FrameCount == 0)) {
+            if ((AppSettings.AddedZeroCount == 0) && (AppSettings.AddedPoleCount == 0)) {
                 return null;
             }
             string str = null;
@@ -914,44 +914,44 @@ namespace App.Charting {
             text2 = text2 + EncodedStringTable.ReadPrefixedString(5669);
             text2 = text2 + string.Format(str2 + EncodedStringTable.ReadPrefixedString(5784), FilterDesigner.NumGain);
             // Both delay arrays are declared with the larger of the two orders, so they match in
-            // size. For example, SkipCount 3 and FrameCount 5 both declare 5.
-            int num1 = AppSettings.FrameCount;
-            if (AppSettings.SkipCount > AppSettings.FrameCount) {
-                num1 = AppSettings.SkipCount;
+            // size. For example, AddedZeroCount 3 and AddedPoleCount 5 both declare 5.
+            int num1 = AppSettings.AddedPoleCount;
+            if (AppSettings.AddedZeroCount > AppSettings.AddedPoleCount) {
+                num1 = AppSettings.AddedZeroCount;
             }
             text2 = text2 + EncodedStringTable.ReadPrefixedString(5825);
-            if (AppSettings.SkipCount > 0) {
+            if (AppSettings.AddedZeroCount > 0) {
                 str = str2 + EncodedStringTable.ReadPrefixedString(5892) + num1 + EncodedStringTable.ReadPrefixedString(5919);
                 text2 = text2 + str2 + EncodedStringTable.ReadPrefixedString(5892) + num1 + EncodedStringTable.ReadPrefixedString(5919);
                 str = new string(' ', str.Length);
-                for (int index1 = 0; index1 < (AppSettings.SkipCount + 1); index1++) {
+                for (int index1 = 0; index1 < (AppSettings.AddedZeroCount + 1); index1++) {
                     if (index1 > 0) {
                         text2 = text2 + EncodedStringTable.ReadPrefixedString(3865) + str;
                     }
                     text2 = text2 + EncodedStringTable.ReadPrefixedString(3978) + VectorConversion.FormatNumber(FilterDesigner.NumPolyB.CValues[index1].Re, num2) + EncodedStringTable.ReadPrefixedString(2999) + VectorConversion.FormatNumber(FilterDesigner.NumPolyB.CValues[index1].Im, num2) + EncodedStringTable.ReadPrefixedString(5140);
                 }
                 // Pads the shorter array with zero pairs up to the shared size.
-                if ((AppSettings.SkipCount + 1) < (AppSettings.FrameCount + 1)) {
-                    for (int index2 = AppSettings.SkipCount + 1; index2 < (AppSettings.FrameCount + 1); index2++) {
+                if ((AppSettings.AddedZeroCount + 1) < (AppSettings.AddedPoleCount + 1)) {
+                    for (int index2 = AppSettings.AddedZeroCount + 1; index2 < (AppSettings.AddedPoleCount + 1); index2++) {
                         text2 = text2 + EncodedStringTable.ReadPrefixedString(3865) + str + EncodedStringTable.ReadPrefixedString(3978) + VectorConversion.FormatNumber(0.0, num2) + EncodedStringTable.ReadPrefixedString(2999) + VectorConversion.FormatNumber(0.0, num2) + EncodedStringTable.ReadPrefixedString(5140);
                     }
                 }
                 text2 = text2 + EncodedStringTable.ReadPrefixedString(3890);
             }
-            // This heading is written even when FrameCount is zero.
+            // This heading is written even when AddedPoleCount is zero.
             text2 = text2 + EncodedStringTable.ReadPrefixedString(5143);
-            if (AppSettings.FrameCount > 0) {
+            if (AppSettings.AddedPoleCount > 0) {
                 str = str2 + EncodedStringTable.ReadPrefixedString(5936) + num1 + EncodedStringTable.ReadPrefixedString(5919);
                 text2 = text2 + str2 + EncodedStringTable.ReadPrefixedString(5936) + num1 + EncodedStringTable.ReadPrefixedString(5919);
                 str = new string(' ', str.Length);
-                for (int index3 = 0; index3 < (AppSettings.FrameCount + 1); index3++) {
+                for (int index3 = 0; index3 < (AppSettings.AddedPoleCount + 1); index3++) {
                     if (index3 > 0) {
                         text2 = text2 + EncodedStringTable.ReadPrefixedString(3865) + str;
                     }
                     text2 = text2 + EncodedStringTable.ReadPrefixedString(3978) + VectorConversion.FormatNumber(FilterDesigner.DenPolyB.CValues[index3].Re, num2) + EncodedStringTable.ReadPrefixedString(2999) + VectorConversion.FormatNumber(FilterDesigner.DenPolyB.CValues[index3].Im, num2) + EncodedStringTable.ReadPrefixedString(5140);
                 }
-                if ((AppSettings.FrameCount + 1) < (AppSettings.SkipCount + 1)) {
-                    for (int index4 = AppSettings.FrameCount + 1; index4 < (AppSettings.SkipCount + 1); index4++) {
+                if ((AppSettings.AddedPoleCount + 1) < (AppSettings.AddedZeroCount + 1)) {
+                    for (int index4 = AppSettings.AddedPoleCount + 1; index4 < (AppSettings.AddedZeroCount + 1); index4++) {
                         text2 = text2 + EncodedStringTable.ReadPrefixedString(3865) + str + EncodedStringTable.ReadPrefixedString(3978) + VectorConversion.FormatNumber(0.0, num2) + EncodedStringTable.ReadPrefixedString(2999) + VectorConversion.FormatNumber(0.0, num2) + EncodedStringTable.ReadPrefixedString(5140);
                     }
                 }
@@ -985,7 +985,7 @@ namespace App.Charting {
                     text2 = text2 + str + EncodedStringTable.ReadPrefixedString(6397);
                 }
                 text2 = text2 + str + EncodedStringTable.ReadPrefixedString(6454) + this.GetTypeSuffix(FilterSettings.IsEnabled) + EncodedStringTable.ReadPrefixedString(6340);
-                text2 = text2 + str + EncodedStringTable.ReadPrefixedString(6477) + this.GetTypeSuffix(AppSettings.IsFocused) + EncodedStringTable.ReadPrefixedString(6340);
+                text2 = text2 + str + EncodedStringTable.ReadPrefixedString(6477) + this.GetTypeSuffix(AppSettings.IsStable) + EncodedStringTable.ReadPrefixedString(6340);
                 text2 = text2 + this.BuildPrefixedRateLines(str);
                 if (FilterSettings.IsEnabled) {
                     text2 = text2 + this.BuildPrefixedSectionArrays(str);
@@ -1037,7 +1037,7 @@ namespace App.Charting {
                     text2 = text2 + EncodedStringTable.ReadPrefixedString(6958);
                 }
                 text2 = text2 + EncodedStringTable.ReadPrefixedString(7019) + this.GetTypeSuffix(FilterSettings.IsEnabled) + EncodedStringTable.ReadPrefixedString(6340);
-                text2 = text2 + EncodedStringTable.ReadPrefixedString(7046) + this.GetTypeSuffix(AppSettings.IsFocused) + EncodedStringTable.ReadPrefixedString(6340);
+                text2 = text2 + EncodedStringTable.ReadPrefixedString(7046) + this.GetTypeSuffix(AppSettings.IsStable) + EncodedStringTable.ReadPrefixedString(6340);
                 text2 = text2 + this.BuildAwgRateLines();
                 if (FilterSettings.IsEnabled) {
                     // A heading precedes the section arrays or the polynomial arrays, chosen by

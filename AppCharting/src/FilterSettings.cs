@@ -27,11 +27,11 @@ namespace App.Charting
 
         public static TRemezType RemezKind;
 
-        public static double PassbandEdge;
+        public static double StopbandAttenuation;
 
-        public static double StopbandEdge;
+        public static double PassbandRipple;
 
-        public static double[] Coefficients;
+        public static double[] EdgeFrequencies;
 
         public static string Description;
     }

@@ -460,7 +460,7 @@ namespace App.Charting
                     // The replacements run in this order. If one token is a substring of another,
                     // the earlier replacement changes the later one's text.
                     definition_values[i] = definition_values[i].Replace(EncodedStringTable.ReadPrefixedString(43428),
-                        AppSettings.Tolerance.ToString());
+                        AppSettings.SamplingRate.ToString());
                     definition_values[i] = definition_values[i].Replace(EncodedStringTable.ReadPrefixedString(37872),
                         MatrixBuilders.Pi.ToString());
                     definition_values[i] = definition_values[i].Replace(EncodedStringTable.ReadPrefixedString(43433),
@@ -468,7 +468,7 @@ namespace App.Charting
                     // The reciprocal of the tolerance serves as the large extreme, for example 1e6
                     // when the tolerance is 1e-6.
                     definition_values[i] = definition_values[i].Replace(EncodedStringTable.ReadPrefixedString(43444),
-                        (1 / AppSettings.Tolerance).ToString());
+                        (1 / AppSettings.SamplingRate).ToString());
 
                     if (definition_values[i].Contains(EncodedStringTable.ReadPrefixedString(43422)) ||
                         definition_values[i].Contains(EncodedStringTable.ReadPrefixedString(43425)))

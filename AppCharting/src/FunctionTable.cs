@@ -72,7 +72,7 @@ namespace App.Charting
 		{
 			string error = null;
 			int count = 0;
-			engine.DefineConstants(AppSettings.Tolerance);
+			engine.DefineConstants(AppSettings.SamplingRate);
 			engine.ClearExpressions();
 			Array.Clear(AppSettings.ChannelStates, 0, AppSettings.ChannelStates.Length);
 			for (int i = 0; i < 3 && error == null; i++)
@@ -108,8 +108,8 @@ namespace App.Charting
 				AppSettings.DefaultZoom = handles[2] < 0 ? 1 : engine.MathExpression.Evaluate(handles[2]).DoubleValue;
 				AppSettings.ShiftVector = zeros;
 				AppSettings.ZoomVector = poles;
-				AppSettings.SkipCount = zeros.Length;
-				AppSettings.FrameCount = poles.Length;
+				AppSettings.AddedZeroCount = zeros.Length;
+				AppSettings.AddedPoleCount = poles.Length;
 				// The poll redraws with IsPaused set, which keeps the extra polynomials as given here.
 				Polynoms.PolyCoeff(zeros, FilterDesigner.NumPolyB);
 				Polynoms.PolyCoeff(poles, FilterDesigner.DenPolyB);

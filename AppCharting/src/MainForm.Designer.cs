@@ -586,10 +586,10 @@ public class MainForm : System.Windows.Forms.Form
         this.audioInfoTextBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(538), System.Convert.ToSingle(0.85 * AppSettings.LabelOffset / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
         
         this.amplitudeTrackBar.Minimum = 1;
-        this.amplitudeTrackBar.Maximum = System.Convert.ToInt32(9d * AppSettings.Tolerance / 2d);
+        this.amplitudeTrackBar.Maximum = System.Convert.ToInt32(9d * AppSettings.SamplingRate / 2d);
         this.amplitudeTrackBar.TickFrequency = 1000;
         this.amplitudeUpDown.Minimum = System.Convert.ToDecimal(0.1);
-        this.amplitudeUpDown.Maximum = System.Convert.ToDecimal(0.9 * AppSettings.Tolerance / 2d);
+        this.amplitudeUpDown.Maximum = System.Convert.ToDecimal(0.9 * AppSettings.SamplingRate / 2d);
         this.amplitudeUpDown.Increment = new decimal(new int[] { 1, 0, 0, 131072 });
         this.amplitudeUpDown.DecimalPlaces = 3;
         this.amplitudeUpDown.Enabled = true;
@@ -1233,7 +1233,7 @@ public class MainForm : System.Windows.Forms.Form
                         AppSettings.HistoryLength = 200;
                     }
                     if (!CheckFilterOrder()) SetStatus(EncodedStringTable.ReadPrefixedString(42393), 3);
-                    if (signalReader.SamplingFrequency != AppSettings.Tolerance * AppSettings.InputScale) SetStatus(EncodedStringTable.ReadPrefixedString(42464), 2);
+                    if (signalReader.SamplingFrequency != AppSettings.SamplingRate * AppSettings.InputScale) SetStatus(EncodedStringTable.ReadPrefixedString(42464), 2);
                 }
                 signalReader.CloseFile();
                 audioInfoTextBox.Text = info;

@@ -24,8 +24,8 @@ public partial class MainForm3 : System.Windows.Forms.Form
         // unity before the counters are zeroed.
         RunState.NeedsUpdate = true;
         FilterDesigner.NumGain = 1.0;
-        AppSettings.FrameCount = 0;
-        AppSettings.SkipCount = 0;
+        AppSettings.AddedPoleCount = 0;
+        AppSettings.AddedZeroCount = 0;
     }
 
     /// <summary>
@@ -334,8 +334,8 @@ private void HandleTabClick(object sender, MouseEventArgs e)
 /// </summary>
 private void ResetPrimaryTab()
 {
-    AppSettings.FrameCount = 0;
-    AppSettings.SkipCount = 0;
+    AppSettings.AddedPoleCount = 0;
+    AppSettings.AddedZeroCount = 0;
 
     // Resizes the block matrix to the initial buffer size with two columns before the controls and
     // curves are rebuilt.
@@ -378,16 +378,16 @@ private void ResetPrimaryTab()
 /// </summary>
 private void ResetSecondaryTab()
 {
-    AppSettings.FrameCount = 0;
-    AppSettings.SkipCount = 0;
+    AppSettings.AddedPoleCount = 0;
+    AppSettings.AddedZeroCount = 0;
 
-    // Same reset as the primary tab, but sized from BufferSize, and it also zeroes RetryCount.
+    // Same reset as the primary tab, but sized from BufferSize, and it also zeroes DesignPoleCount.
     TMtx fir_coeff = FilterDesigner.BlockMatrix.Size(AppSettings.BufferSize, 2, true);
 
     RunState.NeedsUpdate = true;
     FilterDesigner.NumGain = 1.0;
 
-    AppSettings.RetryCount = 0;
+    AppSettings.DesignPoleCount = 0;
 
     AppSettings.IsSelecting = false;
     AppSettings.IsPaused = false;

@@ -43,7 +43,7 @@ namespace App.Charting
             try
             {
                 // If applying the format throws, the run is abandoned silently: UseCache has
-                // already been set, but IsFocused and IsDesigned stay unchanged.
+                // already been set, but IsStable and IsDesigned stay unchanged.
                 ApplyFormatToControls(ChartTypeSelector.SelectedIndex, Convert.ToInt16(MinValueInput.Value), Convert.ToInt16(MaxValueInput.Value), notch, 40d);
             }
             catch
@@ -51,7 +51,7 @@ namespace App.Charting
                 return;
             }
 
-            AppSettings.IsFocused = true;
+            AppSettings.IsStable = true;
             ComputeResults(true);
 
             UpdateStatusText();
@@ -130,11 +130,11 @@ namespace App.Charting
 
         private void UpdateChartTypeState()
         {
-            // Switching to chart type 2 is refused while unsaved changes or FrameCount or
-            // SkipCount entries exist; the selector index is not reverted.
+            // Switching to chart type 2 is refused while unsaved changes or AddedPoleCount or
+            // AddedZeroCount entries exist; the selector index is not reverted.
             if (ChartTypeSelector.SelectedIndex == 2)
             {
-                if (AppSettings.HasChanged || AppSettings.FrameCount > 0 || AppSettings.SkipCount > 0)
+                if (AppSettings.HasChanged || AppSettings.AddedPoleCount > 0 || AppSettings.AddedZeroCount > 0)
                 {
                     MessageBox.Show(this, EncodedStringTable.ReadPrefixedString(35098), AppSettings.TitleText, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
@@ -394,38 +394,38 @@ namespace App.Charting
                     else
                     {
                         Console.WriteLine(EncodedStringTable.ReadPrefixedString(35645));
-                        if (AppSettings.RetryCount > 0)
+                        if (AppSettings.DesignPoleCount > 0)
                         {
                             Console.WriteLine(EncodedStringTable.ReadPrefixedString(35690));
-                            for (int ii = 0; ii < AppSettings.RetryCount; ii++)
+                            for (int ii = 0; ii < AppSettings.DesignPoleCount; ii++)
                                 Console.WriteLine(VectorConversion.FormatComplex(VectorConversion.MakeComplex(plotChart.Series[1].Points[ii].XValue, plotChart.Series[1].Points[ii].YValues[0]), true));
                             Console.WriteLine(EncodedStringTable.ReadPrefixedString(35711));
                         }
-                        if (AppSettings.FrameCount > 0)
+                        if (AppSettings.AddedPoleCount > 0)
                         {
                             Console.WriteLine(EncodedStringTable.ReadPrefixedString(35746));
                             // The second group of plotChart.Series[1] starts right after the
-                            // first, so points 0..RetryCount-1 and
-                            // RetryCount..RetryCount+FrameCount-1 are stored back to back. For
-                            // example, RetryCount 3 and FrameCount 2 give indices 0-2, then 3-4.
-                            for (int ii = AppSettings.RetryCount; ii < AppSettings.RetryCount + AppSettings.FrameCount; ii++)
+                            // first, so points 0..DesignPoleCount-1 and
+                            // DesignPoleCount..DesignPoleCount+AddedPoleCount-1 are stored back to back. For
+                            // example, DesignPoleCount 3 and AddedPoleCount 2 give indices 0-2, then 3-4.
+                            for (int ii = AppSettings.DesignPoleCount; ii < AppSettings.DesignPoleCount + AppSettings.AddedPoleCount; ii++)
                                 Console.WriteLine(VectorConversion.FormatComplex(VectorConversion.MakeComplex(plotChart.Series[1].Points[ii].XValue, plotChart.Series[1].Points[ii].YValues[0]), true));
                             Console.WriteLine(EncodedStringTable.ReadPrefixedString(35767));
                         }
-                        if (AppSettings.WarmupCount > 0)
+                        if (AppSettings.DesignZeroCount > 0)
                         {
                             Console.WriteLine(EncodedStringTable.ReadPrefixedString(35802));
-                            for (int ii = 0; ii < AppSettings.WarmupCount; ii++)
+                            for (int ii = 0; ii < AppSettings.DesignZeroCount; ii++)
                                 Console.WriteLine(VectorConversion.FormatComplex(VectorConversion.MakeComplex(plotChart.Series[0].Points[ii].XValue, plotChart.Series[0].Points[ii].YValues[0]), true));
                             Console.WriteLine(EncodedStringTable.ReadPrefixedString(35823));
                         }
-                        if (AppSettings.SkipCount > 0)
+                        if (AppSettings.AddedZeroCount > 0)
                         {
                             Console.WriteLine(EncodedStringTable.ReadPrefixedString(35858));
-                            // Same layout on plotChart.Series[0]: the WarmupCount points come
-                            // first, then SkipCount more. For example, WarmupCount 4 and SkipCount
+                            // Same layout on plotChart.Series[0]: the DesignZeroCount points come
+                            // first, then AddedZeroCount more. For example, DesignZeroCount 4 and AddedZeroCount
                             // 1 give indices 0-3, then 4.
-                            for (int ii = AppSettings.WarmupCount; ii < AppSettings.WarmupCount + AppSettings.SkipCount; ii++)
+                            for (int ii = AppSettings.DesignZeroCount; ii < AppSettings.DesignZeroCount + AppSettings.AddedZeroCount; ii++)
                                 Console.WriteLine(VectorConversion.FormatComplex(VectorConversion.MakeComplex(plotChart.Series[0].Points[ii].XValue, plotChart.Series[0].Points[ii].YValues[0]), true));
                             Console.WriteLine(EncodedStringTable.ReadPrefixedString(35879));
                         }

@@ -72,8 +72,8 @@ namespace App.Charting
                         FilterSettings.ShapeName = fields[2];
                         FilterSettings.FilterKind = (Dew.Signal.TFilterType)System.Enum.Parse(typeof(Dew.Signal.TFilterType), fields[3]);
                         FilterSettings.RemezKind = (Dew.Signal.TRemezType)System.Enum.Parse(typeof(Dew.Signal.TRemezType), fields[4]);
-                        FilterSettings.PassbandEdge = System.Convert.ToDouble(fields[5]);
-                        FilterSettings.StopbandEdge = System.Convert.ToDouble(fields[6]);
+                        FilterSettings.StopbandAttenuation = System.Convert.ToDouble(fields[5]);
+                        FilterSettings.PassbandRipple = System.Convert.ToDouble(fields[6]);
                         AppSettings.IsSelecting = System.Convert.ToBoolean(fields[7]);
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(27075))
@@ -82,8 +82,8 @@ namespace App.Charting
                         // a line of "3,a,b,c" gives three coefficients. A line shorter than count
                         // + 1 fields throws and the call returns false.
                         count = System.Convert.ToInt16(fields[0]);
-                        FilterSettings.Coefficients = new double[count];
-                        for (index = 0; index < count; index++) FilterSettings.Coefficients[index] = System.Convert.ToDouble(fields[index + 1]);
+                        FilterSettings.EdgeFrequencies = new double[count];
+                        for (index = 0; index < count; index++) FilterSettings.EdgeFrequencies[index] = System.Convert.ToDouble(fields[index + 1]);
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(34420))
                     {
@@ -105,17 +105,17 @@ namespace App.Charting
                     {
                         if (lineNumber == 2)
                         {
-                            AppSettings.RetryCount = System.Convert.ToInt16(fields[0]);
-                            AppSettings.WarmupCount = System.Convert.ToInt16(fields[1]);
-                            AppSettings.FrameCount = System.Convert.ToInt16(fields[2]);
-                            AppSettings.SkipCount = System.Convert.ToInt16(fields[3]);
+                            AppSettings.DesignPoleCount = System.Convert.ToInt16(fields[0]);
+                            AppSettings.DesignZeroCount = System.Convert.ToInt16(fields[1]);
+                            AppSettings.AddedPoleCount = System.Convert.ToInt16(fields[2]);
+                            AppSettings.AddedZeroCount = System.Convert.ToInt16(fields[3]);
                             // Both polynomial vectors are sized here from the counts just read,
                             // holding count + 1 complex values each. The numerator and denominator
                             // sections later write into these vectors, so this section must be
                             // loaded before them.
-                            FilterDesigner.NumPolyB = new Dew.Math.Vector((AppSettings.SkipCount + 1) * 2);
+                            FilterDesigner.NumPolyB = new Dew.Math.Vector((AppSettings.AddedZeroCount + 1) * 2);
                             FilterDesigner.NumPolyB.Complex = true;
-                            FilterDesigner.DenPolyB = new Dew.Math.Vector((AppSettings.FrameCount + 1) * 2);
+                            FilterDesigner.DenPolyB = new Dew.Math.Vector((AppSettings.AddedPoleCount + 1) * 2);
                             FilterDesigner.DenPolyB.Complex = true;
                         }
                         if (lineNumber == 3)
@@ -144,32 +144,32 @@ namespace App.Charting
                     {
                         // With both counts at zero, every line is skipped. Otherwise line 2 goes
                         // to entry 0, line 3 to entry 1, and so on, with seven fields per entry.
-                        if (AppSettings.RetryCount + AppSettings.FrameCount > 0)
+                        if (AppSettings.DesignPoleCount + AppSettings.AddedPoleCount > 0)
                         {
                             index = lineNumber - 2;
-                            AppSettings.PrimaryEntries[index].IsEnabled = System.Convert.ToBoolean(fields[0]);
-                            AppSettings.PrimaryEntries[index].Index = System.Convert.ToInt16(fields[1]);
-                            AppSettings.PrimaryEntries[index].Value = Dew.Math.Units.Math387.StrToCplx(fields[2]);
-                            AppSettings.PrimaryEntries[index].IsConjugateLinked = System.Convert.ToBoolean(fields[3]);
-                            AppSettings.PrimaryEntries[index].IsFrequencyLocked = System.Convert.ToBoolean(fields[4]);
-                            AppSettings.PrimaryEntries[index].IsGainLocked = System.Convert.ToBoolean(fields[5]);
-                            AppSettings.PrimaryEntries[index].IsRadiusLimited = System.Convert.ToBoolean(fields[6]);
+                            AppSettings.PoleEntries[index].IsEnabled = System.Convert.ToBoolean(fields[0]);
+                            AppSettings.PoleEntries[index].Index = System.Convert.ToInt16(fields[1]);
+                            AppSettings.PoleEntries[index].Value = Dew.Math.Units.Math387.StrToCplx(fields[2]);
+                            AppSettings.PoleEntries[index].IsConjugateLinked = System.Convert.ToBoolean(fields[3]);
+                            AppSettings.PoleEntries[index].IsFrequencyLocked = System.Convert.ToBoolean(fields[4]);
+                            AppSettings.PoleEntries[index].IsGainLocked = System.Convert.ToBoolean(fields[5]);
+                            AppSettings.PoleEntries[index].IsRadiusLimited = System.Convert.ToBoolean(fields[6]);
                         }
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(34526))
                     {
                         // This mirrors the primary entries but is gated on the other pair of
                         // counts.
-                        if (AppSettings.WarmupCount + AppSettings.SkipCount > 0)
+                        if (AppSettings.DesignZeroCount + AppSettings.AddedZeroCount > 0)
                         {
                             index = lineNumber - 2;
-                            AppSettings.SecondaryEntries[index].IsEnabled = System.Convert.ToBoolean(fields[0]);
-                            AppSettings.SecondaryEntries[index].Index = System.Convert.ToInt16(fields[1]);
-                            AppSettings.SecondaryEntries[index].Value = Dew.Math.Units.Math387.StrToCplx(fields[2]);
-                            AppSettings.SecondaryEntries[index].IsConjugateLinked = System.Convert.ToBoolean(fields[3]);
-                            AppSettings.SecondaryEntries[index].IsFrequencyLocked = System.Convert.ToBoolean(fields[4]);
-                            AppSettings.SecondaryEntries[index].IsGainLocked = System.Convert.ToBoolean(fields[5]);
-                            AppSettings.SecondaryEntries[index].IsRadiusLimited = System.Convert.ToBoolean(fields[6]);
+                            AppSettings.ZeroEntries[index].IsEnabled = System.Convert.ToBoolean(fields[0]);
+                            AppSettings.ZeroEntries[index].Index = System.Convert.ToInt16(fields[1]);
+                            AppSettings.ZeroEntries[index].Value = Dew.Math.Units.Math387.StrToCplx(fields[2]);
+                            AppSettings.ZeroEntries[index].IsConjugateLinked = System.Convert.ToBoolean(fields[3]);
+                            AppSettings.ZeroEntries[index].IsFrequencyLocked = System.Convert.ToBoolean(fields[4]);
+                            AppSettings.ZeroEntries[index].IsGainLocked = System.Convert.ToBoolean(fields[5]);
+                            AppSettings.ZeroEntries[index].IsRadiusLimited = System.Convert.ToBoolean(fields[6]);
                         }
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(34537))

@@ -21,14 +21,14 @@ namespace App.Charting
 
             // If all four counts are zero there is no design to save, so the method stops before
             // any file is touched.
-            if (AppSettings.RetryCount == 0 && AppSettings.FrameCount == 0 && AppSettings.WarmupCount == 0 && AppSettings.SkipCount == 0)
+            if (AppSettings.DesignPoleCount == 0 && AppSettings.AddedPoleCount == 0 && AppSettings.DesignZeroCount == 0 && AppSettings.AddedZeroCount == 0)
             {
                 ShowStatus(EncodedStringTable.ReadPrefixedString(32863), 1);
                 return;
             }
             // A design in the reversed state is refused here, again before any file is opened or
             // overwritten.
-            if (AppSettings.IsReversed)
+            if (AppSettings.DesignFailed)
             {
                 ShowStatus(EncodedStringTable.ReadPrefixedString(32966), 2);
                 return;
@@ -68,7 +68,7 @@ namespace App.Charting
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34344));
                     // FilterNames is indexed by Divisor, so Divisor must be a valid index into
                     // that array.
-                    Console.WriteLine(AppSettings.Tolerance + EncodedStringTable.ReadPrefixedString(3870) + AppSettings.FilterNames[AppSettings.Divisor]);
+                    Console.WriteLine(AppSettings.SamplingRate + EncodedStringTable.ReadPrefixedString(3870) + AppSettings.FilterNames[AppSettings.Divisor]);
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34371));
 
@@ -77,8 +77,8 @@ namespace App.Charting
                     Console.Write(FilterSettings.ShapeName + EncodedStringTable.ReadPrefixedString(3870));
                     Console.Write(FilterSettings.FilterKind + EncodedStringTable.ReadPrefixedString(3870));
                     Console.Write(FilterSettings.RemezKind + EncodedStringTable.ReadPrefixedString(3870));
-                    Console.Write(FilterSettings.PassbandEdge + EncodedStringTable.ReadPrefixedString(3870));
-                    Console.Write(FilterSettings.StopbandEdge + EncodedStringTable.ReadPrefixedString(3870));
+                    Console.Write(FilterSettings.StopbandAttenuation + EncodedStringTable.ReadPrefixedString(3870));
+                    Console.Write(FilterSettings.PassbandRipple + EncodedStringTable.ReadPrefixedString(3870));
                     Console.Write(AppSettings.IsSelecting + EncodedStringTable.ReadPrefixedString(1338));
 
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
@@ -86,11 +86,11 @@ namespace App.Charting
 
                     // The coefficient count is written before the values, so a reader knows how
                     // many items follow on this row.
-                    Console.Write(FilterSettings.Coefficients.Length + EncodedStringTable.ReadPrefixedString(3870));
-                    for (i = 0; i < FilterSettings.Coefficients.Length; i++)
+                    Console.Write(FilterSettings.EdgeFrequencies.Length + EncodedStringTable.ReadPrefixedString(3870));
+                    for (i = 0; i < FilterSettings.EdgeFrequencies.Length; i++)
                     {
-                        if (i == FilterSettings.Coefficients.Length - 1) Console.Write(FilterSettings.Coefficients[i].ToString() + EncodedStringTable.ReadPrefixedString(1338));
-                        else Console.Write(FilterSettings.Coefficients[i].ToString() + EncodedStringTable.ReadPrefixedString(3870));
+                        if (i == FilterSettings.EdgeFrequencies.Length - 1) Console.Write(FilterSettings.EdgeFrequencies[i].ToString() + EncodedStringTable.ReadPrefixedString(1338));
+                        else Console.Write(FilterSettings.EdgeFrequencies[i].ToString() + EncodedStringTable.ReadPrefixedString(3870));
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34420));
@@ -108,10 +108,10 @@ namespace App.Charting
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34449));
-                    Console.Write(AppSettings.RetryCount + EncodedStringTable.ReadPrefixedString(3870));
-                    Console.Write(AppSettings.WarmupCount + EncodedStringTable.ReadPrefixedString(3870));
-                    Console.Write(AppSettings.FrameCount + EncodedStringTable.ReadPrefixedString(3870));
-                    Console.Write(AppSettings.SkipCount + EncodedStringTable.ReadPrefixedString(1338));
+                    Console.Write(AppSettings.DesignPoleCount + EncodedStringTable.ReadPrefixedString(3870));
+                    Console.Write(AppSettings.DesignZeroCount + EncodedStringTable.ReadPrefixedString(3870));
+                    Console.Write(AppSettings.AddedPoleCount + EncodedStringTable.ReadPrefixedString(3870));
+                    Console.Write(AppSettings.AddedZeroCount + EncodedStringTable.ReadPrefixedString(1338));
                     // SectionTotal is written first so a reader knows how many section rows
                     // follow. Each row holds a weight followed by the 6 complex entries of that
                     // row of SosMatrix.
@@ -134,32 +134,32 @@ namespace App.Charting
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34515));
 
-                    // The primary table holds RetryCount + FrameCount entries, and the secondary
-                    // table holds WarmupCount + SkipCount. The counts written in the earlier
+                    // The primary table holds DesignPoleCount + AddedPoleCount entries, and the secondary
+                    // table holds DesignZeroCount + AddedZeroCount. The counts written in the earlier
                     // section let a reader size both tables.
-                    for (i = 0; i < AppSettings.RetryCount + AppSettings.FrameCount; i++)
+                    for (i = 0; i < AppSettings.DesignPoleCount + AppSettings.AddedPoleCount; i++)
                     {
-                        Console.Write(AppSettings.PrimaryEntries[i].IsEnabled + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].Index + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(Math387.CplxToStr(AppSettings.PrimaryEntries[i].Value, 4, 15) + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].IsConjugateLinked + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].IsFrequencyLocked + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].IsGainLocked + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.PrimaryEntries[i].IsRadiusLimited + EncodedStringTable.ReadPrefixedString(1338));
+                        Console.Write(AppSettings.PoleEntries[i].IsEnabled + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.PoleEntries[i].Index + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(Math387.CplxToStr(AppSettings.PoleEntries[i].Value, 4, 15) + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.PoleEntries[i].IsConjugateLinked + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.PoleEntries[i].IsFrequencyLocked + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.PoleEntries[i].IsGainLocked + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.PoleEntries[i].IsRadiusLimited + EncodedStringTable.ReadPrefixedString(1338));
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34526));
                     // The same seven fields are written per entry, in the same order as for the
                     // primary table.
-                    for (i = 0; i < AppSettings.WarmupCount + AppSettings.SkipCount; i++)
+                    for (i = 0; i < AppSettings.DesignZeroCount + AppSettings.AddedZeroCount; i++)
                     {
-                        Console.Write(AppSettings.SecondaryEntries[i].IsEnabled + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].Index + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(Math387.CplxToStr(AppSettings.SecondaryEntries[i].Value, 4, 15) + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].IsConjugateLinked + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].IsFrequencyLocked + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].IsGainLocked + EncodedStringTable.ReadPrefixedString(3870));
-                        Console.Write(AppSettings.SecondaryEntries[i].IsRadiusLimited + EncodedStringTable.ReadPrefixedString(1338));
+                        Console.Write(AppSettings.ZeroEntries[i].IsEnabled + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ZeroEntries[i].Index + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(Math387.CplxToStr(AppSettings.ZeroEntries[i].Value, 4, 15) + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ZeroEntries[i].IsConjugateLinked + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ZeroEntries[i].IsFrequencyLocked + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ZeroEntries[i].IsGainLocked + EncodedStringTable.ReadPrefixedString(3870));
+                        Console.Write(AppSettings.ZeroEntries[i].IsRadiusLimited + EncodedStringTable.ReadPrefixedString(1338));
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34537));
@@ -176,9 +176,9 @@ namespace App.Charting
                     // written and the count restarts. For example, 23 coefficients come out as
                     // lines of 10, 10 and 3.
                     int l = 1;
-                    // The numerator has SkipCount + 1 values, one more than the count, so NumPolyB
+                    // The numerator has AddedZeroCount + 1 values, one more than the count, so NumPolyB
                     // must hold at least that many.
-                    for (i = 0; i < AppSettings.SkipCount + 1; i++)
+                    for (i = 0; i < AppSettings.AddedZeroCount + 1; i++)
                     {
                         if (l > 10)
                         {
@@ -194,10 +194,10 @@ namespace App.Charting
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(1338) + EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34621));
                     l = 1;
-                    // The denominator uses FrameCount + 1 values and the same 10-per-line
+                    // The denominator uses AddedPoleCount + 1 values and the same 10-per-line
                     // wrapping. Its counter is reset first so its line breaks do not depend on the
                     // numerator's.
-                    for (i = 0; i < AppSettings.FrameCount + 1; i++)
+                    for (i = 0; i < AppSettings.AddedPoleCount + 1; i++)
                     {
                         if (l > 10)
                         {

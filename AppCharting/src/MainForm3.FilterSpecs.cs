@@ -18,27 +18,27 @@ namespace App.Charting {
                 // infinite.
                 normalFreq = 2d / (Data.SampleRate * AppSettings.InputScale);
                 // Indices 0 and 1 take two edges from rows 1 and 2 and differ only in which row's
-                // column 1 value becomes StopbandEdge and which becomes PassbandEdge. Swapping
+                // column 1 value becomes PassbandRipple and which becomes StopbandAttenuation. Swapping
                 // those assignments inverts the filter's sense.
                 if (filterTypeCombo.SelectedIndex == 0) {
                     double[] x = new double[2];
                     x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
                     x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
                     double[] actualX = x;
-                    FilterSettings.Coefficients = actualX;
+                    FilterSettings.EdgeFrequencies = actualX;
                     // Math.Abs keeps the stored levels non-negative even when the table holds them
                     // as negative dB values.
-                    FilterSettings.StopbandEdge = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.PassbandEdge = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
                 }
                 if (filterTypeCombo.SelectedIndex == 1) {
                     double[] x = new double[2];
                     x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
                     x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
                     double[] actualX = x;
-                    FilterSettings.Coefficients = actualX;
-                    FilterSettings.PassbandEdge = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.StopbandEdge = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.EdgeFrequencies = actualX;
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[1, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[2, 1]);
                 }
                 // Indices 2 and 3 take four edges from rows 1 to 4, so ChannelTable needs at least
                 // five rows. The edge/level pairing again differs between the two: index 2 takes
@@ -50,9 +50,9 @@ namespace App.Charting {
                     x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
                     x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
                     double[] actualX = x;
-                    FilterSettings.Coefficients = actualX;
-                    FilterSettings.StopbandEdge = Math.Abs(AppSettings.ChannelTable[2, 1]);
-                    FilterSettings.PassbandEdge = Math.Abs(AppSettings.ChannelTable[1, 1]);
+                    FilterSettings.EdgeFrequencies = actualX;
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[1, 1]);
                 }
                 if (filterTypeCombo.SelectedIndex == 3) {
                     double[] x = new double[4];
@@ -61,9 +61,9 @@ namespace App.Charting {
                     x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
                     x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
                     double[] actualX = x;
-                    FilterSettings.Coefficients = actualX;
-                    FilterSettings.StopbandEdge = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.PassbandEdge = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.EdgeFrequencies = actualX;
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
                 }
                 // The phase grid is refilled only for the first format, after Coefficients and
                 // edges are set, so it reflects the new values.
@@ -80,18 +80,18 @@ namespace App.Charting {
                     x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
                     x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
                     double[] actualX = x;
-                    FilterSettings.Coefficients = actualX;
-                    FilterSettings.StopbandEdge = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.PassbandEdge = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.EdgeFrequencies = actualX;
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
                 }
                 if (ChannelSelector.SelectedIndex == 1) {
                     double[] x = new double[2];
                     x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
                     x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
                     double[] actualX = x;
-                    FilterSettings.Coefficients = actualX;
-                    FilterSettings.PassbandEdge = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.StopbandEdge = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.EdgeFrequencies = actualX;
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[1, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[2, 1]);
                 }
                 if (ChannelSelector.SelectedIndex == 2) {
                     double[] x = new double[4];
@@ -100,9 +100,9 @@ namespace App.Charting {
                     x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
                     x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
                     double[] actualX = x;
-                    FilterSettings.Coefficients = actualX;
-                    FilterSettings.StopbandEdge = Math.Abs(AppSettings.ChannelTable[2, 1]);
-                    FilterSettings.PassbandEdge = Math.Abs(AppSettings.ChannelTable[1, 1]);
+                    FilterSettings.EdgeFrequencies = actualX;
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[1, 1]);
                 }
                 if (ChannelSelector.SelectedIndex == 3) {
                     double[] x = new double[4];
@@ -111,9 +111,9 @@ namespace App.Charting {
                     x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
                     x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
                     double[] actualX = x;
-                    FilterSettings.Coefficients = actualX;
-                    FilterSettings.StopbandEdge = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.PassbandEdge = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.EdgeFrequencies = actualX;
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
                 }
                 if (ChannelSelector.SelectedIndex == 4) {
                     double[] x = new double[4];
@@ -122,9 +122,9 @@ namespace App.Charting {
                     x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
                     x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
                     double[] actualX = x;
-                    FilterSettings.Coefficients = actualX;
-                    FilterSettings.StopbandEdge = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.PassbandEdge = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.EdgeFrequencies = actualX;
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
                 }
                 if (ChannelSelector.SelectedIndex == 5) {
                     double[] x = new double[4];
@@ -133,9 +133,9 @@ namespace App.Charting {
                     x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
                     x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
                     double[] actualX = x;
-                    FilterSettings.Coefficients = actualX;
-                    FilterSettings.StopbandEdge = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.PassbandEdge = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.EdgeFrequencies = actualX;
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
                 }
                 if (ChannelSelector.SelectedIndex == 6) {
                     double[] x = new double[4];
@@ -144,9 +144,9 @@ namespace App.Charting {
                     x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
                     x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
                     double[] actualX = x;
-                    FilterSettings.Coefficients = actualX;
-                    FilterSettings.StopbandEdge = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.PassbandEdge = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.EdgeFrequencies = actualX;
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
                 }
                 // The magnitude grid is refilled only for the second format.
                 FillMagnitudeGrid();
@@ -191,7 +191,7 @@ namespace App.Charting {
                     if (version == EncodedStringTable.ReadPrefixedString(30828)) {
                         // When not focused, ChannelLocks[0] is set as well as the message. The
                         // focused path does not clear it.
-                        if (!AppSettings.IsFocused) {
+                        if (!AppSettings.IsStable) {
                             this.statusLabelA.Text = EncodedStringTable.ReadPrefixedString(31307);
                             this.ShowStatus(EncodedStringTable.ReadPrefixedString(31328), 3);
                             AppSettings.ChannelLocks[0] = true;
@@ -216,8 +216,8 @@ namespace App.Charting {
                             AppSettings.ChannelLocks[1] = false;
                     }
                     if (version == EncodedStringTable.ReadPrefixedString(31232)) {
-                        // ChannelLocks[2] is set when IsReversed and left unchanged otherwise.
-                        if (AppSettings.IsReversed) {
+                        // ChannelLocks[2] is set when DesignFailed and left unchanged otherwise.
+                        if (AppSettings.DesignFailed) {
                             this.ShowStatus(EncodedStringTable.ReadPrefixedString(31406), 2);
                             AppSettings.ChannelLocks[2] = true;
                         }
@@ -237,7 +237,7 @@ namespace App.Charting {
                         }
                     }
                     if (version == EncodedStringTable.ReadPrefixedString(31232)) {
-                        if (AppSettings.IsReversed) {
+                        if (AppSettings.DesignFailed) {
                             this.ShowStatus(EncodedStringTable.ReadPrefixedString(31406), 2);
                             AppSettings.ChannelLocks[2] = true;
                         }

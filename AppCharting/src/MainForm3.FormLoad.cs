@@ -107,7 +107,7 @@ namespace App.Charting
                 BorderWidth = 2
             });
 
-            chart.Series[6].Points.AddXY(AppSettings.Tolerance, -205d);
+            chart.Series[6].Points.AddXY(AppSettings.SamplingRate, -205d);
             chart.Series[6].MarkerImage = Application.StartupPath + @"\0.png";
 
             //Table setup

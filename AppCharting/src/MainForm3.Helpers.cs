@@ -20,9 +20,9 @@ namespace App.Charting
             AppSettings.Bias = 0d;
             AppSettings.LastValue = -1d;
             AppSettings.Offset = 0d;
-            // Scale is reset to half of Tolerance, so it follows the current Tolerance instead of
-            // a fixed value; a Tolerance of 0.2 gives 0.1.
-            AppSettings.Scale = AppSettings.Tolerance / 2d;
+            // Scale is reset to half of SamplingRate, so it follows the current SamplingRate instead of
+            // a fixed value; a SamplingRate of 0.2 gives 0.1.
+            AppSettings.Scale = AppSettings.SamplingRate / 2d;
         }
         //*_________________________________________
 

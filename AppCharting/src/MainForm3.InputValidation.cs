@@ -279,7 +279,7 @@ namespace App.Charting
             bool check = flag2;
             if (!check)
             {
-                check = AppSettings.TriggerIndex <= -1 && !this.EnableOptionCheckBox.Checked;
+                check = AppSettings.SelectedRootIndex <= -1 && !this.EnableOptionCheckBox.Checked;
                 if (!check)
                 {
                     this.ShowStatus(EncodedStringTable.ReadPrefixedString(32094), 1);
@@ -436,7 +436,7 @@ namespace App.Charting
             double phi;
             double dphi;
             double phic;
-            bool flag = AppSettings.TriggerIndex <= -1;
+            bool flag = AppSettings.SelectedRootIndex <= -1;
             if (!flag)
             {
                 // IsDirty stays true while the sweep runs and is cleared only after ComputeResults
@@ -447,27 +447,27 @@ namespace App.Charting
                 // When chaining is on, the adjacent entry is cleared together with the trigger
                 // entry; -1 means there is no partner.
                 if (flag) segment = VectorConversion.FindAdjacentIndex();
-                flag = AppSettings.IsSyncing;
+                flag = AppSettings.SelectedIsPole;
                 if (flag)
                 {
-                    AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked = false;
-                    AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsGainLocked = false;
+                    AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsFrequencyLocked = false;
+                    AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsGainLocked = false;
                     flag = segment > -1;
                     if (flag)
                     {
-                        AppSettings.PrimaryEntries[segment].IsFrequencyLocked = false;
-                        AppSettings.PrimaryEntries[segment].IsGainLocked = false;
+                        AppSettings.PoleEntries[segment].IsFrequencyLocked = false;
+                        AppSettings.PoleEntries[segment].IsGainLocked = false;
                     }
                 }
                 else
                 {
-                    AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked = false;
-                    AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsGainLocked = false;
+                    AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsFrequencyLocked = false;
+                    AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsGainLocked = false;
                     flag = segment > -1;
                     if (flag)
                     {
-                        AppSettings.SecondaryEntries[segment].IsFrequencyLocked = false;
-                        AppSettings.SecondaryEntries[segment].IsGainLocked = false;
+                        AppSettings.ZeroEntries[segment].IsFrequencyLocked = false;
+                        AppSettings.ZeroEntries[segment].IsGainLocked = false;
                     }
                 }
                 // These conversions are outside the try, so unparsable text here throws out of the
@@ -504,14 +504,14 @@ namespace App.Charting
         private void OnIndexCheckChanged(object sender, EventArgs e)
         {
             // Skipped when no trigger entry exists, since GetCurrentIndex-style lookups index by
-            // TriggerIndex.
-            bool flag = this.EnableCheck.Checked && AppSettings.TriggerIndex != -1;
+            // SelectedRootIndex.
+            bool flag = this.EnableCheck.Checked && AppSettings.SelectedRootIndex != -1;
             if (flag)
             {
                 this.FindSelectedIndex(this.ChainCheck.Checked);
-                flag = AppSettings.IsSyncing;
-                if (flag) AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked = this.ChainCheck.Checked;
-                else AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked = this.ChainCheck.Checked;
+                flag = AppSettings.SelectedIsPole;
+                if (flag) AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsConjugateLinked = this.ChainCheck.Checked;
+                else AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsConjugateLinked = this.ChainCheck.Checked;
                 this.HighlightPoint(this.ChainCheck.Checked);
             }
         }
@@ -528,21 +528,21 @@ namespace App.Charting
         }
 
         /// <summary>
-        /// Reads the entry at TriggerIndex from the list chosen by IsSyncing; callers must ensure
-        /// TriggerIndex is not -1, or the lookup throws.
+        /// Reads the entry at SelectedRootIndex from the list chosen by SelectedIsPole; callers must ensure
+        /// SelectedRootIndex is not -1, or the lookup throws.
         /// </summary>
         private int GetCurrentIndex()
         {
             int section;
-            if (AppSettings.IsSyncing) section = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Index;
-            else section = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Index;
+            if (AppSettings.SelectedIsPole) section = AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Index;
+            else section = AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Index;
             return section;
         }
 
         private void ShowActionMenu(object sender, MouseEventArgs e)
         {
-            // Export is enabled when either RetryCount or FrameCount is positive.
-            bool flag = !(AppSettings.RetryCount <= 0 && AppSettings.FrameCount <= 0);
+            // Export is enabled when either DesignPoleCount or AddedPoleCount is positive.
+            bool flag = !(AppSettings.DesignPoleCount <= 0 && AppSettings.AddedPoleCount <= 0);
             if (flag) this.ExportMenuItem.Enabled = true;
             else this.ExportMenuItem.Enabled = false;
             this.ActionMenu.Show(this.MenuButton, e.Location);

@@ -19,7 +19,7 @@ namespace App.Charting
 
         /// <summary>
         /// Writes one or two dragged points back into the plot and into the filter's coefficient
-        /// vectors. pp1[0] goes to the point at AppSettings.TriggerIndex; pp1[1] goes to the paired
+        /// vectors. pp1[0] goes to the point at AppSettings.SelectedRootIndex; pp1[1] goes to the paired
         /// point n only when n is not negative, so pp1 must then hold two values.
         /// </summary>
         private void UpdatePlotPoints(TCplx[] pp1, bool signals, int SignalID)
@@ -33,34 +33,34 @@ namespace App.Charting
             if (!AppSettings.IsDirty) n = VectorConversion.FindAdjacentIndex(); else n = SignalID;
 
             int q = 0;
-            // Series 1 holds the points of PrimaryEntries and the denominator; series 0 holds
-            // SecondaryEntries and the numerator. The same q must be used for the chart write and
+            // Series 1 holds the points of PoleEntries and the denominator; series 0 holds
+            // ZeroEntries and the numerator. The same q must be used for the chart write and
             // for the later read in the signals block.
-            if (AppSettings.IsSyncing) q = 1;
+            if (AppSettings.SelectedIsPole) q = 1;
 
             try
             {
-                this.plotChart.Series[q].Points[AppSettings.TriggerIndex].XValue = pp1[0].Re;
-                this.plotChart.Series[q].Points[AppSettings.TriggerIndex].YValues[0] = pp1[0].Im;
+                this.plotChart.Series[q].Points[AppSettings.SelectedRootIndex].XValue = pp1[0].Re;
+                this.plotChart.Series[q].Points[AppSettings.SelectedRootIndex].YValues[0] = pp1[0].Im;
 
                 //We also fill the Nodes supply array
-                if (AppSettings.IsSyncing)
+                if (AppSettings.SelectedIsPole)
                 {
-                    AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value = pp1[0];
-                    scale = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Index;
-                    // With Index 0 the plot index is shifted down by RetryCount to reach
-                    // the Denominator entry, so TriggerIndex 5 with RetryCount 2 writes
+                    AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Value = pp1[0];
+                    scale = AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Index;
+                    // With Index 0 the plot index is shifted down by DesignPoleCount to reach
+                    // the Denominator entry, so SelectedRootIndex 5 with DesignPoleCount 2 writes
                     // Denominator item 3. Any other scale writes DenominatorPoly at the plot index
                     // unchanged.
-                    if (scale == 0) Data.Denominator.CValues.set_Items(AppSettings.TriggerIndex - AppSettings.RetryCount, pp1[0]); else Data.DenominatorPoly.CValues.set_Items(AppSettings.TriggerIndex, pp1[0]);
+                    if (scale == 0) Data.Denominator.CValues.set_Items(AppSettings.SelectedRootIndex - AppSettings.DesignPoleCount, pp1[0]); else Data.DenominatorPoly.CValues.set_Items(AppSettings.SelectedRootIndex, pp1[0]);
                 }
                 else
                 {
-                    AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value = pp1[0];
-                    scale = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Index;
-                    // Same mapping as the primary branch, but the offset here is WarmupCount and
+                    AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Value = pp1[0];
+                    scale = AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Index;
+                    // Same mapping as the primary branch, but the offset here is DesignZeroCount and
                     // the target is Numerator or NumeratorPoly.
-                    if (scale == 0) Data.Numerator.CValues.set_Items(AppSettings.TriggerIndex - AppSettings.WarmupCount, pp1[0]); else Data.NumeratorPoly.CValues.set_Items(AppSettings.TriggerIndex, pp1[0]);
+                    if (scale == 0) Data.Numerator.CValues.set_Items(AppSettings.SelectedRootIndex - AppSettings.DesignZeroCount, pp1[0]); else Data.NumeratorPoly.CValues.set_Items(AppSettings.SelectedRootIndex, pp1[0]);
                 }
 
                 // Second point
@@ -69,18 +69,18 @@ namespace App.Charting
                     this.plotChart.Series[q].Points[n].XValue = pp1[1].Re;
                     this.plotChart.Series[q].Points[n].YValues[0] = pp1[1].Im;
 
-                    if (AppSettings.IsSyncing)
+                    if (AppSettings.SelectedIsPole)
                     {
-                        AppSettings.PrimaryEntries[n].Value = pp1[1];
+                        AppSettings.PoleEntries[n].Value = pp1[1];
                         // The second point reuses the scale read for the first point, so both
                         // points are taken to share one Index.
-                        if (scale == 0) Data.Denominator.CValues.set_Items(n - AppSettings.RetryCount, pp1[1]); else Data.DenominatorPoly.CValues.set_Items(n, pp1[1]);
+                        if (scale == 0) Data.Denominator.CValues.set_Items(n - AppSettings.DesignPoleCount, pp1[1]); else Data.DenominatorPoly.CValues.set_Items(n, pp1[1]);
 
                     }
                     else
                     {
-                        AppSettings.SecondaryEntries[n].Value = pp1[1];
-                        if (scale == 0) Data.Numerator.CValues.set_Items(n - AppSettings.WarmupCount, pp1[1]); else Data.NumeratorPoly.CValues.set_Items(n, pp1[1]);
+                        AppSettings.ZeroEntries[n].Value = pp1[1];
+                        if (scale == 0) Data.Numerator.CValues.set_Items(n - AppSettings.DesignZeroCount, pp1[1]); else Data.NumeratorPoly.CValues.set_Items(n, pp1[1]);
 
                     }
                 }
@@ -95,7 +95,7 @@ namespace App.Charting
                     // Reads the point back from the chart instead of pp1, so the values shown are
                     // the ones the chart actually holds, converted to polar form (Re is the
                     // magnitude, Im the angle).
-                    TCplx ppolar = Math387.CartToPolar(Math387.Cplx(this.plotChart.Series[q].Points[AppSettings.TriggerIndex].XValue, this.plotChart.Series[q].Points[AppSettings.TriggerIndex].YValues[0]));
+                    TCplx ppolar = Math387.CartToPolar(Math387.Cplx(this.plotChart.Series[q].Points[AppSettings.SelectedRootIndex].XValue, this.plotChart.Series[q].Points[AppSettings.SelectedRootIndex].YValues[0]));
                     ShowValues(ppolar.Re, ppolar.Im, n);
                 }
 
@@ -157,8 +157,8 @@ namespace App.Charting
         {
             LockCheckBox.Checked = false;
             PointCountCombo.Items.Clear();            
-            if (AppSettings.WarmupCount > 0) PointCountCombo.Items.Add(EncodedStringTable.ReadPrefixedString(32492));
-            if (AppSettings.FrameCount > 0 || AppSettings.SkipCount > 0) PointCountCombo.Items.Add(EncodedStringTable.ReadPrefixedString(31634));
+            if (AppSettings.DesignZeroCount > 0) PointCountCombo.Items.Add(EncodedStringTable.ReadPrefixedString(32492));
+            if (AppSettings.AddedPoleCount > 0 || AppSettings.AddedZeroCount > 0) PointCountCombo.Items.Add(EncodedStringTable.ReadPrefixedString(31634));
         }
 
         /// <summary>
@@ -180,9 +180,9 @@ namespace App.Charting
             }
             else
             {
-                if (AppSettings.RetryCount > 0 || AppSettings.WarmupCount > 0) PointCountCombo.Items.Add(EncodedStringTable.ReadPrefixedString(32492));
+                if (AppSettings.DesignPoleCount > 0 || AppSettings.DesignZeroCount > 0) PointCountCombo.Items.Add(EncodedStringTable.ReadPrefixedString(32492));
             }
-            if (AppSettings.FrameCount > 0 || AppSettings.SkipCount > 0) PointCountCombo.Items.Add(EncodedStringTable.ReadPrefixedString(31634));
+            if (AppSettings.AddedPoleCount > 0 || AppSettings.AddedZeroCount > 0) PointCountCombo.Items.Add(EncodedStringTable.ReadPrefixedString(31634));
         }
 
         private void OnLockCheckChanged(object sender, EventArgs e)

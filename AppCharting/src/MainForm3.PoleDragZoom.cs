@@ -11,16 +11,16 @@ namespace App.Charting
         private void RefreshPolarPoints()
         {
             // Index -1 means no point is being dragged.
-            if (AppSettings.TriggerIndex == (-1)) return;
+            if (AppSettings.SelectedRootIndex == (-1)) return;
             int conjugateIndex = -1; int seriesIndex = 0;
             // In sync mode the drag acts on series 1 and the primary entries, otherwise on series
             // 0 and the secondary entries.
-            if (AppSettings.IsSyncing) seriesIndex = 1;//other
-            if (AppSettings.IsSyncing)
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked)
+            if (AppSettings.SelectedIsPole) seriesIndex = 1;//other
+            if (AppSettings.SelectedIsPole)
+                if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsConjugateLinked)
                     conjugateIndex = VectorConversion.FindAdjacentIndex();
                 else { }
-            else if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked)
+            else if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsConjugateLinked)
                 conjugateIndex = VectorConversion.FindAdjacentIndex();
             // The cursor position (PanOffset, Ratio) is turned into polar form: Re holds the
             // radius and Im the angle.
@@ -28,30 +28,30 @@ namespace App.Charting
             // The point's current polar position, used to hold the radius or angle fixed when that
             // entry is locked.
             Dew.Math.TCplx tcpval = Dew.Math.Units.Math387.CartToPolar(Dew.Math.Units.Math387.Cplx(plotChart.Series[
-                seriesIndex].Points[AppSettings.TriggerIndex].XValue,
-                plotChart.Series[seriesIndex].Points[AppSettings.TriggerIndex].YValues[0]));
-            if (AppSettings.IsSyncing)
+                seriesIndex].Points[AppSettings.SelectedRootIndex].XValue,
+                plotChart.Series[seriesIndex].Points[AppSettings.SelectedRootIndex].YValues[0]));
+            if (AppSettings.SelectedIsPole)
             {
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsGainLocked)
+                if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsGainLocked)
                     cpval.Re = tcpval.Re;//scale
                 // The radius limit keeps the point on or inside the unit circle; a lock applied
                 // first may still be clipped here.
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsRadiusLimited)//prevent from autoscale
+                if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsRadiusLimited)//prevent from autoscale
                 {
                     if (cpval.Re > 1) cpval.Re = 1;
                 }
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked)
+                if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsFrequencyLocked)
                     cpval.Im = tcpval.Im;//angle
             }
             else
             {
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsGainLocked)
+                if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsGainLocked)
                     cpval.Re = tcpval.Re;//scale
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsRadiusLimited)
+                if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsRadiusLimited)
                 {
                     if (cpval.Re > 1) cpval.Re = 1;
                 }
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked)
+                if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsFrequencyLocked)
                     cpval.Im = tcpval.Im;//angle
             }
             // HandleRadius is applied after the per-entry locks, so it bounds the radius even for
@@ -71,27 +71,27 @@ namespace App.Charting
             System.Drawing.Color pointColor = System.Drawing.Color.Green;
             // A radius of 1 or more, on or outside the unit circle, is drawn red.
             if (cpval.Re >= 1d) pointColor = System.Drawing.Color.Red;
-            plotChart.Series[seriesIndex].Points[AppSettings.TriggerIndex].XValue = newpoint.Re;
-            plotChart.Series[seriesIndex].Points[AppSettings.TriggerIndex].YValues[0] = newpoint.Im;
+            plotChart.Series[seriesIndex].Points[AppSettings.SelectedRootIndex].XValue = newpoint.Re;
+            plotChart.Series[seriesIndex].Points[AppSettings.SelectedRootIndex].YValues[0] = newpoint.Im;
             // Series 0 points only take a green border; fill colour is set only for series 1.
-            if (seriesIndex == 0) plotChart.Series[0].Points[AppSettings.TriggerIndex].BorderColor = System.Drawing.Color.Green;//inner always green
-            else plotChart.Series[seriesIndex].Points[AppSettings.TriggerIndex].Color = pointColor;//colour
-            if (AppSettings.IsSyncing)
+            if (seriesIndex == 0) plotChart.Series[0].Points[AppSettings.SelectedRootIndex].BorderColor = System.Drawing.Color.Green;//inner always green
+            else plotChart.Series[seriesIndex].Points[AppSettings.SelectedRootIndex].Color = pointColor;//colour
+            if (AppSettings.SelectedIsPole)
             {
-                AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value = newpoint;
+                AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Value = newpoint;
                 // Poly entries index the poly vector directly; other entries are offset by
-                // RetryCount in sync mode or WarmupCount otherwise, so the points before them
+                // DesignPoleCount in sync mode or DesignZeroCount otherwise, so the points before them
                 // belong to the poly part.
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsEnabled)
-                    Data.DenominatorPoly.CValues[AppSettings.TriggerIndex] = newpoint;
-                else Data.Denominator.CValues[AppSettings.TriggerIndex - AppSettings.RetryCount] = newpoint;
+                if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsEnabled)
+                    Data.DenominatorPoly.CValues[AppSettings.SelectedRootIndex] = newpoint;
+                else Data.Denominator.CValues[AppSettings.SelectedRootIndex - AppSettings.DesignPoleCount] = newpoint;
             }
             else
             {
-                AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value = newpoint;
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsEnabled)
-                    Data.NumeratorPoly.CValues[AppSettings.TriggerIndex] = newpoint;
-                else Data.Numerator.CValues[AppSettings.TriggerIndex - AppSettings.WarmupCount] = newpoint;
+                AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Value = newpoint;
+                if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsEnabled)
+                    Data.NumeratorPoly.CValues[AppSettings.SelectedRootIndex] = newpoint;
+                else Data.Numerator.CValues[AppSettings.SelectedRootIndex - AppSettings.DesignZeroCount] = newpoint;
             }
             if (conjugateIndex > -1)
             {
@@ -100,21 +100,21 @@ namespace App.Charting
                 if (seriesIndex == 0)
                     plotChart.Series[seriesIndex].Points[conjugateIndex].BorderColor = System.Drawing.Color.Green;//inner always green
                 else plotChart.Series[seriesIndex].Points[conjugateIndex].Color = pointColor;
-                if (AppSettings.IsSyncing)
+                if (AppSettings.SelectedIsPole)
                 {
-                    AppSettings.PrimaryEntries[conjugateIndex].Value = cpoint;
+                    AppSettings.PoleEntries[conjugateIndex].Value = cpoint;
                     // The conjugate's target vector follows the dragged entry's IsEnabled flag,
                     // which assumes both points of a pair are the same kind.
-                    if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsEnabled)
+                    if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsEnabled)
                         Data.DenominatorPoly.CValues[conjugateIndex] = cpoint;
-                    else Data.Denominator.CValues[conjugateIndex - AppSettings.RetryCount] = cpoint;
+                    else Data.Denominator.CValues[conjugateIndex - AppSettings.DesignPoleCount] = cpoint;
                 }
                 else
                 {
-                    AppSettings.SecondaryEntries[conjugateIndex].Value = cpoint;
-                    if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsEnabled)
+                    AppSettings.ZeroEntries[conjugateIndex].Value = cpoint;
+                    if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsEnabled)
                         Data.NumeratorPoly.CValues[conjugateIndex] = cpoint;
-                    else Data.Numerator.CValues[conjugateIndex - AppSettings.WarmupCount] = cpoint;
+                    else Data.Numerator.CValues[conjugateIndex - AppSettings.DesignZeroCount] = cpoint;
                 }
             }
         }//eof

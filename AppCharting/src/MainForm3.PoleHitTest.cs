@@ -10,7 +10,7 @@ namespace App.Charting
 		private bool IsNearPoint(int x, int y)
 		{
 			// Cleared first so callers see -1 whenever no point is hit.
-			AppSettings.TriggerIndex = -1;
+			AppSettings.SelectedRootIndex = -1;
 
 			int index;
 			double minX = 0d, maxX = 0d, minY = 0d, maxY = 0d;
@@ -33,35 +33,35 @@ namespace App.Charting
 			}
 
 			// Series 1 is searched before series 0, so where points overlap the one in series 1
-			// wins and IsSyncing is set true.
-			for (index = 0; index < AppSettings.RetryCount + AppSettings.FrameCount; index++)
+			// wins and SelectedIsPole is set true.
+			for (index = 0; index < AppSettings.DesignPoleCount + AppSettings.AddedPoleCount; index++)
 			{
 				if (plotChart.Series[1].Points[index].XValue >= minX && plotChart.Series[1].Points[index].XValue <= maxX &&
 					plotChart.Series[1].Points[index].YValues[0] >= minY && plotChart.Series[1].Points[index].YValues[0] <= maxY)
 				{
 					// A MinimumIndex of -10 accepts any point; otherwise only points whose entry
 					// Index equals it can be picked.
-					if (AppSettings.PrimaryEntries[index].Index == AppSettings.MinimumIndex || AppSettings.MinimumIndex == -10)
+					if (AppSettings.PoleEntries[index].Index == AppSettings.MinimumIndex || AppSettings.MinimumIndex == -10)
 					{
-						AppSettings.TriggerIndex = index;
-						AppSettings.IsSyncing = true;
+						AppSettings.SelectedRootIndex = index;
+						AppSettings.SelectedIsPole = true;
 						AppSettings.IsCalibrating = true;
 						return true;
 					}
 				}
 			}
 
-			// Reached only when no point in series 1 matched; IsSyncing false marks a hit in
+			// Reached only when no point in series 1 matched; SelectedIsPole false marks a hit in
 			// series 0.
-			for (index = 0; index < AppSettings.WarmupCount + AppSettings.SkipCount; index++)
+			for (index = 0; index < AppSettings.DesignZeroCount + AppSettings.AddedZeroCount; index++)
 			{
 				if (plotChart.Series[0].Points[index].XValue >= minX && plotChart.Series[0].Points[index].XValue <= maxX &&
 					plotChart.Series[0].Points[index].YValues[0] >= minY && plotChart.Series[0].Points[index].YValues[0] <= maxY)
 				{
-					if (AppSettings.SecondaryEntries[index].Index == AppSettings.MinimumIndex || AppSettings.MinimumIndex == -10)
+					if (AppSettings.ZeroEntries[index].Index == AppSettings.MinimumIndex || AppSettings.MinimumIndex == -10)
 					{
-						AppSettings.TriggerIndex = index;
-						AppSettings.IsSyncing = false;
+						AppSettings.SelectedRootIndex = index;
+						AppSettings.SelectedIsPole = false;
 						AppSettings.IsCalibrating = true;
 						return true;
 					}
@@ -103,13 +103,13 @@ namespace App.Charting
 				{
 					if (EnableCheck.Checked && StartButton.Enabled)
 					{
-						// PlotRoots runs with TriggerIndex at -1 and the hit index is put back
+						// PlotRoots runs with SelectedRootIndex at -1 and the hit index is put back
 						// afterwards, so the rest of this handler still addresses the point found
 						// by IsNearPoint.
-						savedTriggerIndex = AppSettings.TriggerIndex;
-						AppSettings.TriggerIndex = -1;
+						savedTriggerIndex = AppSettings.SelectedRootIndex;
+						AppSettings.SelectedRootIndex = -1;
 						PlotRoots();
-						AppSettings.TriggerIndex = savedTriggerIndex;
+						AppSettings.SelectedRootIndex = savedTriggerIndex;
 					}
 
 					ApplyMarkerStyle(LockCheckBox.Checked);
@@ -120,23 +120,23 @@ namespace App.Charting
 					// definite assignment.
 					polar = Data.EpsilonC;
 
-					if (!AppSettings.IsSyncing)
+					if (!AppSettings.SelectedIsPole)
 					{
-						plotChart.Series[0].Points[AppSettings.TriggerIndex].BorderColor = Color.Green;
-						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[0].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[0].Points[AppSettings.TriggerIndex].YValues[0]));
-						hasConjugate = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked;
+						plotChart.Series[0].Points[AppSettings.SelectedRootIndex].BorderColor = Color.Green;
+						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[0].Points[AppSettings.SelectedRootIndex].XValue, plotChart.Series[0].Points[AppSettings.SelectedRootIndex].YValues[0]));
+						hasConjugate = AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsConjugateLinked;
 					}
 					else
 					{
 						// Rounding to 4 places makes a magnitude such as 0.99996 count as 1 and
 						// show red, the same as a point on or outside the unit circle.
-						if (VectorConversion.RoundTo(ComputeMagnitude(plotChart.Series[1].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[1].Points[AppSettings.TriggerIndex].YValues[0]), 4d) >= 1d)
-							plotChart.Series[1].Points[AppSettings.TriggerIndex].Color = Color.Red;
+						if (VectorConversion.RoundTo(ComputeMagnitude(plotChart.Series[1].Points[AppSettings.SelectedRootIndex].XValue, plotChart.Series[1].Points[AppSettings.SelectedRootIndex].YValues[0]), 4d) >= 1d)
+							plotChart.Series[1].Points[AppSettings.SelectedRootIndex].Color = Color.Red;
 						else
-							plotChart.Series[1].Points[AppSettings.TriggerIndex].Color = Color.Green;
+							plotChart.Series[1].Points[AppSettings.SelectedRootIndex].Color = Color.Green;
 
-						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[1].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[1].Points[AppSettings.TriggerIndex].YValues[0]));
-						hasConjugate = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked;
+						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[1].Points[AppSettings.SelectedRootIndex].XValue, plotChart.Series[1].Points[AppSettings.SelectedRootIndex].YValues[0]));
+						hasConjugate = AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsConjugateLinked;
 					}
 
 					Cursor = Cursors.SizeAll;
@@ -162,7 +162,7 @@ namespace App.Charting
 
 			if ((index = VectorConversion.FindAdjacentIndex()) > -1)
 			{
-				if (!AppSettings.IsSyncing)
+				if (!AppSettings.SelectedIsPole)
 				{
 					if (highlight)
 						plotChart.Series[0].Points[index].BorderColor = Color.Green;
@@ -195,16 +195,16 @@ namespace App.Charting
 			bool hasConjugate = false;
 			int index;
 
-			if (AppSettings.IsSyncing)
+			if (AppSettings.SelectedIsPole)
 			{
-				// Only the current point's conjugate flag, chosen by IsSyncing, decides whether
+				// Only the current point's conjugate flag, chosen by SelectedIsPole, decides whether
 				// the linked point is recoloured at all.
-				if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked)
+				if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsConjugateLinked)
 					hasConjugate = true;
 			}
 			else
 			{
-				if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked)
+				if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsConjugateLinked)
 					hasConjugate = true;
 			}
 
@@ -212,7 +212,7 @@ namespace App.Charting
 
 			if (hasConjugate && index > -1)
 			{
-				if (!AppSettings.IsSyncing)
+				if (!AppSettings.SelectedIsPole)
 				{
 					if (highlight)
 						plotChart.Series[0].Points[index].BorderColor = Color.Green;
@@ -252,7 +252,7 @@ namespace App.Charting
 				// also skips the refresh.
 				for (index = 0; index < AppSettings.BufferSize; index++)
 				{
-					if (AppSettings.SecondaryEntries[index].Index == currentIndex)
+					if (AppSettings.ZeroEntries[index].Index == currentIndex)
 					{
 						plotChart.Series[0].Points[index].MarkerSize = 18;
 
@@ -260,7 +260,7 @@ namespace App.Charting
 							plotChart.Series[7].Points[index].MarkerSize = 18;
 					}
 
-					if (AppSettings.PrimaryEntries[index].Index == currentIndex)
+					if (AppSettings.PoleEntries[index].Index == currentIndex)
 					{
 						plotChart.Series[1].Points[index].MarkerSize = 18;
 
@@ -278,7 +278,7 @@ namespace App.Charting
 		}
 
 		/// <summary>
-		/// When several entries share the id, the last match in index order sets TriggerIndex, and
+		/// When several entries share the id, the last match in index order sets SelectedRootIndex, and
 		/// a primary match at the same index wins over a secondary one.
 		/// </summary>
 		private void SetMarkerSizesFor(int id)
@@ -291,7 +291,7 @@ namespace App.Charting
 			{
 				for (index = 0; index < AppSettings.BufferSize; index++)
 				{
-					if (AppSettings.SecondaryEntries[index].Index == id)
+					if (AppSettings.ZeroEntries[index].Index == id)
 					{
 						if (FixedPointMath.QuantizationSettings.Mode == 2)
 						{
@@ -302,12 +302,12 @@ namespace App.Charting
 						plotChart.Series[0].Points[index].MarkerSize = 18;
 						plotChart.Series[0].Points[index].MarkerBorderWidth = 2;
 
-						AppSettings.TriggerIndex = index;
-						AppSettings.IsSyncing = false;
+						AppSettings.SelectedRootIndex = index;
+						AppSettings.SelectedIsPole = false;
 						found = true;
 					}
 
-					if (AppSettings.PrimaryEntries[index].Index == id)
+					if (AppSettings.PoleEntries[index].Index == id)
 					{
 						if (FixedPointMath.QuantizationSettings.Mode == 2)
 						{
@@ -316,8 +316,8 @@ namespace App.Charting
 						}
 
 						plotChart.Series[1].Points[index].MarkerSize = 18;
-						AppSettings.TriggerIndex = index;
-						AppSettings.IsSyncing = true;
+						AppSettings.SelectedRootIndex = index;
+						AppSettings.SelectedIsPole = true;
 						found = true;
 					}
 				}
@@ -325,21 +325,21 @@ namespace App.Charting
 				// polar is only read here, where one branch has always assigned it.
 				if (found)
 				{
-					if (!AppSettings.IsSyncing)
+					if (!AppSettings.SelectedIsPole)
 					{
-						plotChart.Series[0].Points[AppSettings.TriggerIndex].BorderColor = Color.Green;
-						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[0].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[0].Points[AppSettings.TriggerIndex].YValues[0]));
-						hasConjugate = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked;
+						plotChart.Series[0].Points[AppSettings.SelectedRootIndex].BorderColor = Color.Green;
+						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[0].Points[AppSettings.SelectedRootIndex].XValue, plotChart.Series[0].Points[AppSettings.SelectedRootIndex].YValues[0]));
+						hasConjugate = AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsConjugateLinked;
 					}
 					else
 					{
-						if (VectorConversion.RoundTo(ComputeMagnitude(plotChart.Series[1].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[1].Points[AppSettings.TriggerIndex].YValues[0]), 4d) >= 1d)
-							plotChart.Series[1].Points[AppSettings.TriggerIndex].Color = Color.Red;
+						if (VectorConversion.RoundTo(ComputeMagnitude(plotChart.Series[1].Points[AppSettings.SelectedRootIndex].XValue, plotChart.Series[1].Points[AppSettings.SelectedRootIndex].YValues[0]), 4d) >= 1d)
+							plotChart.Series[1].Points[AppSettings.SelectedRootIndex].Color = Color.Red;
 						else
-							plotChart.Series[1].Points[AppSettings.TriggerIndex].Color = Color.Green;
+							plotChart.Series[1].Points[AppSettings.SelectedRootIndex].Color = Color.Green;
 
-						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[1].Points[AppSettings.TriggerIndex].XValue, plotChart.Series[1].Points[AppSettings.TriggerIndex].YValues[0]));
-						hasConjugate = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked;
+						polar = Math387.CartToPolar(Math387.Cplx(plotChart.Series[1].Points[AppSettings.SelectedRootIndex].XValue, plotChart.Series[1].Points[AppSettings.SelectedRootIndex].YValues[0]));
+						hasConjugate = AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsConjugateLinked;
 					}
 
 					ShowValues(polar.Re, polar.Im, FindSelectedIndex(hasConjugate));

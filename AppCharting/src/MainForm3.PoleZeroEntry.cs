@@ -159,52 +159,52 @@ namespace App.Charting
 
                 if (!FirstModeCheck.Checked)
                 {
-                    // Primary entries are offset by RetryCount, while Denominator.CValues uses the
-                    // bare FrameCount. The entry, the coefficient and the chart point must all be
-                    // written before FrameCount is incremented so they share one index.
-                    AppSettings.PrimaryEntries[AppSettings.RetryCount + AppSettings.FrameCount] = new AppSettings.ComplexEntry(roots[0], true, true, 0, false);
-                    Data.Denominator.CValues[AppSettings.FrameCount] = roots[0];
-                    ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[1]).Points[AppSettings.RetryCount + AppSettings.FrameCount].SetValueXY(roots[0].Re, roots[0].Im);
+                    // Primary entries are offset by DesignPoleCount, while Denominator.CValues uses the
+                    // bare AddedPoleCount. The entry, the coefficient and the chart point must all be
+                    // written before AddedPoleCount is incremented so they share one index.
+                    AppSettings.PoleEntries[AppSettings.DesignPoleCount + AppSettings.AddedPoleCount] = new AppSettings.ComplexEntry(roots[0], true, true, 0, false);
+                    Data.Denominator.CValues[AppSettings.AddedPoleCount] = roots[0];
+                    ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[1]).Points[AppSettings.DesignPoleCount + AppSettings.AddedPoleCount].SetValueXY(roots[0].Re, roots[0].Im);
 
                     // The combo item is added only for the very first point of either kind, when
                     // both counters are still zero.
-                    if (AppSettings.FrameCount == 0 && AppSettings.SkipCount == 0) PointCountCombo.Items.Add(EncodedStringTable.ReadPrefixedString(31634));
-                    AppSettings.FrameCount++;
+                    if (AppSettings.AddedPoleCount == 0 && AppSettings.AddedZeroCount == 0) PointCountCombo.Items.Add(EncodedStringTable.ReadPrefixedString(31634));
+                    AppSettings.AddedPoleCount++;
 
                     if (ChainCheck.Checked == true)
                     {
-                        AppSettings.PrimaryEntries[AppSettings.RetryCount + AppSettings.FrameCount] = new AppSettings.ComplexEntry(roots[1], true, true, 0, false);
-                        Data.Denominator.CValues[AppSettings.FrameCount] = roots[1];
-                        ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[1]).Points[AppSettings.RetryCount + AppSettings.FrameCount].SetValueXY(roots[1].Re, roots[1].Im);
-                        AppSettings.FrameCount++;
+                        AppSettings.PoleEntries[AppSettings.DesignPoleCount + AppSettings.AddedPoleCount] = new AppSettings.ComplexEntry(roots[1], true, true, 0, false);
+                        Data.Denominator.CValues[AppSettings.AddedPoleCount] = roots[1];
+                        ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[1]).Points[AppSettings.DesignPoleCount + AppSettings.AddedPoleCount].SetValueXY(roots[1].Re, roots[1].Im);
+                        AppSettings.AddedPoleCount++;
                     }
 
-                    // TriggerIndex marks the last point written, so later edits move that point;
-                    // IsSyncing records that it is a pole.
-                    AppSettings.TriggerIndex = AppSettings.RetryCount + AppSettings.FrameCount - 1;
-                    AppSettings.IsSyncing = true;
+                    // SelectedRootIndex marks the last point written, so later edits move that point;
+                    // SelectedIsPole records that it is a pole.
+                    AppSettings.SelectedRootIndex = AppSettings.DesignPoleCount + AppSettings.AddedPoleCount - 1;
+                    AppSettings.SelectedIsPole = true;
                 }
                 else
                 {
-                    AppSettings.SecondaryEntries[AppSettings.WarmupCount + AppSettings.SkipCount] = new AppSettings.ComplexEntry(roots[0], false, false, 0, false);
-                    Data.Numerator.CValues[AppSettings.SkipCount] = roots[0];
-                    ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[0]).Points[AppSettings.WarmupCount + AppSettings.SkipCount].SetValueXY(roots[0].Re, roots[0].Im);
+                    AppSettings.ZeroEntries[AppSettings.DesignZeroCount + AppSettings.AddedZeroCount] = new AppSettings.ComplexEntry(roots[0], false, false, 0, false);
+                    Data.Numerator.CValues[AppSettings.AddedZeroCount] = roots[0];
+                    ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[0]).Points[AppSettings.DesignZeroCount + AppSettings.AddedZeroCount].SetValueXY(roots[0].Re, roots[0].Im);
 
-                    if (AppSettings.FrameCount == 0 && AppSettings.SkipCount == 0) PointCountCombo.Items.Add(EncodedStringTable.ReadPrefixedString(31634));
-                    AppSettings.SkipCount++;
+                    if (AppSettings.AddedPoleCount == 0 && AppSettings.AddedZeroCount == 0) PointCountCombo.Items.Add(EncodedStringTable.ReadPrefixedString(31634));
+                    AppSettings.AddedZeroCount++;
 
                     if (ChainCheck.Checked == true)
                     {
-                        AppSettings.SecondaryEntries[AppSettings.WarmupCount + AppSettings.SkipCount] = new AppSettings.ComplexEntry(roots[1], false, false, 0, false);
-                        Data.Numerator.CValues[AppSettings.SkipCount] = roots[1];
-                        ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[0]).Points[AppSettings.WarmupCount + AppSettings.SkipCount].SetValueXY(roots[1].Re, roots[1].Im);
-                        AppSettings.SkipCount++;
+                        AppSettings.ZeroEntries[AppSettings.DesignZeroCount + AppSettings.AddedZeroCount] = new AppSettings.ComplexEntry(roots[1], false, false, 0, false);
+                        Data.Numerator.CValues[AppSettings.AddedZeroCount] = roots[1];
+                        ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[0]).Points[AppSettings.DesignZeroCount + AppSettings.AddedZeroCount].SetValueXY(roots[1].Re, roots[1].Im);
+                        AppSettings.AddedZeroCount++;
                     }
 
-                    // Same as the pole branch, using WarmupCount and SkipCount; IsSyncing false
+                    // Same as the pole branch, using DesignZeroCount and AddedZeroCount; SelectedIsPole false
                     // marks the selection as a zero.
-                    AppSettings.TriggerIndex = AppSettings.WarmupCount + AppSettings.SkipCount - 1;
-                    AppSettings.IsSyncing = false;
+                    AppSettings.SelectedRootIndex = AppSettings.DesignZeroCount + AppSettings.AddedZeroCount - 1;
+                    AppSettings.SelectedIsPole = false;
                 }
 
                 UpdateMarker(EnableOptionCheckBox.Checked, true);
@@ -235,9 +235,9 @@ namespace App.Charting
 
                 chart.Refresh();
 
-                // A TriggerIndex of -1 means no point is selected, so only the results are
+                // A SelectedRootIndex of -1 means no point is selected, so only the results are
                 // recomputed.
-                if (AppSettings.TriggerIndex > -1)
+                if (AppSettings.SelectedRootIndex > -1)
                 {
                     int index = GetCurrentIndex();
                     if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))
@@ -275,49 +275,49 @@ namespace App.Charting
                     if (ChainCheck.Checked == true) pairIndex = VectorConversion.FindAdjacentIndex();
 
                     int seriesIndex = 0;
-                    if (AppSettings.IsSyncing) seriesIndex = 1;
+                    if (AppSettings.SelectedIsPole) seriesIndex = 1;
 
                     if (index != -1)
                     {
-                        ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[seriesIndex]).Points[AppSettings.TriggerIndex].XValue = roots[0].Re;
-                        ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[seriesIndex]).Points[AppSettings.TriggerIndex].YValues[0] = roots[0].Im;
+                        ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[seriesIndex]).Points[AppSettings.SelectedRootIndex].XValue = roots[0].Re;
+                        ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[seriesIndex]).Points[AppSettings.SelectedRootIndex].YValues[0] = roots[0].Im;
                     }
 
-                    if (AppSettings.IsSyncing)
+                    if (AppSettings.SelectedIsPole)
                     {
-                        if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Index != -1)
-                            AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value = roots[0];
+                        if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Index != -1)
+                            AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Value = roots[0];
 
                         if (index == 0)
                         {
-                            // With index 0 the coefficient slot is TriggerIndex minus the entry
+                            // With index 0 the coefficient slot is SelectedRootIndex minus the entry
                             // offset. The length check skips entries that have no coefficient
                             // slot.
-                            if (AppSettings.TriggerIndex - AppSettings.RetryCount < Data.Denominator.Length)
-                                Data.Denominator.CValues[AppSettings.TriggerIndex - AppSettings.RetryCount] = roots[0];
+                            if (AppSettings.SelectedRootIndex - AppSettings.DesignPoleCount < Data.Denominator.Length)
+                                Data.Denominator.CValues[AppSettings.SelectedRootIndex - AppSettings.DesignPoleCount] = roots[0];
                         }
                         else
                         {
-                            // For other indexes the poly arrays are addressed by TriggerIndex
+                            // For other indexes the poly arrays are addressed by SelectedRootIndex
                             // directly, with no offset.
-                            if (AppSettings.TriggerIndex < Data.DenominatorPoly.Length)
-                                Data.DenominatorPoly.CValues[AppSettings.TriggerIndex] = roots[0];
+                            if (AppSettings.SelectedRootIndex < Data.DenominatorPoly.Length)
+                                Data.DenominatorPoly.CValues[AppSettings.SelectedRootIndex] = roots[0];
                         }
                     }
                     else
                     {
-                        if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Index != -1)
-                            AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value = roots[0];
+                        if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Index != -1)
+                            AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Value = roots[0];
 
                         if (index == 0)
                         {
-                            if (AppSettings.TriggerIndex - AppSettings.WarmupCount < Data.Numerator.Length)
-                                Data.Numerator.CValues[AppSettings.TriggerIndex - AppSettings.WarmupCount] = roots[0];
+                            if (AppSettings.SelectedRootIndex - AppSettings.DesignZeroCount < Data.Numerator.Length)
+                                Data.Numerator.CValues[AppSettings.SelectedRootIndex - AppSettings.DesignZeroCount] = roots[0];
                         }
                         else
                         {
-                            if (AppSettings.TriggerIndex < Data.NumeratorPoly.Length)
-                                Data.NumeratorPoly.CValues[AppSettings.TriggerIndex] = roots[0];
+                            if (AppSettings.SelectedRootIndex < Data.NumeratorPoly.Length)
+                                Data.NumeratorPoly.CValues[AppSettings.SelectedRootIndex] = roots[0];
                         }
                     }
 
@@ -325,20 +325,20 @@ namespace App.Charting
                     {
                         ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[seriesIndex]).Points[pairIndex].XValue = roots[1].Re;
                         ((System.Windows.Forms.DataVisualization.Charting.Series)plotChart.Series[seriesIndex]).Points[pairIndex].YValues[0] = roots[1].Im;
-                        if (AppSettings.IsSyncing)
+                        if (AppSettings.SelectedIsPole)
                         {
-                            AppSettings.PrimaryEntries[pairIndex].Value = roots[1];
+                            AppSettings.PoleEntries[pairIndex].Value = roots[1];
 
                             if (index == 0)
-                                Data.Denominator.CValues[pairIndex - AppSettings.RetryCount] = roots[1];
+                                Data.Denominator.CValues[pairIndex - AppSettings.DesignPoleCount] = roots[1];
                             else
                                 Data.DenominatorPoly.CValues[pairIndex] = roots[1];
                         }
                         else
                         {
-                            AppSettings.SecondaryEntries[pairIndex].Value = roots[1];
+                            AppSettings.ZeroEntries[pairIndex].Value = roots[1];
                             if (index == 0)
-                                Data.Numerator.CValues[pairIndex - AppSettings.WarmupCount] = roots[1];
+                                Data.Numerator.CValues[pairIndex - AppSettings.DesignZeroCount] = roots[1];
                             else
                                 Data.NumeratorPoly.CValues[pairIndex] = roots[1];
                         }

@@ -126,10 +126,10 @@ namespace App.Charting
             Data.Numerator.Complex = true;
             Data.Denominator.Complex = true;
 
-            AppSettings.WarmupCount = 0;
-            AppSettings.SkipCount = 0;
-            AppSettings.RetryCount = 0;
-            AppSettings.FrameCount = 0;
+            AppSettings.DesignZeroCount = 0;
+            AppSettings.AddedZeroCount = 0;
+            AppSettings.DesignPoleCount = 0;
+            AppSettings.AddedPoleCount = 0;
             AppSettings.CurrentIndex = 0;
 
             AppSettings.SelectedIndex = 0;
@@ -210,20 +210,20 @@ namespace App.Charting
                                                             // Merges the non-zero values, those different from
                                                             // Data.HalfC, into S and S_ in a fixed order.
                                                             // Numerator values go into S, first from
-                                                            // NumeratorPoly up to WarmupCount, then from
-                                                            // Numerator up to SkipCount. Denominator values go
+                                                            // NumeratorPoly up to DesignZeroCount, then from
+                                                            // Numerator up to AddedZeroCount. Denominator values go
                                                             // into S_ the same way. S and S_ hold BufferSize
                                                             // entries, so the kept counts on each side must not
                                                             // go past BufferSize.
-                                                            for (i2 = 0; i2 < AppSettings.WarmupCount; i2++)
+                                                            for (i2 = 0; i2 < AppSettings.DesignZeroCount; i2++)
                                                                     if (Data.NumeratorPoly.CValues[i2] != Data.HalfC)
                                                                         S.CValues[j3++] = Data.NumeratorPoly.CValues[i2];
 
-                                                            for (i2 = 0; i2 < AppSettings.SkipCount; i2++)
+                                                            for (i2 = 0; i2 < AppSettings.AddedZeroCount; i2++)
                                                                     if (Data.Numerator.CValues[i2] != Data.HalfC)
                                                                         S.CValues[j3++] = Data.Numerator.CValues[i2];
 
-                                                            for (i2 = 0; i2 < AppSettings.RetryCount; i2++)
+                                                            for (i2 = 0; i2 < AppSettings.DesignPoleCount; i2++)
                                                                     if (Data.DenominatorPoly.CValues[i2] != Data.HalfC)
                                                                         S_.CValues[j2++] = Data.DenominatorPoly.CValues[i2];
 
@@ -231,7 +231,7 @@ namespace App.Charting
                                                             // rather than DenominatorPoly. If so, a title read
                                                             // from entry 2636 is switched back to entry 2500.
                                                             bool ck = false;
-                                                            for (i2 = 0; i2 < AppSettings.FrameCount; i2++)
+                                                            for (i2 = 0; i2 < AppSettings.AddedPoleCount; i2++)
                                                                     if (Data.Denominator.CValues[i2] != Data.HalfC)
                                                                     {
 
@@ -294,12 +294,12 @@ namespace App.Charting
                                                             AppSettings.IsPaused = false;
 
 
-                                                            AppSettings.FrameCount = 0;
-                                                            AppSettings.SkipCount = 0;
-                                                            AppSettings.RetryCount = j2;
-                                                            AppSettings.WarmupCount = j3;
+                                                            AppSettings.AddedPoleCount = 0;
+                                                            AppSettings.AddedZeroCount = 0;
+                                                            AppSettings.DesignPoleCount = j2;
+                                                            AppSettings.DesignZeroCount = j3;
 
-                                                            AppSettings.IsReversed = false;
+                                                            AppSettings.DesignFailed = false;
 
                                                             Vector xmin;
                                                             xmin = default(Vector);
@@ -363,7 +363,7 @@ namespace App.Charting
                                                             UpdateStatus(EncodedStringTable.ReadPrefixedString(31192));
                                                             UpdateStatus(EncodedStringTable.ReadPrefixedString(31232));
 
-                                                            AppSettings.TriggerIndex = 0;
+                                                            AppSettings.SelectedRootIndex = 0;
                                                             AppSettings.IsSelecting = true;
 
                                                             AppSettings.IsSmoothed = false;

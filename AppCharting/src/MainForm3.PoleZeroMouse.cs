@@ -87,17 +87,17 @@ namespace App.Charting
 				Opacity= 1;
 
 				Dew.Math.TCplx[] pair = new Dew.Math.TCplx[2];
-				// IsSyncing chooses which entry list the edited root is read from. TriggerIndex
+				// SelectedIsPole chooses which entry list the edited root is read from. SelectedRootIndex
 				// must be a valid index in that list.
-				if(AppSettings.IsSyncing) 
+				if(AppSettings.SelectedIsPole) 
 				{
-					pair[0] = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value;
-					isChained = AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked;
+					pair[0] = AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Value;
+					isChained = AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsConjugateLinked;
 				}
 				else
 				{
-					pair[0] = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value;
-					isChained = AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked;
+					pair[0] = AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Value;
+					isChained = AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsConjugateLinked;
 				}
 				// The conjugate mirrors the chosen root across the real axis, so the pair gives
 				// real filter coefficients.

@@ -66,7 +66,7 @@ namespace App.Charting
                             // Section numbers are stored 1-based here. The slot fills use -1,
                             // polynomial-derived roots use 1, and the extra points appended below
                             // use 0.
-                            AppSettings.SecondaryEntries[zeroCount] = new AppSettings.ComplexEntry(roots.CValues[idx], false, false, section + 1, true);
+                            AppSettings.ZeroEntries[zeroCount] = new AppSettings.ComplexEntry(roots.CValues[idx], false, false, section + 1, true);
 
                             Data.NumeratorPoly.CValues[zeroCount] = roots.CValues[idx];
 
@@ -80,7 +80,7 @@ namespace App.Charting
                         {
                             plotChart.Series[1].Points[poleCount].SetValueXY(roots.CValues[idx].Re, roots.CValues[idx].Im);
 
-                            AppSettings.PrimaryEntries[poleCount] = new AppSettings.ComplexEntry(roots.CValues[idx], true, true, section + 1, true);
+                            AppSettings.PoleEntries[poleCount] = new AppSettings.ComplexEntry(roots.CValues[idx], true, true, section + 1, true);
 
                             Data.DenominatorPoly.CValues[poleCount] = roots.CValues[idx];
 
@@ -88,66 +88,66 @@ namespace App.Charting
                         }
                     }
 
-                    AppSettings.WarmupCount = zeroCount;
-                    AppSettings.RetryCount = poleCount;
+                    AppSettings.DesignZeroCount = zeroCount;
+                    AppSettings.DesignPoleCount = poleCount;
 
                     // Slots past the last computed root are parked at (-100, -100) and given an
                     // entry of Data.OneC with section -1. This keeps points left over from an
                     // earlier, larger design from staying on the chart.
-                    for (idx = AppSettings.WarmupCount; idx < AppSettings.BufferSize; idx++)
+                    for (idx = AppSettings.DesignZeroCount; idx < AppSettings.BufferSize; idx++)
                     {
                         plotChart.Series[0].Points[idx].SetValueXY(-100, -100);
 
-                        AppSettings.SecondaryEntries[idx] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
+                        AppSettings.ZeroEntries[idx] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
                     }
 
-                    for (idx = AppSettings.RetryCount; idx < AppSettings.BufferSize; idx++)
+                    for (idx = AppSettings.DesignPoleCount; idx < AppSettings.BufferSize; idx++)
                     {
                         plotChart.Series[1].Points[idx].SetValueXY(-100, -100);
 
-                        AppSettings.PrimaryEntries[idx] = new AppSettings.ComplexEntry(Data.OneC, true, true, -1, true);
+                        AppSettings.PoleEntries[idx] = new AppSettings.ComplexEntry(Data.OneC, true, true, -1, true);
                     }
                 }
                 else
                 {
                     Data.ConcatPhasorColumns(ref Data.DenominatorPoly);
                     Data.ConcatPhasorColumns(ref Data.NumeratorPoly);
-                    AppSettings.WarmupCount = Data.NumeratorPoly.Length;
+                    AppSettings.DesignZeroCount = Data.NumeratorPoly.Length;
 
                     // If there are more roots than BufferSize, nothing is plotted and the entries
-                    // are left unchanged. WarmupCount still holds the oversized length, and the
+                    // are left unchanged. DesignZeroCount still holds the oversized length, and the
                     // appended points further down start from it.
-                    if (AppSettings.WarmupCount <= AppSettings.BufferSize)
+                    if (AppSettings.DesignZeroCount <= AppSettings.BufferSize)
                     {
-                        for (idx = 0; idx < AppSettings.WarmupCount; idx++)
+                        for (idx = 0; idx < AppSettings.DesignZeroCount; idx++)
                         {
                             plotChart.Series[0].Points[idx].SetValueXY(Data.NumeratorPoly.CValues[idx].Re, Data.NumeratorPoly.CValues[idx].Im);
 
-                            AppSettings.SecondaryEntries[idx] = new AppSettings.ComplexEntry(Data.NumeratorPoly.CValues[idx], false, false, 1, true);
+                            AppSettings.ZeroEntries[idx] = new AppSettings.ComplexEntry(Data.NumeratorPoly.CValues[idx], false, false, 1, true);
                         }
 
-                        for (idx = AppSettings.WarmupCount; idx < AppSettings.BufferSize; idx++)
+                        for (idx = AppSettings.DesignZeroCount; idx < AppSettings.BufferSize; idx++)
                         {
                             plotChart.Series[0].Points[idx].SetValueXY(-100, -100);
 
-                            AppSettings.SecondaryEntries[idx] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
+                            AppSettings.ZeroEntries[idx] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
                         }
 
-                        // RetryCount is set only inside this branch. When the numerator is too
+                        // DesignPoleCount is set only inside this branch. When the numerator is too
                         // long, it keeps its value from an earlier call.
-                        AppSettings.RetryCount = Data.DenominatorPoly.Length;
+                        AppSettings.DesignPoleCount = Data.DenominatorPoly.Length;
 
-                        for (idx = 0; idx < AppSettings.RetryCount; idx++)
+                        for (idx = 0; idx < AppSettings.DesignPoleCount; idx++)
                         {
                             plotChart.Series[1].Points[idx].SetValueXY(Data.DenominatorPoly.CValues[idx].Re, Data.DenominatorPoly.CValues[idx].Im);
 
-                            AppSettings.PrimaryEntries[idx] = new AppSettings.ComplexEntry(Data.DenominatorPoly.CValues[idx], true, true, 1, true);
+                            AppSettings.PoleEntries[idx] = new AppSettings.ComplexEntry(Data.DenominatorPoly.CValues[idx], true, true, 1, true);
                         }
 
-                        for (idx = AppSettings.RetryCount; idx < AppSettings.BufferSize; idx++)
+                        for (idx = AppSettings.DesignPoleCount; idx < AppSettings.BufferSize; idx++)
                         {
                             plotChart.Series[1].Points[idx].SetValueXY(-100, -100);
-                            AppSettings.PrimaryEntries[idx] = new AppSettings.ComplexEntry(Data.OneC, true, true, -1, true);
+                            AppSettings.PoleEntries[idx] = new AppSettings.ComplexEntry(Data.OneC, true, true, -1, true);
                         }
                     }
                 }
@@ -160,79 +160,79 @@ namespace App.Charting
             if (flag)
             {
                 // In this mode only the zeros are plotted. Every pole slot is filled with a
-                // placeholder, but RetryCount is not reset here.
-                AppSettings.WarmupCount = Data.NumeratorPoly.Length;
-                flag = AppSettings.WarmupCount > AppSettings.BufferSize;
+                // placeholder, but DesignPoleCount is not reset here.
+                AppSettings.DesignZeroCount = Data.NumeratorPoly.Length;
+                flag = AppSettings.DesignZeroCount > AppSettings.BufferSize;
 
                 if (!flag)
                 {
-                    for (idx = 0; idx < AppSettings.WarmupCount; idx++)
+                    for (idx = 0; idx < AppSettings.DesignZeroCount; idx++)
                     {
                         plotChart.Series[0].Points[idx].SetValueXY(Data.NumeratorPoly.CValues[idx].Re, Data.NumeratorPoly.CValues[idx].Im);
 
-                        AppSettings.SecondaryEntries[idx] = new AppSettings.ComplexEntry(Data.NumeratorPoly.CValues[idx], false, false, 1, true);
+                        AppSettings.ZeroEntries[idx] = new AppSettings.ComplexEntry(Data.NumeratorPoly.CValues[idx], false, false, 1, true);
                     }
 
-                    for (idx = AppSettings.WarmupCount; idx < AppSettings.BufferSize; idx++)
+                    for (idx = AppSettings.DesignZeroCount; idx < AppSettings.BufferSize; idx++)
                     {
                         plotChart.Series[0].Points[idx].SetValueXY(-100, -100);
 
-                        AppSettings.SecondaryEntries[idx] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
+                        AppSettings.ZeroEntries[idx] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
                     }
 
                     for (idx = 0; idx < AppSettings.BufferSize; idx++)
                     {
                         plotChart.Series[1].Points[idx].SetValueXY(-100, -100);
 
-                        AppSettings.PrimaryEntries[idx] = new AppSettings.ComplexEntry(Data.OneC, true, true, -1, true);
+                        AppSettings.PoleEntries[idx] = new AppSettings.ComplexEntry(Data.OneC, true, true, -1, true);
                     }
                 }
             }
 
             srcIdx = 0;
-            flag = AppSettings.SkipCount > 0;
+            flag = AppSettings.AddedZeroCount > 0;
 
             if (flag)
             {
                 // The extra zeros are appended after the regular ones, starting at index
-                // WarmupCount. WarmupCount + SkipCount must not exceed the number of points,
+                // DesignZeroCount. DesignZeroCount + AddedZeroCount must not exceed the number of points,
                 // because these indices are not checked against BufferSize.
-                extraZeros = new Dew.Math.Vector(AppSettings.SkipCount * 2);
+                extraZeros = new Dew.Math.Vector(AppSettings.AddedZeroCount * 2);
                 extraZeros.Complex = true;
-                // The first SkipCount values go through ConcatResidueColumns in a scratch vector
+                // The first AddedZeroCount values go through ConcatResidueColumns in a scratch vector
                 // twice their size, and the result is copied back into Data.Numerator before
                 // plotting.
-                extraZeros.Copy(Data.Numerator, 0, 0, AppSettings.SkipCount);
+                extraZeros.Copy(Data.Numerator, 0, 0, AppSettings.AddedZeroCount);
                 Data.ConcatResidueColumns(ref extraZeros);
-                Data.Numerator.Copy(extraZeros, 0, 0, AppSettings.SkipCount);
+                Data.Numerator.Copy(extraZeros, 0, 0, AppSettings.AddedZeroCount);
 
-                for (idx = AppSettings.WarmupCount; idx < (AppSettings.WarmupCount + AppSettings.SkipCount); idx++)
+                for (idx = AppSettings.DesignZeroCount; idx < (AppSettings.DesignZeroCount + AppSettings.AddedZeroCount); idx++)
                 {
                     plotChart.Series[0].Points[idx].SetValueXY(Data.Numerator.CValues[srcIdx].Re, Data.Numerator.CValues[srcIdx].Im);
 
-                    AppSettings.SecondaryEntries[idx] = new AppSettings.ComplexEntry(Data.Numerator.CValues[srcIdx], false, false, 0, false);
+                    AppSettings.ZeroEntries[idx] = new AppSettings.ComplexEntry(Data.Numerator.CValues[srcIdx], false, false, 0, false);
 
                     srcIdx++;
                 }
             }
 
-            flag = AppSettings.FrameCount > 0;
+            flag = AppSettings.AddedPoleCount > 0;
 
             if (flag)
             {
-                extraPoles = new Dew.Math.Vector(AppSettings.FrameCount * 2);
+                extraPoles = new Dew.Math.Vector(AppSettings.AddedPoleCount * 2);
                 extraPoles.Complex = true;
-                extraPoles.Copy(Data.Denominator, 0, 0, AppSettings.FrameCount);
+                extraPoles.Copy(Data.Denominator, 0, 0, AppSettings.AddedPoleCount);
                 Data.ConcatResidueColumns(ref extraPoles);
-                Data.Denominator.Copy(extraPoles, 0, 0, AppSettings.FrameCount);
+                Data.Denominator.Copy(extraPoles, 0, 0, AppSettings.AddedPoleCount);
                 // srcIdx is reset because the zero loop above may have advanced it.
                 srcIdx = 0;
 
-                for (idx = AppSettings.RetryCount; idx < (AppSettings.RetryCount + AppSettings.FrameCount); idx++)
+                for (idx = AppSettings.DesignPoleCount; idx < (AppSettings.DesignPoleCount + AppSettings.AddedPoleCount); idx++)
                 {
                     plotChart.Series[1].Points[idx].SetValueXY(Data.Denominator.CValues[srcIdx].Re, Data.Denominator.CValues[srcIdx].Im);
 
-                    AppSettings.PrimaryEntries[idx] = new AppSettings.ComplexEntry(Data.Denominator.CValues[srcIdx], true, true, 0, false);
+                    AppSettings.PoleEntries[idx] = new AppSettings.ComplexEntry(Data.Denominator.CValues[srcIdx], true, true, 0, false);
 
                     srcIdx++;
                 }

@@ -86,20 +86,20 @@ namespace App.Charting
                 }
                 else
                 {
-                    Data.NumeratorPoly = new Vector(AppSettings.WarmupCount * 2);
+                    Data.NumeratorPoly = new Vector(AppSettings.DesignZeroCount * 2);
                     Data.NumeratorPoly.Complex = true;
-                    Data.DenominatorPoly = new Vector(AppSettings.RetryCount * 2);
+                    Data.DenominatorPoly = new Vector(AppSettings.DesignPoleCount * 2);
                     Data.DenominatorPoly.Complex = true;
-                    if (AppSettings.WarmupCount <= AppSettings.BufferSize)
+                    if (AppSettings.DesignZeroCount <= AppSettings.BufferSize)
                     {
-                        for (i = 0; i < AppSettings.WarmupCount; i++)
+                        for (i = 0; i < AppSettings.DesignZeroCount; i++)
                         {
-                            Data.NumeratorPoly.CValues[i] = AppSettings.SecondaryEntries[i].Value;
+                            Data.NumeratorPoly.CValues[i] = AppSettings.ZeroEntries[i].Value;
                             plotChart.Series[0].Points[i].SetValueXY(Data.NumeratorPoly.CValues[i].Re, Data.NumeratorPoly.CValues[i].Im);
                         }
-                        for (i = 0; i < AppSettings.RetryCount; i++)
+                        for (i = 0; i < AppSettings.DesignPoleCount; i++)
                         {
-                            Data.DenominatorPoly.CValues[i] = AppSettings.PrimaryEntries[i].Value;
+                            Data.DenominatorPoly.CValues[i] = AppSettings.PoleEntries[i].Value;
                             plotChart.Series[1].Points[i].SetValueXY(Data.DenominatorPoly.CValues[i].Re, Data.DenominatorPoly.CValues[i].Im);
                         }
                     }
@@ -109,65 +109,65 @@ namespace App.Charting
 
             if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2636))
             {
-                Data.NumeratorPoly = new Vector(AppSettings.WarmupCount* 2);
+                Data.NumeratorPoly = new Vector(AppSettings.DesignZeroCount* 2);
                 Data.NumeratorPoly.Complex = true;
                 Data.DenominatorPoly = new Vector(2);
                 Data.DenominatorPoly.Complex = true;
-                if (AppSettings.WarmupCount <= AppSettings.BufferSize)
+                if (AppSettings.DesignZeroCount <= AppSettings.BufferSize)
                 {
-                    for (i = 0; i < AppSettings.WarmupCount; i++)
+                    for (i = 0; i < AppSettings.DesignZeroCount; i++)
                     {
-                        Data.NumeratorPoly.CValues[i] = AppSettings.SecondaryEntries[i].Value;
+                        Data.NumeratorPoly.CValues[i] = AppSettings.ZeroEntries[i].Value;
                         plotChart.Series[0].Points[i].SetValueXY(Data.NumeratorPoly.CValues[i].Re, Data.NumeratorPoly.CValues[i].Im);
                     }
                 }
 
             }
             int lIndxBmin = 0;
-            if (AppSettings.SkipCount > 0)
+            if (AppSettings.AddedZeroCount > 0)
             {
                 // lIndxBmin restarts at 0 for Numerator, but the chart index continues from
-                // WarmupCount. These entries therefore sit after the first block in the series
+                // DesignZeroCount. These entries therefore sit after the first block in the series
                 // while starting fresh in their own vector.
-                Data.Numerator = new Vector(AppSettings.SkipCount * 2);
+                Data.Numerator = new Vector(AppSettings.AddedZeroCount * 2);
                 Data.Numerator.Complex = true;
 
-                for (i = AppSettings.WarmupCount; i < AppSettings.WarmupCount + AppSettings.SkipCount; i++)
+                for (i = AppSettings.DesignZeroCount; i < AppSettings.DesignZeroCount + AppSettings.AddedZeroCount; i++)
                 {
-                    Data.Numerator.CValues[lIndxBmin] = AppSettings.SecondaryEntries[i].Value;
+                    Data.Numerator.CValues[lIndxBmin] = AppSettings.ZeroEntries[i].Value;
                     plotChart.Series[0].Points[i].SetValueXY(Data.Numerator.CValues[lIndxBmin].Re, Data.Numerator.CValues[lIndxBmin].Im);
                     lIndxBmin++;
                 }
 
             }
-            if (AppSettings.FrameCount > 0)
+            if (AppSettings.AddedPoleCount > 0)
             {
-                Data.Denominator = new Vector(AppSettings.FrameCount * 2);
+                Data.Denominator = new Vector(AppSettings.AddedPoleCount * 2);
                 Data.Denominator.Complex = true;
                 // Reset because the same counter was used for the numerator block above.
                 lIndxBmin = 0;
-                for (i = AppSettings.RetryCount; i < AppSettings.RetryCount + AppSettings.FrameCount; i++)
+                for (i = AppSettings.DesignPoleCount; i < AppSettings.DesignPoleCount + AppSettings.AddedPoleCount; i++)
                 {
-                    Data.Denominator.CValues[lIndxBmin] = AppSettings.PrimaryEntries[i].Value;
+                    Data.Denominator.CValues[lIndxBmin] = AppSettings.PoleEntries[i].Value;
                     plotChart.Series[1].Points[i].SetValueXY(Data.Denominator.CValues[lIndxBmin].Re, Data.Denominator.CValues[lIndxBmin].Im);
                     lIndxBmin++;
                 }
                 Data.CheckStability();
             }
             //erase the rest
-            for (i = AppSettings.WarmupCount + AppSettings.SkipCount; i < AppSettings.BufferSize; i++)
+            for (i = AppSettings.DesignZeroCount + AppSettings.AddedZeroCount; i < AppSettings.BufferSize; i++)
             {
                 // Unused points are parked at (-100, -100) rather than removed, so the series
                 // keeps BufferSize points and point indices stay aligned with entry indices.
                 plotChart.Series[0].Points[i].SetValueXY(-100, -100);
                 // The cleared slot gets a fresh entry holding Data.OneC, so stale values cannot be
                 // counted by the peak labelling, which reads these arrays.
-                AppSettings.SecondaryEntries[i] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
+                AppSettings.ZeroEntries[i] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
             }
-            for (i = AppSettings.RetryCount + AppSettings.FrameCount; i < AppSettings.BufferSize; i++)
+            for (i = AppSettings.DesignPoleCount + AppSettings.AddedPoleCount; i < AppSettings.BufferSize; i++)
             {
                 plotChart.Series[1].Points[i].SetValueXY(-100, -100);
-                AppSettings.PrimaryEntries[i] = new AppSettings.ComplexEntry(Data.OneC, true, true, -1, true);
+                AppSettings.PoleEntries[i] = new AppSettings.ComplexEntry(Data.OneC, true, true, -1, true);
             }
             UpdatePeakLabels();
             UpdateStatus(EncodedStringTable.ReadPrefixedString(30828));
@@ -175,7 +175,7 @@ namespace App.Charting
 
             // ResetState runs only for the 2636 title with nothing but warmup entries and no
             // selection in progress. Every other case just recomputes the results.
-            if (!AppSettings.IsSelecting && (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2636) && AppSettings.WarmupCount > 0 && AppSettings.SkipCount == 0 && AppSettings.FrameCount == 0))
+            if (!AppSettings.IsSelecting && (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2636) && AppSettings.DesignZeroCount > 0 && AppSettings.AddedZeroCount == 0 && AppSettings.AddedPoleCount == 0))
             {
                 int tempIn;
                 // HistoryLength is forced to 500 only for this ResetState call and then restored,
@@ -216,7 +216,7 @@ namespace App.Charting
         {
             TVecInt indxT = new TVecInt();
             int i, ii;
-            int cnt = AppSettings.RetryCount + AppSettings.FrameCount;
+            int cnt = AppSettings.DesignPoleCount + AppSettings.AddedPoleCount;
             // With no entries there is nothing to group, and index 0 below would not exist.
             if (cnt == 0)
                 return;
@@ -227,7 +227,7 @@ namespace App.Charting
             {
                 // Rounding to a 1/1000 grid before sorting keeps nearly equal roots adjacent in
                 // the sort order.
-                vecSrt.CValues[ii] = VectorConversion.RoundComplex(AppSettings.PrimaryEntries[ii].Value, 1000);
+                vecSrt.CValues[ii] = VectorConversion.RoundComplex(AppSettings.PoleEntries[ii].Value, 1000);
             }
 
             TVec names = vecSrt.SortAscend(0, cnt, indxT);
@@ -265,7 +265,7 @@ namespace App.Charting
         {
             TVecInt indxT = new TVecInt();
             int i, ii;
-            int cnt = AppSettings.WarmupCount + AppSettings.SkipCount;
+            int cnt = AppSettings.DesignZeroCount + AppSettings.AddedZeroCount;
             if (cnt == 0)
                 return;
             Vector vecS = new Vector(cnt);
@@ -274,7 +274,7 @@ namespace App.Charting
 
             for (ii = 0; ii < cnt; ii++)
             {
-                vecSrt.CValues[ii] = VectorConversion.RoundComplex(AppSettings.SecondaryEntries[ii].Value, 1000);
+                vecSrt.CValues[ii] = VectorConversion.RoundComplex(AppSettings.ZeroEntries[ii].Value, 1000);
             }
 
             TVec names = vecSrt.SortAscend(0, cnt, indxT);

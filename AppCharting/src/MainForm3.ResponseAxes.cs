@@ -100,7 +100,7 @@ namespace App.Charting
 
             if (applyPreset)
             {
-                if ((AppSettings.RetryCount == 0) && (AppSettings.WarmupCount == 0) && ((AppSettings.SkipCount > 0) || (AppSettings.FrameCount > 0)))
+                if ((AppSettings.DesignPoleCount == 0) && (AppSettings.DesignZeroCount == 0) && ((AppSettings.AddedZeroCount > 0) || (AppSettings.AddedPoleCount > 0)))
                 {
                     ResetSpectrum();
                 }

@@ -187,8 +187,8 @@ namespace App.Charting {
                         ResetState2();
                         // The frame and skip counters are cleared and pausing is turned off before
                         // the filter is redesigned from the edited points.
-                        AppSettings.FrameCount = 0;
-                        AppSettings.SkipCount = 0;
+                        AppSettings.AddedPoleCount = 0;
+                        AppSettings.AddedZeroCount = 0;
                         AppSettings.IsPaused = false;
 
                         // Magnitude response

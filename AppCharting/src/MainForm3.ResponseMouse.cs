@@ -53,10 +53,10 @@ namespace App.Charting
 				Vector vector4 = new Vector(20);
 				// The X grid list starts from minus half the tolerance instead of MinRange.
 				// Otherwise this matches the Y pass above.
-				double num4 = -AppSettings.Tolerance / 2.0;
+				double num4 = -AppSettings.SamplingRate / 2.0;
 				for (int j = 0; j < 20; j++)
 				{
-					vector3.Values[j] = -AppSettings.Tolerance / 2.0;
+					vector3.Values[j] = -AppSettings.SamplingRate / 2.0;
 				}
 				int num5 = 0;
 				while (num4 <= this.chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum)

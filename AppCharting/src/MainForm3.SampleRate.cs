@@ -20,8 +20,8 @@ namespace App.Charting
             ResetState2();
             // Counters and the pause flag are cleared before the controls are copied back, so the
             // recomputation below starts from a clean run.
-            AppSettings.FrameCount = 0;
-            AppSettings.SkipCount = 0;
+            AppSettings.AddedPoleCount = 0;
+            AppSettings.AddedZeroCount = 0;
             AppSettings.IsPaused = false;
             ApplyControlsToSettings();
             RecomputeCurves();
@@ -251,7 +251,7 @@ namespace App.Charting
                 }
             }
             Data.SampleRate = t;
-            AppSettings.Tolerance = t;
+            AppSettings.SamplingRate = t;
             // Rewriting the text from SampleRate shows the rescaled value after a unit step, e.g.
             // 8 becomes 8000.
             valueCombo.Text = Data.SampleRate.ToString();
@@ -277,7 +277,7 @@ namespace App.Charting
         private void LoadCurve( double rate, string unitName)
         {
             Data.SampleRate = rate;
-            AppSettings.Tolerance = rate;
+            AppSettings.SamplingRate = rate;
             // The frequency range always starts at 0 and covers up to half the new sample rate.
             Data.SetFrequencyRange( 0, Data.SampleRate / 2, Data.SampleRate);
             Data.BuildSampleGrid();
@@ -304,7 +304,7 @@ namespace App.Charting
             VectorConversion.ConfigureItems();
             AppSettings.BaseFrequency = AppSettings.InputScale;
             AppSettings.PhaseIndex = unitComboBox.SelectedIndex;
-            AppSettings.BaseOffset = AppSettings.Tolerance / 2;
+            AppSettings.BaseOffset = AppSettings.SamplingRate / 2;
 
             CloseConnection();
         }
@@ -324,7 +324,7 @@ namespace App.Charting
             VectorConversion.ConfigureItems();
             AppSettings.BaseFrequency = AppSettings.InputScale;
             AppSettings.PhaseIndex = unitComboBox.SelectedIndex;
-            AppSettings.BaseOffset = AppSettings.Tolerance / 2;
+            AppSettings.BaseOffset = AppSettings.SamplingRate / 2;
             bool a = AppSettings.ActiveRender != null;
             if (a) AppSettings.ActiveRender.Close();
 

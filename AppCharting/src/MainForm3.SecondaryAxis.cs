@@ -197,14 +197,14 @@ namespace App.Charting {
             }
           }
 
-          // Slots from WarmupCount up to BufferSize are parked at (-100, -100), off the plot, and
+          // Slots from DesignZeroCount up to BufferSize are parked at (-100, -100), off the plot, and
           // marked with section -1, so leftover points from an earlier design do not show.
-          for (a = AppSettings.WarmupCount; a < AppSettings.BufferSize; ++a)
+          for (a = AppSettings.DesignZeroCount; a < AppSettings.BufferSize; ++a)
           {
             plotChart.Series[7].Points[a].SetValueXY(-100, -100);
             AppSettings.QuaternaryEntries[a] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
           }
-          for (a =AppSettings.RetryCount; a < AppSettings.BufferSize; ++a)
+          for (a =AppSettings.DesignPoleCount; a < AppSettings.BufferSize; ++a)
           {
             plotChart.Series[8].Points[a].SetValueXY(-100, -100);
             AppSettings.TertiaryEntries[a] = new AppSettings.ComplexEntry(Data.OneC, true, false, -1, true);
@@ -216,24 +216,24 @@ namespace App.Charting {
           FilterDesigner.Poles = Data.ComputeRoots(FilterDesigner.DenPoly);
           // Per-point writes happen only when the zero count fits the buffer. Otherwise series 7
           // and 8 keep their previous contents.
-          if (AppSettings.WarmupCount <= AppSettings.BufferSize)
+          if (AppSettings.DesignZeroCount <= AppSettings.BufferSize)
           {
-            for (a = 0; a < AppSettings.WarmupCount; ++a)
+            for (a = 0; a < AppSettings.DesignZeroCount; ++a)
             {
               plotChart.Series[7].Points[a].SetValueXY(FilterDesigner.Zeros.CValues[a].Re, FilterDesigner.Zeros.CValues[a].Im);
               AppSettings.QuaternaryEntries[a] = new AppSettings.ComplexEntry(FilterDesigner.Zeros.CValues[a], false, false, 1, true);
             }
-            for (a = AppSettings.WarmupCount; a < AppSettings.BufferSize; ++a)
+            for (a = AppSettings.DesignZeroCount; a < AppSettings.BufferSize; ++a)
             {
               plotChart.Series[7].Points[a].SetValueXY(-100, -100);
               AppSettings.QuaternaryEntries[a] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
             }
-            for (a = 0; a < AppSettings.RetryCount && a < AppSettings.BufferSize; ++a)
+            for (a = 0; a < AppSettings.DesignPoleCount && a < AppSettings.BufferSize; ++a)
             {
               plotChart.Series[8].Points[a].SetValueXY(FilterDesigner.Poles.CValues[a].Re, FilterDesigner.Poles.CValues[a].Im);
               AppSettings.TertiaryEntries[a] = new AppSettings.ComplexEntry(FilterDesigner.Poles.CValues[a], true, false, 1, true);
             }
-            for (a = AppSettings.RetryCount; a < AppSettings.BufferSize; ++a)
+            for (a = AppSettings.DesignPoleCount; a < AppSettings.BufferSize; ++a)
             {
               plotChart.Series[8].Points[a].SetValueXY(-100, -100);
               AppSettings.TertiaryEntries[a] = new AppSettings.ComplexEntry(Data.OneC, true, false, -1, true);
@@ -247,23 +247,23 @@ namespace App.Charting {
       if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2636))
       {
         FilterDesigner.Zeros = Data.ComputeRoots(FilterDesigner.NumPoly);
-        if (AppSettings.WarmupCount <= AppSettings.BufferSize)
+        if (AppSettings.DesignZeroCount <= AppSettings.BufferSize)
         {
-          for (a = 0; a < AppSettings.WarmupCount; ++a)
+          for (a = 0; a < AppSettings.DesignZeroCount; ++a)
           {
             plotChart.Series[7].Points[a].SetValueXY(FilterDesigner.Zeros.CValues[a].Re, FilterDesigner.Zeros.CValues[a].Im);
-            AppSettings.SecondaryEntries[a] = new AppSettings.ComplexEntry(FilterDesigner.Zeros.CValues[a], false, false, 1, true);
+            AppSettings.ZeroEntries[a] = new AppSettings.ComplexEntry(FilterDesigner.Zeros.CValues[a], false, false, 1, true);
           }
-          for (a = AppSettings.WarmupCount; a < AppSettings.BufferSize; ++a)
+          for (a = AppSettings.DesignZeroCount; a < AppSettings.BufferSize; ++a)
           {
             plotChart.Series[7].Points[a].SetValueXY(-100, -100);
-            AppSettings.SecondaryEntries[a] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
+            AppSettings.ZeroEntries[a] = new AppSettings.ComplexEntry(Data.OneC, false, false, -1, true);
           }
           // This branch plots no poles. Every slot in series 8 is parked off-chart.
           for (a = 0; a < AppSettings.BufferSize; ++a)
           {
             plotChart.Series[8].Points[a].SetValueXY(-100, -100);
-            AppSettings.PrimaryEntries[a] = new AppSettings.ComplexEntry(Data.OneC, true, true, -1, true);
+            AppSettings.PoleEntries[a] = new AppSettings.ComplexEntry(Data.OneC, true, true, -1, true);
           }
         }
       }

@@ -95,7 +95,7 @@ namespace App.Charting
             AppSettings.IsInverted = true;
 
             // The series style and the disabled start button are applied before UpdateNavigation,
-            // which may enable StartButton again depending on TriggerIndex and EnableCheck.
+            // which may enable StartButton again depending on SelectedRootIndex and EnableCheck.
             ApplySeriesStyle("c70623d04ad68465ee6c94a444117099f");
             StartButton.Enabled = false;
             UpdateNavigation();
@@ -113,9 +113,9 @@ namespace App.Charting
 
                 //ESTABLEZCO EL NUMERO DE TAPS QUE SE HA CALCULADO
                 RealInput.Text = 0.5.ToString();
-                // The tap count is Tolerance/20 rounded up. For example, a Tolerance of 45 gives
+                // The tap count is SamplingRate/20 rounded up. For example, a SamplingRate of 45 gives
                 // Ceiling(2.25) = 3, and 40 gives exactly 2.
-                EndUpDown.Text = Convert.ToString((int)Math.Ceiling(AppSettings.Tolerance / 20.0));
+                EndUpDown.Text = Convert.ToString((int)Math.Ceiling(AppSettings.SamplingRate / 20.0));
             }
 
             //ACTUALIZAR INFORMACION DEL ANCHO DE BANDA, PENDIENTE ETC...
@@ -162,9 +162,9 @@ namespace App.Charting
                 StartButton.Text = "L";
                 ChainCheck.Text = "H";
 
-                // A TriggerIndex of -1 means nothing is selected. In that case the selection is
+                // A SelectedRootIndex of -1 means nothing is selected. In that case the selection is
                 // only seeded if the combo has items.
-                if (AppSettings.TriggerIndex > -1)
+                if (AppSettings.SelectedRootIndex > -1)
                 {
                     x = GetCurrentIndex();
                     if (x == -1)
@@ -235,7 +235,7 @@ namespace App.Charting
                 applyButton2.Enabled = false;
 
                 //INICIALIZO EL INDICE DE SELECCION DE LA VENTANA
-                AppSettings.TriggerIndex = -1;
+                AppSettings.SelectedRootIndex = -1;
                 ApplyMarkerStyle(false);
                 StartButton.Enabled = true;
 
@@ -333,7 +333,7 @@ namespace App.Charting
         /// </summary>
         private void UpdateNavigation()
         {
-            if (AppSettings.TriggerIndex == -1 && EnableCheck.Checked)
+            if (AppSettings.SelectedRootIndex == -1 && EnableCheck.Checked)
             {
                 InputCombo.Enabled = false;
                 ResultLabel.Enabled = false;
@@ -386,7 +386,7 @@ namespace App.Charting
                 }
 
                 //SI ESTA OCULTO NO OSTRAMOS EL RESPONSE
-                if (!AppSettings.IsFocused)
+                if (!AppSettings.IsStable)
                 {
                     // When not focused, the message is discarded, an error icon with blank text is
                     // shown, and ActiveChannel is set to 3. That suppresses later info messages.

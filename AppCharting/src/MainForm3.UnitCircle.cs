@@ -43,7 +43,7 @@ namespace App.Charting
             }
             for (int i = 3;i<5;i++)
             {
-                chart.Series[i].Points.AddXY(AppSettings.Tolerance, -205.0);
+                chart.Series[i].Points.AddXY(AppSettings.SamplingRate, -205.0);
                 chart.Series[i].Color = System.Drawing.Color.Firebrick;
                 chart.Series[i].MarkerSize = 10;
                 chart.Series[i].MarkerStyle = System.Windows.Forms.DataVisualization.Charting.MarkerStyle.Circle;
@@ -75,8 +75,8 @@ namespace App.Charting
                 }
                 else
                 {
-                    chart.Series[3].Points[0].SetValueXY(AppSettings.Tolerance, -205);
-                    chart.Series[4].Points[0].SetValueXY(AppSettings.Tolerance, -205);
+                    chart.Series[3].Points[0].SetValueXY(AppSettings.SamplingRate, -205);
+                    chart.Series[4].Points[0].SetValueXY(AppSettings.SamplingRate, -205);
                     AppSettings.IsVisible = false;
                     chart.Refresh();
                 }
@@ -133,30 +133,30 @@ namespace App.Charting
             bool line1Err = false, line2Err = false;
             try
             {
-                if (AppSettings.IsSyncing)
+                if (AppSettings.SelectedIsPole)
                 {
-                    if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsGainLocked)
+                    if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsGainLocked)
                     {
-                        verticalLine = Math387.CAbs(AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value);
+                        verticalLine = Math387.CAbs(AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Value);
                         line1Err = true;
                     }
-                    if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked)
+                    if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsFrequencyLocked)
                     {
-                        var polar = Math387.CartToPolar(AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value);
+                        var polar = Math387.CartToPolar(AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Value);
                         angle = polar.Im;
                         line2Err = true;
                     }
                 }
                 else
                 {
-                    if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsGainLocked)
+                    if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsGainLocked)
                     {
-                        verticalLine = Math387.CAbs(AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value);
+                        verticalLine = Math387.CAbs(AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Value);
                         line1Err = true;
                     }
-                    if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked)
+                    if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsFrequencyLocked)
                     {
-                        var polar = Math387.CartToPolar(AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value);
+                        var polar = Math387.CartToPolar(AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Value);
                         angle = polar.Im;
                         line2Err = true;
                     }

@@ -395,8 +395,8 @@ namespace App.Charting
 					AppSettings.IsSmoothed = true;
 					Data.NumeratorPoly = new Vector(0);
 					Data.DenominatorPoly = new Vector(0);
-					AppSettings.WarmupCount = 0;
-					AppSettings.RetryCount = 0;
+					AppSettings.DesignZeroCount = 0;
+					AppSettings.DesignPoleCount = 0;
 					AppSettings.RmsValue = 1.0d;
 					AppSettings.ModeIndex = 0;
 					FilterDesigner.SectionTotal = 0;
@@ -459,24 +459,24 @@ namespace App.Charting
 			Data.Numerator.Complex = true;
 			Data.Denominator.Complex = true;
 
-			Data.Numerator.Copy(numerator, 0, 0, AppSettings.SkipCount);
-			Data.Denominator.Copy(denominator, 0, 0, AppSettings.FrameCount);
+			Data.Numerator.Copy(numerator, 0, 0, AppSettings.AddedZeroCount);
+			Data.Denominator.Copy(denominator, 0, 0, AppSettings.AddedPoleCount);
 		}
 
 		/// <summary>
-		/// IsFocused stays true only if every denominator value, rounded by magnitude, is below 1.
+		/// IsStable stays true only if every denominator value, rounded by magnitude, is below 1.
 		/// The loop stops at the first value that is not.
 		/// </summary>
 		private void CheckAllBelowThreshold()
 		{
 			int length = Data.Denominator.Length;
-			AppSettings.IsFocused = true;
+			AppSettings.IsStable = true;
 
 			for(int i=0; i<length; ++i)
 			{
 				if(VectorConversion.RoundTo(Math387.CAbs(Data.Denominator.CValues[i]), 4.0d) >= 1.0d)
 				{
-					AppSettings.IsFocused = false;
+					AppSettings.IsStable = false;
 					return;
 				}
 			}

@@ -88,12 +88,12 @@ namespace App.Charting
 			{
 				Vector ticks = new Vector(20);
 				Vector absTicks = new Vector(20);
-				double position = -AppSettings.Tolerance / 2.0;
+				double position = -AppSettings.SamplingRate / 2.0;
 
-				// X uses -Tolerance/2 as its fill value, the same value the drag code uses as the
+				// X uses -SamplingRate/2 as its fill value, the same value the drag code uses as the
 				// X lower bound when not in magnitude mode.
 				for (int i = 0; i < 20; i++)
-					ticks.Values[i] = -AppSettings.Tolerance / 2.0;
+					ticks.Values[i] = -AppSettings.SamplingRate / 2.0;
 
 				for (int i = 0; position <= chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum; i++)
 				{
@@ -227,7 +227,7 @@ namespace App.Charting
 				{
 					double lowerBound = 0;
 					if (!AppSettings.ActiveDisplayOptions.IsLinear)
-						lowerBound = -AppSettings.Tolerance / 2.0;
+						lowerBound = -AppSettings.SamplingRate / 2.0;
 					chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum += deltaX;
 					// If the new minimum passes the lower bound, the minimum is pinned and the
 					// maximum is not moved. The visible width then shrinks instead of the view
@@ -254,7 +254,7 @@ namespace App.Charting
 					// X axis values are scaled by BaseFrequency before being passed to the channel
 					// processor.
 					if (!AppSettings.ActiveDisplayOptions.IsLinear)
-						channelProcessor.Configure(chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum * AppSettings.BaseFrequency, chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum * AppSettings.BaseFrequency, AppSettings.Tolerance * AppSettings.InputScale);
+						channelProcessor.Configure(chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum * AppSettings.BaseFrequency, chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum * AppSettings.BaseFrequency, AppSettings.SamplingRate * AppSettings.InputScale);
 				}
 				if (!autoScaleCheckBox.Checked)
 				{

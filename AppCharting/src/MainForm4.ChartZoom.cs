@@ -71,10 +71,10 @@ namespace App.Charting
                 }
                 else
                 {
-                    if (xMin < -AppSettings.Tolerance / 2d)
+                    if (xMin < -AppSettings.SamplingRate / 2d)
                     {
                         xMax = Math.Round(iX + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval * (xLoop - W1) - xMin);
-                        xMin = -AppSettings.Tolerance / 2d;
+                        xMin = -AppSettings.SamplingRate / 2d;
                     }
                 }
                 if (AppSettings.ActiveDisplayOptions.IsLinear)
@@ -172,7 +172,7 @@ namespace App.Charting
                     channelProcessor.Configure(
                         chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum * AppSettings.BaseFrequency,
                         chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum * AppSettings.BaseFrequency,
-                        AppSettings.Tolerance * AppSettings.InputScale);
+                        AppSettings.SamplingRate * AppSettings.InputScale);
                 }
                 chart.Refresh();
             }

@@ -315,7 +315,7 @@ namespace App.Charting
 				// When the window is not focused the given message is ignored and the fixed error
 				// text is shown with level 3, so only messages at level 0 or 2 can overwrite it
 				// until focus returns.
-				if(!AppSettings.IsFocused)
+				if(!AppSettings.IsStable)
 				{
 					statusMessageLabel.Text =	EncodedStringTable.ReadPrefixedString(13064);
 					statusMessageLabel.Image =	(Image)ImageResources.error;

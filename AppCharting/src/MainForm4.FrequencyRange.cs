@@ -42,7 +42,7 @@ namespace App.Charting
 				// Axis limits are in display units, so they are multiplied by BaseFrequency before
 				// configuring the processor, and the resulting time axis is divided back by it
 				// below.
-				channelProcessor.Configure(chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum * AppSettings.BaseFrequency, chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum * AppSettings.BaseFrequency, AppSettings.Tolerance * AppSettings.InputScale);
+				channelProcessor.Configure(chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum * AppSettings.BaseFrequency, chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum * AppSettings.BaseFrequency, AppSettings.SamplingRate * AppSettings.InputScale);
 				AppSettings.BaseOffset = chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum;
 				int i = 0;
 				// Series 0 and 2 must hold at least BinCount points. Their X values are moved onto
@@ -100,15 +100,15 @@ namespace App.Charting
 				// to the scaled lower limit. If the failure happened while reading the scale,
 				// scale is still zero here and the division yields an infinity, so the check below
 				// rejects it.
-				minimum = -AppSettings.Tolerance * AppSettings.InputScale / scale;
+				minimum = -AppSettings.SamplingRate * AppSettings.InputScale / scale;
 			}
 			unitsLabel.Text = (minimum + interval * 10.0).ToString() + (intervalCombo.SelectedIndex >= 0 ? AppSettings.FilterNames[intervalCombo.SelectedIndex] : string.Empty);
 			unitsLabel.Refresh();
 			// The span is accepted only if the typed minimum is a whole number, both ends scaled
-			// by the unit step fall within plus or minus half of Tolerance times InputScale, and
+			// by the unit step fall within plus or minus half of SamplingRate times InputScale, and
 			// the upper end stays below 10000. For example, minimum 100 with interval 50 gives an
 			// upper end of 600.
-			if (minimum * scale >= -AppSettings.Tolerance * AppSettings.InputScale / 2.0 && minimum * scale < AppSettings.Tolerance * AppSettings.InputScale / 2.0 && minimum == VectorConversion.RoundTo(minimum, 0.0) && (minimum + interval * 10.0) * scale < AppSettings.Tolerance * AppSettings.InputScale / 2.0 && minimum + interval * 10.0 < 10000.0)
+			if (minimum * scale >= -AppSettings.SamplingRate * AppSettings.InputScale / 2.0 && minimum * scale < AppSettings.SamplingRate * AppSettings.InputScale / 2.0 && minimum == VectorConversion.RoundTo(minimum, 0.0) && (minimum + interval * 10.0) * scale < AppSettings.SamplingRate * AppSettings.InputScale / 2.0 && minimum + interval * 10.0 < 10000.0)
 			{
 				// The alert picture is shown and the action button is enabled when the span passes
 				// the check. The ok picture is shown only when it fails, so keep these two
@@ -154,9 +154,9 @@ namespace App.Charting
 			// and covers only the upper half.
 			if (pauseCheck.Checked)
 			{
-				minimum = -(AppSettings.Tolerance * AppSettings.InputScale) / 2.0;
+				minimum = -(AppSettings.SamplingRate * AppSettings.InputScale) / 2.0;
 			}
-			channelProcessor.Configure(minimum, AppSettings.Tolerance * AppSettings.InputScale / 2.0, AppSettings.Tolerance * AppSettings.InputScale);
+			channelProcessor.Configure(minimum, AppSettings.SamplingRate * AppSettings.InputScale / 2.0, AppSettings.SamplingRate * AppSettings.InputScale);
 			// Checking the radio raises its changed event, which rebuilds the series. Returning
 			// here avoids rebuilding twice.
 			if (!autoRadio.Checked)
@@ -185,35 +185,35 @@ namespace App.Charting
 						this.SetControlsEnabled(false);
 						AppSettings.PhaseIndex = initialUnitIndex;
 						// In auto mode the display unit equals InputScale, so axis values are in
-						// units of Tolerance.
+						// units of SamplingRate.
 						AppSettings.BaseFrequency = AppSettings.InputScale;
-						chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum = AppSettings.Tolerance / 2.0;
+						chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum = AppSettings.SamplingRate / 2.0;
 						if (pauseCheck.Checked)
 						{
-							chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum = -(AppSettings.Tolerance / 2.0);
-							// The symmetric range spans the full Tolerance in ten steps, and the
-							// half range spans Tolerance / 2 in ten steps, so both show ten grid
+							chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum = -(AppSettings.SamplingRate / 2.0);
+							// The symmetric range spans the full SamplingRate in ten steps, and the
+							// half range spans SamplingRate / 2 in ten steps, so both show ten grid
 							// divisions.
-							chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.MajorGrid.Interval = AppSettings.Tolerance / 10.0;
-							chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval = AppSettings.Tolerance / 10.0;
+							chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.MajorGrid.Interval = AppSettings.SamplingRate / 10.0;
+							chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval = AppSettings.SamplingRate / 10.0;
 						}
 						else
 						{
 							chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum = 0.0;
-							chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.MajorGrid.Interval = AppSettings.Tolerance / 20.0;
-							chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval = AppSettings.Tolerance / 20.0;
+							chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.MajorGrid.Interval = AppSettings.SamplingRate / 20.0;
+							chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval = AppSettings.SamplingRate / 20.0;
 						}
 						chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Title = EncodedStringTable.ReadPrefixedString(13154) + AppSettings.FilterNames[AppSettings.PhaseIndex] + EncodedStringTable.ReadPrefixedString(2910);
 						double minimum;
 						if (pauseCheck.Checked)
 						{
-							minimum = -(AppSettings.Tolerance * AppSettings.InputScale) / 2.0;
+							minimum = -(AppSettings.SamplingRate * AppSettings.InputScale) / 2.0;
 						}
 						else
 						{
 							minimum = 0.0;
 						}
-						channelProcessor.Configure(minimum, AppSettings.Tolerance * AppSettings.InputScale / 2.0, AppSettings.Tolerance * AppSettings.InputScale);
+						channelProcessor.Configure(minimum, AppSettings.SamplingRate * AppSettings.InputScale / 2.0, AppSettings.SamplingRate * AppSettings.InputScale);
 						AppSettings.BaseOffset = chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum;
 						int i = 0;
 						while (i < AppSettings.BinCount)

@@ -151,11 +151,11 @@ namespace App.Charting
             AppSettings.ShortcutNames[colorCombo.SelectedIndex]);
 
         // The range is symmetric around zero with the full span as the third value. For example,
-        // Tolerance 1000 and InputScale 1 give -500, 500, 1000.
+        // SamplingRate 1000 and InputScale 1 give -500, 500, 1000.
         channelProcessor.Configure(
-          -AppSettings.Tolerance * AppSettings.InputScale / 2,
-          AppSettings.Tolerance * AppSettings.InputScale / 2,
-          AppSettings.Tolerance * AppSettings.InputScale );
+          -AppSettings.SamplingRate * AppSettings.InputScale / 2,
+          AppSettings.SamplingRate * AppSettings.InputScale / 2,
+          AppSettings.SamplingRate * AppSettings.InputScale );
 
         // Series 1 and 3 are hidden in spectrum mode.
         chart.Series[1].Enabled = false;
@@ -167,16 +167,16 @@ namespace App.Charting
         // with ten major divisions.
         chart.ChartAreas[
           EncodedStringTable.ReadPrefixedString( 8380)].AxisX.Maximum =
-            AppSettings.Tolerance / 2;
+            AppSettings.SamplingRate / 2;
         chart.ChartAreas[
           EncodedStringTable.ReadPrefixedString( 8380)].AxisX.Minimum =
-            -AppSettings.Tolerance / 2;
+            -AppSettings.SamplingRate / 2;
         chart.ChartAreas[
           EncodedStringTable.ReadPrefixedString( 8380)]
-            .AxisX.MajorGrid.Interval = AppSettings.Tolerance / 10;
+            .AxisX.MajorGrid.Interval = AppSettings.SamplingRate / 10;
         chart.ChartAreas[
           EncodedStringTable.ReadPrefixedString( 8380)].AxisX.Interval =
-            AppSettings.Tolerance / 10;
+            AppSettings.SamplingRate / 10;
 
         chart.ChartAreas[
           EncodedStringTable.ReadPrefixedString( 8380)].AxisY.Maximum = 10;

@@ -56,42 +56,42 @@ namespace App.Charting
         //update zero-pole settings to current state
         void UpdateSettings()
         {
-            if (AppSettings.IsSyncing == true)
+            if (AppSettings.SelectedIsPole == true)
             {
                 titleLabel.Text = EncodedStringTable.ReadPrefixedString(38223);
 
                 // An Order of 0 or less selects the alternate order text instead of appending a
                 // number.
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Index > 0)
-                    orderLabel.Text = EncodedStringTable.ReadPrefixedString(38244) + AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Index.ToString();
+                if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Index > 0)
+                    orderLabel.Text = EncodedStringTable.ReadPrefixedString(38244) + AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Index.ToString();
                 else
                     orderLabel.Text = EncodedStringTable.ReadPrefixedString(38271);
 
                 // Flags are only ever set here, never cleared. This relies on the checkboxes
                 // starting unchecked, which they do from InitializeComponent.
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsGainLocked == true) gainLockCheckBox.Checked = true;
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked == true) frequencyLockCheckBox.Checked = true;
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsRadiusLimited == true) optionCheckBox.Checked = true;
-                if (AppSettings.PrimaryEntries[AppSettings.TriggerIndex].IsConjugateLinked == true) conjugateCheckBox.Checked = true;
+                if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsGainLocked == true) gainLockCheckBox.Checked = true;
+                if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsFrequencyLocked == true) frequencyLockCheckBox.Checked = true;
+                if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsRadiusLimited == true) optionCheckBox.Checked = true;
+                if (AppSettings.PoleEntries[AppSettings.SelectedRootIndex].IsConjugateLinked == true) conjugateCheckBox.Checked = true;
 
-                UpdateControls(AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value);
+                UpdateControls(AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Value);
 
             }
             else
             {
                 titleLabel.Text = EncodedStringTable.ReadPrefixedString(38326);
 
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Index > 0)
-                    orderLabel.Text = EncodedStringTable.ReadPrefixedString(38244) + AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Index.ToString();
+                if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Index > 0)
+                    orderLabel.Text = EncodedStringTable.ReadPrefixedString(38244) + AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Index.ToString();
                 else
                     orderLabel.Text = EncodedStringTable.ReadPrefixedString(38271);
 
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsGainLocked == true) gainLockCheckBox.Checked = true;
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsFrequencyLocked == true) frequencyLockCheckBox.Checked = true;
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsRadiusLimited == true) optionCheckBox.Checked = true;
-                if (AppSettings.SecondaryEntries[AppSettings.TriggerIndex].IsConjugateLinked == true) conjugateCheckBox.Checked = true;
+                if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsGainLocked == true) gainLockCheckBox.Checked = true;
+                if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsFrequencyLocked == true) frequencyLockCheckBox.Checked = true;
+                if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsRadiusLimited == true) optionCheckBox.Checked = true;
+                if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsConjugateLinked == true) conjugateCheckBox.Checked = true;
 
-                UpdateControls(AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value);
+                UpdateControls(AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Value);
             }
         }
 
@@ -100,10 +100,10 @@ namespace App.Charting
         {
             TCplx polar = Math387.CartToPolar(point);
             string gainText = RoundTo(polar.Re, 4).ToString();
-            // AppSettings.Tolerance acts as the full frequency span for one turn of the angle, so
-            // an angle of pi maps to Tolerance/2. With Tolerance = 1000, an angle of pi/2 gives
+            // AppSettings.SamplingRate acts as the full frequency span for one turn of the angle, so
+            // an angle of pi maps to SamplingRate/2. With SamplingRate = 1000, an angle of pi/2 gives
             // 250.
-            double frequency = AppSettings.Tolerance * polar.Im / (2 * Math.PI);
+            double frequency = AppSettings.SamplingRate * polar.Im / (2 * Math.PI);
             frequencyUpDown.Text = RoundTo(frequency, 2).ToString();
             gainUpDown.Text = gainText;
             frequencyUpDown.Refresh();
@@ -116,9 +116,9 @@ namespace App.Charting
         {
             TCplx[] pair = new TCplx[2];
             // This is the inverse of the mapping in UpdateControls: frequency f becomes angle
-            // 2*pi*f/Tolerance, and the magnitude scales the unit phasor. With Tolerance = 1000, f
+            // 2*pi*f/SamplingRate, and the magnitude scales the unit phasor. With SamplingRate = 1000, f
             // = 250 gives angle pi/2, so magnitude 0.5 yields 0 + 0.5j.
-            pair[0] = magnitude * Math387.Expj(frequency * 2 * Math.PI / AppSettings.Tolerance);
+            pair[0] = magnitude * Math387.Expj(frequency * 2 * Math.PI / AppSettings.SamplingRate);
             // The second entry mirrors the first across the real axis. It is written to the
             // partner entry only when the conjugate box is checked.
             pair[1] = Math387.Conj(pair[0]);          
@@ -130,34 +130,34 @@ namespace App.Charting
         void StoreDisplaySettings(int index)
         {
        
-            if (AppSettings.IsSyncing == true)
+            if (AppSettings.SelectedIsPole == true)
             {
 
-                if (gainLockCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsGainLocked = true;
-                else AppSettings.PrimaryEntries[index].IsGainLocked = false;
+                if (gainLockCheckBox.Checked == true) AppSettings.PoleEntries[index].IsGainLocked = true;
+                else AppSettings.PoleEntries[index].IsGainLocked = false;
 
-                if (frequencyLockCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsFrequencyLocked = true;
-                else AppSettings.PrimaryEntries[index].IsFrequencyLocked = false;
+                if (frequencyLockCheckBox.Checked == true) AppSettings.PoleEntries[index].IsFrequencyLocked = true;
+                else AppSettings.PoleEntries[index].IsFrequencyLocked = false;
 
-                if (optionCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsRadiusLimited = true;
-                else AppSettings.PrimaryEntries[index].IsRadiusLimited = false;
+                if (optionCheckBox.Checked == true) AppSettings.PoleEntries[index].IsRadiusLimited = true;
+                else AppSettings.PoleEntries[index].IsRadiusLimited = false;
 
-                if (conjugateCheckBox.Checked == true) AppSettings.PrimaryEntries[index].IsConjugateLinked = true;
-                else AppSettings.PrimaryEntries[index].IsConjugateLinked = false;
+                if (conjugateCheckBox.Checked == true) AppSettings.PoleEntries[index].IsConjugateLinked = true;
+                else AppSettings.PoleEntries[index].IsConjugateLinked = false;
             } 
             else
             {
-                if (gainLockCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsGainLocked = true;
-                else AppSettings.SecondaryEntries[index].IsGainLocked = false;
+                if (gainLockCheckBox.Checked == true) AppSettings.ZeroEntries[index].IsGainLocked = true;
+                else AppSettings.ZeroEntries[index].IsGainLocked = false;
 
-                if (frequencyLockCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsFrequencyLocked = true;
-                else AppSettings.SecondaryEntries[index].IsFrequencyLocked = false;
+                if (frequencyLockCheckBox.Checked == true) AppSettings.ZeroEntries[index].IsFrequencyLocked = true;
+                else AppSettings.ZeroEntries[index].IsFrequencyLocked = false;
 
-                if (optionCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsRadiusLimited = true;
-                else AppSettings.SecondaryEntries[index].IsRadiusLimited = false;
+                if (optionCheckBox.Checked == true) AppSettings.ZeroEntries[index].IsRadiusLimited = true;
+                else AppSettings.ZeroEntries[index].IsRadiusLimited = false;
 
-                if (conjugateCheckBox.Checked == true) AppSettings.SecondaryEntries[index].IsConjugateLinked = true;
-                else AppSettings.SecondaryEntries[index].IsConjugateLinked = false;
+                if (conjugateCheckBox.Checked == true) AppSettings.ZeroEntries[index].IsConjugateLinked = true;
+                else AppSettings.ZeroEntries[index].IsConjugateLinked = false;
             }
         }
 
@@ -171,8 +171,8 @@ namespace App.Charting
                 // The partner gets the same lock, display and conjugate flags as the edited entry.
                 StoreDisplaySettings(adjacentIndex);
                 AppSettings.IsArmed = true;
-                if (AppSettings.IsSyncing == true) AppSettings.PrimaryEntries[adjacentIndex].Value = conjugate;
-                else AppSettings.SecondaryEntries[adjacentIndex].Value = conjugate;
+                if (AppSettings.SelectedIsPole == true) AppSettings.PoleEntries[adjacentIndex].Value = conjugate;
+                else AppSettings.ZeroEntries[adjacentIndex].Value = conjugate;
             }
         }
 
@@ -184,7 +184,7 @@ namespace App.Charting
             if (gainInvalid == false && frequencyInvalid == false)
             {
                 pair = GetConjugatePair(Convert.ToDouble(gainUpDown.Text), Convert.ToDouble(frequencyUpDown.Text));
-                StoreDisplaySettings(AppSettings.TriggerIndex);
+                StoreDisplaySettings(AppSettings.SelectedRootIndex);
                 // IsArmed is cleared for the edited entry and set again only if a partner entry is
                 // found in StoreConjugate.
                 AppSettings.IsArmed = false;
@@ -194,8 +194,8 @@ namespace App.Charting
                 // the current state.
                 if (conjugateCheckBox.Checked == true)  StoreConjugate(pair[1]);
 
-                if (AppSettings.IsSyncing == true) AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value = pair[0];
-                else AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value = pair[0];
+                if (AppSettings.SelectedIsPole == true) AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Value = pair[0];
+                else AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Value = pair[0];
             }
             else e.Cancel = true; // cancel closing in case of incorrect input
         }
@@ -218,7 +218,7 @@ namespace App.Charting
             try { gain = Convert.ToDouble(gainUpDown.Text); }
             catch { gain = -1; }
             try { frequency = Convert.ToDouble(frequencyUpDown.Text); }
-            catch { frequency = -AppSettings.Tolerance; }
+            catch { frequency = -AppSettings.SamplingRate; }
 
             // The value is accepted only when it has at most 4 decimals and lies in 0..5, the same
             // as the control's Maximum and DecimalPlaces. For example, 0.12345 is rejected.
@@ -233,10 +233,10 @@ namespace App.Charting
                 gainInvalid = true;
             }
 
-            // Frequencies are limited to plus or minus half of Tolerance, rounded to 2 decimals,
+            // Frequencies are limited to plus or minus half of SamplingRate, rounded to 2 decimals,
             // and must have at most 2 decimals. The control's own range of -10000..10000 is wider,
             // so this check is the one that limits the value.
-            if (frequency >= -RoundTo(AppSettings.Tolerance / 2, 2) && frequency <= RoundTo(AppSettings.Tolerance / 2, 2) && (frequency == RoundTo(frequency, 2)))
+            if (frequency >= -RoundTo(AppSettings.SamplingRate / 2, 2) && frequency <= RoundTo(AppSettings.SamplingRate / 2, 2) && (frequency == RoundTo(frequency, 2)))
             {
                 frequencyUpDown.ForeColor = System.Drawing.Color.Green;
                 frequencyInvalid = false;

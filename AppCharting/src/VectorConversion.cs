@@ -69,17 +69,17 @@ namespace App.Charting
         {
             // Each pair of counts must stay strictly below MaxPoints. Equal to MaxPoints is
             // rejected.
-            if(AppSettings.RetryCount + AppSettings.FrameCount >= AppSettings.MaxPoints)
+            if(AppSettings.DesignPoleCount + AppSettings.AddedPoleCount >= AppSettings.MaxPoints)
                 return false;
 
-            if(AppSettings.WarmupCount + AppSettings.SkipCount >= AppSettings.MaxPoints)
+            if(AppSettings.DesignZeroCount + AppSettings.AddedZeroCount >= AppSettings.MaxPoints)
                 return false;
 
             return true;
         }
 
         /// <summary>
-        /// Returns the index of the neighbour of TriggerIndex whose conjugate lies within Epsilon
+        /// Returns the index of the neighbour of SelectedRootIndex whose conjugate lies within Epsilon
         /// of the selected entry. Returns -1 when neither neighbour matches. The previous entry is
         /// checked first, so when both neighbours match, the next one is returned.
         /// </summary>
@@ -88,42 +88,42 @@ namespace App.Charting
             int index = -1;
             double distance;
 
-            if(AppSettings.IsSyncing == true)
+            if(AppSettings.SelectedIsPole == true)
             {
-                if(AppSettings.TriggerIndex > 0)
+                if(AppSettings.SelectedRootIndex > 0)
                 {
-                    distance = Math387.CAbs(AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value-Math387.Conj(AppSettings.PrimaryEntries[AppSettings.TriggerIndex-1].Value));
+                    distance = Math387.CAbs(AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Value-Math387.Conj(AppSettings.PoleEntries[AppSettings.SelectedRootIndex-1].Value));
 
                     if(distance < AppSettings.Epsilon)
-                        index = AppSettings.TriggerIndex-1;
+                        index = AppSettings.SelectedRootIndex-1;
                 }
 
-                // The upper bound keeps TriggerIndex+1 inside the RetryCount + FrameCount entries.
-                if(AppSettings.TriggerIndex < AppSettings.RetryCount + AppSettings.FrameCount - 1)
+                // The upper bound keeps SelectedRootIndex+1 inside the DesignPoleCount + AddedPoleCount entries.
+                if(AppSettings.SelectedRootIndex < AppSettings.DesignPoleCount + AppSettings.AddedPoleCount - 1)
                 {
-                    distance = Math387.CAbs(AppSettings.PrimaryEntries[AppSettings.TriggerIndex].Value-Math387.Conj(AppSettings.PrimaryEntries[AppSettings.TriggerIndex+1].Value));
+                    distance = Math387.CAbs(AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Value-Math387.Conj(AppSettings.PoleEntries[AppSettings.SelectedRootIndex+1].Value));
 
                     if(distance < AppSettings.Epsilon)
-                        index = AppSettings.TriggerIndex+1;
+                        index = AppSettings.SelectedRootIndex+1;
                 }
             }
             else
             {
-                if (AppSettings.TriggerIndex > 0)
+                if (AppSettings.SelectedRootIndex > 0)
                 {
-                    distance = Math387.CAbs(AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value-Math387.Conj(AppSettings.SecondaryEntries[AppSettings.TriggerIndex-1].Value));
+                    distance = Math387.CAbs(AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Value-Math387.Conj(AppSettings.ZeroEntries[AppSettings.SelectedRootIndex-1].Value));
 
                     if (distance < AppSettings.Epsilon)
-                        index = AppSettings.TriggerIndex-1;
+                        index = AppSettings.SelectedRootIndex-1;
                 }
 
-                // The upper bound keeps TriggerIndex+1 inside the WarmupCount + SkipCount entries.
-                if (AppSettings.TriggerIndex < AppSettings.WarmupCount + AppSettings.SkipCount - 1)
+                // The upper bound keeps SelectedRootIndex+1 inside the DesignZeroCount + AddedZeroCount entries.
+                if (AppSettings.SelectedRootIndex < AppSettings.DesignZeroCount + AppSettings.AddedZeroCount - 1)
                 {
-                    distance = Math387.CAbs(AppSettings.SecondaryEntries[AppSettings.TriggerIndex].Value-Math387.Conj(AppSettings.SecondaryEntries[AppSettings.TriggerIndex+1].Value));
+                    distance = Math387.CAbs(AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].Value-Math387.Conj(AppSettings.ZeroEntries[AppSettings.SelectedRootIndex+1].Value));
 
                     if (distance < AppSettings.Epsilon)
-                        index = AppSettings.TriggerIndex+1;
+                        index = AppSettings.SelectedRootIndex+1;
                 }
             }
 
@@ -224,7 +224,7 @@ namespace App.Charting
                 if(AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37088) || AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37101) || AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37114) || AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37127) || AppSettings.ChannelSlots[i].ShapeName == EncodedStringTable.ReadPrefixedString(37144))
                 {
                     AppSettings.ChannelSlots[i].Gain = 1;
-                    AppSettings.ChannelSlots[i].Period = AppSettings.Tolerance * AppSettings.InputScale;
+                    AppSettings.ChannelSlots[i].Period = AppSettings.SamplingRate * AppSettings.InputScale;
                     // The frequency is a tenth of the sample rate. This gives Step = 2π/10, about
                     // 0.628 rad per sample, or 10 samples per period.
                     AppSettings.ChannelSlots[i].Amplitude = AppSettings.ChannelSlots[i].Period / 10;
