@@ -78,16 +78,16 @@ namespace App.Charting {
         public static bool ShowLabels;
         public static bool ShowLegend;
         public static bool ShowTooltips;
-        public static double ZoomFactor;
-        public static double PanOffset;
+        public static double DragStartX;
+        public static double MouseX;
         public static double UndefinedValue;
-        public static double Gain;
-        public static double Threshold;
-        public static double Ratio;
-        public static double Bias;
+        public static double DragStartY;
+        public static double DragStartY2;
+        public static double MouseY;
+        public static double MouseY2;
         public static double LastValue;
-        public static double Scale;
-        public static double Offset;
+        public static double DragStartAxisMax;
+        public static double DragStartAxisMin;
         public static int SelectedId;
         public static int PreviousIndex;
         public static int ProcessedCount;
@@ -228,7 +228,7 @@ namespace App.Charting {
         /// Runs once, on the first access to any member of AppSettings. An exception here, such as
         /// a failed string read, surfaces as a TypeInitializationException, and the type stays
         /// unusable for the rest of the process. Fields not assigned below keep the CLR default of
-        /// 0, false or null; SamplingRate, OutputScale and Gain are among them.
+        /// 0, false or null; SamplingRate, OutputScale and DragStartY are among them.
         /// </summary>
         static AppSettings() {
             TitleText = EncodedStringTable.ReadPrefixedString(37220);

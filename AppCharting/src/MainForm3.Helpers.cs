@@ -11,18 +11,18 @@ namespace App.Charting
             AppSettings.ShowLabels = false;
             AppSettings.ShowLegend = false;
             AppSettings.ShowTooltips = false;
-            AppSettings.ZoomFactor = 0d;
-            AppSettings.PanOffset = 0d;
+            AppSettings.DragStartX = 0d;
+            AppSettings.MouseX = 0d;
             AppSettings.UndefinedValue = -1d;
-            AppSettings.Gain = 0d;
-            AppSettings.Threshold = 0d;
-            AppSettings.Ratio = 0d;
-            AppSettings.Bias = 0d;
+            AppSettings.DragStartY = 0d;
+            AppSettings.DragStartY2 = 0d;
+            AppSettings.MouseY = 0d;
+            AppSettings.MouseY2 = 0d;
             AppSettings.LastValue = -1d;
-            AppSettings.Offset = 0d;
-            // Scale is reset to half of SamplingRate, so it follows the current SamplingRate instead of
+            AppSettings.DragStartAxisMin = 0d;
+            // DragStartAxisMax is reset to half of SamplingRate, so it follows the current SamplingRate instead of
             // a fixed value; a SamplingRate of 0.2 gives 0.1.
-            AppSettings.Scale = AppSettings.SamplingRate / 2d;
+            AppSettings.DragStartAxisMax = AppSettings.SamplingRate / 2d;
         }
         //*_________________________________________
 

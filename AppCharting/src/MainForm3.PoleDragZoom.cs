@@ -22,9 +22,9 @@ namespace App.Charting
                 else { }
             else if (AppSettings.ZeroEntries[AppSettings.SelectedRootIndex].IsConjugateLinked)
                 conjugateIndex = VectorConversion.FindAdjacentIndex();
-            // The cursor position (PanOffset, Ratio) is turned into polar form: Re holds the
+            // The cursor position (MouseX, MouseY) is turned into polar form: Re holds the
             // radius and Im the angle.
-            Dew.Math.TCplx cpval = Dew.Math.Units.Math387.CartToPolar(Dew.Math.Units.Math387.Cplx(AppSettings.PanOffset, AppSettings.Ratio));
+            Dew.Math.TCplx cpval = Dew.Math.Units.Math387.CartToPolar(Dew.Math.Units.Math387.Cplx(AppSettings.MouseX, AppSettings.MouseY));
             // The point's current polar position, used to hold the radius or angle fixed when that
             // entry is locked.
             Dew.Math.TCplx tcpval = Dew.Math.Units.Math387.CartToPolar(Dew.Math.Units.Math387.Cplx(plotChart.Series[

@@ -79,8 +79,8 @@ namespace App.Charting
 
 			AppSettings.ShowLegend = true;
 
-			double valueX = AppSettings.ZoomFactor;
-			double valueY = AppSettings.Gain;
+			double valueX = AppSettings.DragStartX;
+			double valueY = AppSettings.DragStartY;
 
 			try
 			{
@@ -94,8 +94,8 @@ namespace App.Charting
 
 			// The pointer position is stored only after both conversions succeed, so a failed
 			// conversion keeps the previous values.
-			AppSettings.ZoomFactor = valueX;
-			AppSettings.Gain = valueY;
+			AppSettings.DragStartX = valueX;
+			AppSettings.DragStartY = valueY;
 
 			if (!AppSettings.ShowTooltips)
 			{

@@ -155,16 +155,16 @@ namespace App.Charting
 			}
 
 			// Find the chart coordinates for the current mouse position.
-			re = AppSettings.PanOffset;
-			im = AppSettings.Ratio;
+			re = AppSettings.MouseX;
+			im = AppSettings.MouseY;
 			try 
 			{
 				re = plotChart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.PixelPositionToValue(e.X);
 				im = plotChart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.PixelPositionToValue(e.Y);
-				// dx and dy are offsets from ZoomFactor and Gain to the cursor. The pan below adds
+				// dx and dy are offsets from DragStartX and DragStartY to the cursor. The pan below adds
 				// them to both ends of each axis, so the axis span stays the same.
-				dx = AppSettings.ZoomFactor - re;
-				dy = AppSettings.Gain - im;
+				dx = AppSettings.DragStartX - re;
+				dy = AppSettings.DragStartY - im;
 			}
 			catch 
 			{
@@ -172,8 +172,8 @@ namespace App.Charting
 				// are used.
 				return;
 			}
-			AppSettings.PanOffset = re;
-			AppSettings.Ratio = im;
+			AppSettings.MouseX = re;
+			AppSettings.MouseY = im;
 						
 			if(e.Button == MouseButtons.Left) 
 			{
@@ -220,9 +220,9 @@ namespace App.Charting
 			{
 				// Display the mouse position.
 				statusLabel.Text = string.Format(EncodedStringTable.ReadPrefixedString(30841), 
-					Data.SampleRate*Math387.ArcTan2(AppSettings.Ratio, AppSettings.PanOffset)/MatrixBuilders.TwoPi,
+					Data.SampleRate*Math387.ArcTan2(AppSettings.MouseY, AppSettings.MouseX)/MatrixBuilders.TwoPi,
 					AppSettings.FilterNames[AppSettings.Divisor], 
-					Math387.Pythag(AppSettings.PanOffset, AppSettings.Ratio));
+					Math387.Pythag(AppSettings.MouseX, AppSettings.MouseY));
 				statusStrip.Refresh();
 			}
 		}

@@ -28,15 +28,15 @@ namespace App.Charting {
                     // returns without changing anything. The secondary axis value is not
                     // range-checked.
                     if (d >= chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum && d <= chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum && e >= chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Minimum && e <= chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Maximum) {
-                        AppSettings.PanOffset = d;
-                        AppSettings.Ratio = e;
-                        AppSettings.Bias = f;
+                        AppSettings.MouseX = d;
+                        AppSettings.MouseY = e;
+                        AppSettings.MouseY2 = f;
                         // The pan deltas are stored reference minus click position, rounded to
-                        // whole units for X and Y2 and to 0.1 for Y. For example, a ZoomFactor of
+                        // whole units for X and Y2 and to 0.1 for Y. For example, a DragStartX of
                         // 1000 and a click at 950 give a = 50, so the X window shifts up by 50.
-                        a = VectorConversion.RoundTo((AppSettings.ZoomFactor - AppSettings.PanOffset), 0);
-                        b = VectorConversion.RoundTo((AppSettings.Gain - AppSettings.Ratio), 1);
-                        c = VectorConversion.RoundTo((AppSettings.Threshold - AppSettings.Bias), 0);
+                        a = VectorConversion.RoundTo((AppSettings.DragStartX - AppSettings.MouseX), 0);
+                        b = VectorConversion.RoundTo((AppSettings.DragStartY - AppSettings.MouseY), 1);
+                        c = VectorConversion.RoundTo((AppSettings.DragStartY2 - AppSettings.MouseY2), 0);
                     }
                     else return;
                 }
@@ -50,13 +50,13 @@ namespace App.Charting {
                     g = AppSettings.InputScale / AppSettings.Multiplier;
                     if (!AppSettings.ShowMarkers || AppSettings.SelectedId == -1) {
                         if (!LockToggleOne.Checked && autoRadio.Checked) {
-                            chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum = AppSettings.Offset + a;
+                            chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum = AppSettings.DragStartAxisMin + a;
                             // The lower X bound is clamped at -InputOffset. When that clamp
                             // applies, Maximum is not moved, so the window narrows instead of
                             // shifting.
                             if (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum < -AppSettings.InputOffset) chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum = -AppSettings.InputOffset;
                             else {
-                                chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum = AppSettings.Scale + a;
+                                chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum = AppSettings.DragStartAxisMax + a;
                                 // The upper X bound is capped at InputOffset, using >=, so
                                 // reaching it exactly also reassigns it.
                                 if (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum >= AppSettings.InputOffset) chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum = AppSettings.InputOffset;
@@ -155,17 +155,17 @@ namespace App.Charting {
                             // neighbours. Otherwise it snaps to FrequencyStep+1 from the nearer
                             // side. For example, with neighbours at 100 and 200, a step of 5 and a
                             // click at 103, the point lands at 106.
-                            if (AppSettings.PanOffset > i.XValue + AppSettings.FrequencyStep && AppSettings.PanOffset < k.XValue - AppSettings.FrequencyStep) j.XValue = AppSettings.PanOffset;
+                            if (AppSettings.MouseX > i.XValue + AppSettings.FrequencyStep && AppSettings.MouseX < k.XValue - AppSettings.FrequencyStep) j.XValue = AppSettings.MouseX;
                             else {
-                                if (AppSettings.PanOffset < i.XValue + AppSettings.FrequencyStep) j.XValue = i.XValue + AppSettings.FrequencyStep + 1;
+                                if (AppSettings.MouseX < i.XValue + AppSettings.FrequencyStep) j.XValue = i.XValue + AppSettings.FrequencyStep + 1;
                                 else j.XValue = k.XValue - AppSettings.FrequencyStep - 1;
                             }
                             AdjustFilterPoint(ref j, h, true);
                         }
                         else {
-                            if (AppSettings.PanOffset > i.XValue + AppSettings.FrequencyStep && AppSettings.PanOffset < k.XValue - AppSettings.FrequencyStep) j.XValue = AppSettings.PanOffset;
+                            if (AppSettings.MouseX > i.XValue + AppSettings.FrequencyStep && AppSettings.MouseX < k.XValue - AppSettings.FrequencyStep) j.XValue = AppSettings.MouseX;
                             else {
-                                if (AppSettings.PanOffset < i.XValue + AppSettings.FrequencyStep) j.XValue = i.XValue + AppSettings.FrequencyStep + 1;
+                                if (AppSettings.MouseX < i.XValue + AppSettings.FrequencyStep) j.XValue = i.XValue + AppSettings.FrequencyStep + 1;
                                 else j.XValue = k.XValue - AppSettings.FrequencyStep - 1;
                             }
                             AdjustFilterPoint(ref j, h, false);

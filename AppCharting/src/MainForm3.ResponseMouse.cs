@@ -90,11 +90,11 @@ namespace App.Charting
 				bool flag = num >= this.chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum && num <= this.chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum && (num2 >= this.chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Minimum && num2 <= this.chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Maximum);
 				if (flag)
 				{
-					AppSettings.ZoomFactor = num;
-					AppSettings.Gain = num2;
-					AppSettings.Threshold = num3;
-					AppSettings.Offset = this.chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum;
-					AppSettings.Scale = this.chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum;
+					AppSettings.DragStartX = num;
+					AppSettings.DragStartY = num2;
+					AppSettings.DragStartY2 = num3;
+					AppSettings.DragStartAxisMin = this.chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum;
+					AppSettings.DragStartAxisMax = this.chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum;
 				}
 				else
 				{
@@ -312,16 +312,16 @@ namespace App.Charting
 			}
 		}
 		/// <summary>
-		/// Reports a view change when PanOffset or Ratio has moved more than 0.1 since the last
+		/// Reports a view change when MouseX or MouseY has moved more than 0.1 since the last
 		/// recorded change. A change also becomes the new reference point, so drifts below 0.1 per
 		/// step can add up without being reported.
 		/// </summary>
 		private bool TryRecordChange()
 		{
-			if (Math.Abs(AppSettings.PanOffset - AppSettings.UndefinedValue) > 0.1 || Math.Abs(AppSettings.Ratio - AppSettings.LastValue) > 0.1)
+			if (Math.Abs(AppSettings.MouseX - AppSettings.UndefinedValue) > 0.1 || Math.Abs(AppSettings.MouseY - AppSettings.LastValue) > 0.1)
 			{
-				AppSettings.UndefinedValue = AppSettings.PanOffset;
-				AppSettings.LastValue = AppSettings.Ratio;
+				AppSettings.UndefinedValue = AppSettings.MouseX;
+				AppSettings.LastValue = AppSettings.MouseY;
 				AppSettings.IsHovering = true;
 				return true;
 			}

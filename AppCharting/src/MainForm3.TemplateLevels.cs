@@ -11,17 +11,17 @@ namespace App.Charting
     public partial class MainForm3 : System.Windows.Forms.Form
     {
         /// <summary>
-        /// Applies a dragged level (AppSettings.Ratio) to a corner of the template in chart series
+        /// Applies a dragged level (AppSettings.MouseY) to a corner of the template in chart series
         /// 2 and moves the points that share that level. The rules depend on FilterKind and, for
-        /// band and Remez designs, on the design type. Ratio is clamped in place, so after the call
+        /// band and Remez designs, on the design type. MouseY is clamped in place, so after the call
         /// it holds the level actually applied.
         /// </summary>
         private void AdjustFilterPoint(ref System.Windows.Forms.DataVisualization.Charting.DataPoint point, int pointIndex, bool isLeft)
         {
-            // First clamp Ratio into [MinLevelDb, MinResolution]. The upper bound is tested first,
+            // First clamp MouseY into [MinLevelDb, MinResolution]. The upper bound is tested first,
             // so if MinLevelDb were above MinResolution the lower bound would win.
-            if (AppSettings.Ratio > AppSettings.MinResolution) AppSettings.Ratio = AppSettings.MinResolution;
-            if (AppSettings.Ratio < AppSettings.MinLevelDb) AppSettings.Ratio = AppSettings.MinLevelDb;
+            if (AppSettings.MouseY > AppSettings.MinResolution) AppSettings.MouseY = AppSettings.MinResolution;
+            if (AppSettings.MouseY < AppSettings.MinLevelDb) AppSettings.MouseY = AppSettings.MinLevelDb;
 
             if (FilterSettings.FilterKind == TFilterType.ftLowpass)
             {
@@ -30,20 +30,20 @@ namespace App.Charting
                     // In low-pass the left pair must stay at least TimeStep above point 2, the
                     // other band's level. For example, with point 2 at -60 and TimeStep 1, any
                     // drag above -61 stays where it is and a drag to -60.5 becomes -59.
-                    if (AppSettings.Ratio > this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep;
                 }
                 else
                 {
                     // The right pair must stay at least TimeStep above point 1, so dragging it
                     // down cannot cross the left pair.
-                    if (AppSettings.Ratio < this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep;
                 }
-                point.YValues[0] = AppSettings.Ratio;
+                point.YValues[0] = AppSettings.MouseY;
                 // A band edge is two points at one level. `point` is a ref, so after this line the
                 // caller's variable refers to the partner point, not the one that was dragged. The
                 // partner's index assumes pointIndex±1 is inside the series.
                 if (isLeft) point = this.chart.Series[2].Points[pointIndex+1]; else  point = this.chart.Series[2].Points[pointIndex-1];
-                point.YValues[0] = AppSettings.Ratio;
+                point.YValues[0] = AppSettings.MouseY;
             }
 
             if (FilterSettings.FilterKind == TFilterType.ftHighpass)
@@ -52,15 +52,15 @@ namespace App.Charting
                 {
                     // High-pass reverses the low-pass order: the left pair stays at least TimeStep
                     // above point 1 and the right pair stays at least TimeStep below point 2.
-                    if (AppSettings.Ratio < this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep;
                 }
                 else
                 {
-                    if (AppSettings.Ratio > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
                 }
-                point.YValues[0] = AppSettings.Ratio;
+                point.YValues[0] = AppSettings.MouseY;
                 if (isLeft) point = this.chart.Series[2].Points[pointIndex+1]; else  point = this.chart.Series[2].Points[pointIndex-1];
-                point.YValues[0] = AppSettings.Ratio;
+                point.YValues[0] = AppSettings.MouseY;
             }
 
             if (FilterSettings.FilterKind == TFilterType.ftBandpass && FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))
@@ -70,20 +70,20 @@ namespace App.Charting
                 // the centre band.
                 if ((pointIndex == 1) || (pointIndex == 4))
                 {
-                    if (AppSettings.Ratio > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
-                    this.chart.Series[2].Points[0].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[1].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[4].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[5].YValues[0] = AppSettings.Ratio;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
+                    this.chart.Series[2].Points[0].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[1].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[4].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[5].YValues[0] = AppSettings.MouseY;
                 }
                 // The centre band is points 2 and 3 and is kept at least TimeStep above the outer
                 // level read from point 1. Only point 1 is checked, which is enough because this
                 // branch keeps 0, 1, 4 and 5 equal.
                 if ((pointIndex == 2) || (pointIndex == 3))
                 {
-                    if (AppSettings.Ratio < this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep;
-                    this.chart.Series[2].Points[2].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[3].YValues[0] = AppSettings.Ratio;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep;
+                    this.chart.Series[2].Points[2].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[3].YValues[0] = AppSettings.MouseY;
                 }
 
             }
@@ -95,17 +95,17 @@ namespace App.Charting
                     // The band-cut mirror of the block above: the outer level stays at least
                     // TimeStep above the centre band, and the centre stays at least TimeStep below
                     // it.
-                    if (AppSettings.Ratio < this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep;
-                    this.chart.Series[2].Points[0].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[1].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[4].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[5].YValues[0] = AppSettings.Ratio;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep;
+                    this.chart.Series[2].Points[0].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[1].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[4].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[5].YValues[0] = AppSettings.MouseY;
                 }
                 if ((pointIndex == 2) || (pointIndex == 3))
                 {
-                    if (AppSettings.Ratio > this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep;
-                    this.chart.Series[2].Points[2].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[3].YValues[0] = AppSettings.Ratio;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep;
+                    this.chart.Series[2].Points[2].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[3].YValues[0] = AppSettings.MouseY;
                 }
 
             }
@@ -116,24 +116,24 @@ namespace App.Charting
                 // and corner 4 moves points 4 and 5, each kept under the centre level.
                 if (pointIndex == 1)
                 {
-                    if (AppSettings.Ratio > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
-                    this.chart.Series[2].Points[0].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[1].YValues[0] = AppSettings.Ratio;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
+                    this.chart.Series[2].Points[0].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[1].YValues[0] = AppSettings.MouseY;
                 }
                 if (pointIndex == 4)
                 {
-                    if (AppSettings.Ratio > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
-                    this.chart.Series[2].Points[4].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[5].YValues[0] = AppSettings.Ratio;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
+                    this.chart.Series[2].Points[4].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[5].YValues[0] = AppSettings.MouseY;
                 }
                 if ((pointIndex == 2) || (pointIndex == 3))
                 {
                     // The centre is bounded only by point 1. With independent outer bands, point 4
                     // may sit higher than point 1, so this bound does not keep the centre above
                     // point 4.
-                    if (AppSettings.Ratio < this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep;
-                    this.chart.Series[2].Points[2].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[3].YValues[0] = AppSettings.Ratio;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep;
+                    this.chart.Series[2].Points[2].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[3].YValues[0] = AppSettings.MouseY;
                 }
 
             }
@@ -142,23 +142,23 @@ namespace App.Charting
             {
                 if (pointIndex == 1)
                 {
-                    if (AppSettings.Ratio < this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep;
-                    this.chart.Series[2].Points[0].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[1].YValues[0] = AppSettings.Ratio;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep;
+                    this.chart.Series[2].Points[0].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[1].YValues[0] = AppSettings.MouseY;
                 }
                 if (pointIndex == 4)
                 {
-                    if (AppSettings.Ratio < this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep;
-                    this.chart.Series[2].Points[4].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[5].YValues[0] = AppSettings.Ratio;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep;
+                    this.chart.Series[2].Points[4].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[5].YValues[0] = AppSettings.MouseY;
                 }
                 if ((pointIndex == 2) || (pointIndex == 3))
                 {
                     // Same as the bound above, mirrored. The centre is kept under point 1 only,
                     // not under point 4.
-                    if (AppSettings.Ratio > this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep;
-                    this.chart.Series[2].Points[2].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[3].YValues[0] = AppSettings.Ratio;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep;
+                    this.chart.Series[2].Points[2].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[3].YValues[0] = AppSettings.MouseY;
                 }
 
             }
@@ -167,9 +167,9 @@ namespace App.Charting
             // moves as in low-pass, and `point` again ends up as the partner.
             if (FilterSettings.FilterKind == TFilterType.ftMultiband && FilterSettings.RemezKind == TRemezType.rmtBandpass)
             {
-                point.YValues[0] = AppSettings.Ratio;
+                point.YValues[0] = AppSettings.MouseY;
                 if (isLeft) point = this.chart.Series[2].Points[pointIndex + 1]; else point = this.chart.Series[2].Points[pointIndex - 1];
-                point.YValues[0] = AppSettings.Ratio;
+                point.YValues[0] = AppSettings.MouseY;
             }
 
             // Hilbert and differentiator follow the independent-outer band-pass rules: outer corners stay
@@ -178,21 +178,21 @@ namespace App.Charting
             {
                 if (pointIndex == 1)
                 {
-                    if (AppSettings.Ratio > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
-                    this.chart.Series[2].Points[0].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[1].YValues[0] = AppSettings.Ratio;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
+                    this.chart.Series[2].Points[0].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[1].YValues[0] = AppSettings.MouseY;
                 }
                 if (pointIndex == 4)
                 {
-                    if (AppSettings.Ratio > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
-                    this.chart.Series[2].Points[4].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[5].YValues[0] = AppSettings.Ratio;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
+                    this.chart.Series[2].Points[4].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[5].YValues[0] = AppSettings.MouseY;
                 }
                 if ((pointIndex == 2) || (pointIndex == 3))
                 {
-                    if (AppSettings.Ratio < this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep) AppSettings.Ratio = this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep;
-                    this.chart.Series[2].Points[2].YValues[0] = AppSettings.Ratio;
-                    this.chart.Series[2].Points[3].YValues[0] = AppSettings.Ratio;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep;
+                    this.chart.Series[2].Points[2].YValues[0] = AppSettings.MouseY;
+                    this.chart.Series[2].Points[3].YValues[0] = AppSettings.MouseY;
                 }
 
             }
