@@ -67,7 +67,7 @@ namespace App.Charting.Tests
 				Get<CheckBox>(main, "noLimitCheck").Checked = false;
 				Get<TextBox>(main, "firstTextBox").Text = "3";
 				Get<Button>(main, "applyButton3").PerformClick();
-				Assert.Equal(100, AppSettings.ChannelTable[2, 0]);
+				Assert.Equal(100, AppSettings.BandTable[2, 0]);
 				Assert.Equal(3, FilterDesigner.FilterOrder);
 				Assert.NotEqual(before, Ys(chart, 0));
 				Assert.Contains(Get<Chart>(main, "plotChart").Series[1].Points, p => p.XValue > -2 && (p.XValue != 0 || p.YValues[0] != 0));
@@ -108,9 +108,9 @@ namespace App.Charting.Tests
 				Mouse(chart, "OnMouseDown", MouseButtons.Left, 25, 0);
 				Mouse(chart, "OnMouseMove", MouseButtons.Left, 50, -5);
 				Mouse(chart, "OnMouseUp", MouseButtons.Left, 50, -5);
-				Assert.InRange(AppSettings.ChannelTable[1, 0], 48, 52);
-				Assert.InRange(AppSettings.ChannelTable[1, 1], -5.5, -4.5);
-				Assert.Equal(AppSettings.ChannelTable[1, 1], AppSettings.ChannelTable[0, 1]);
+				Assert.InRange(AppSettings.BandTable[1, 0], 48, 52);
+				Assert.InRange(AppSettings.BandTable[1, 1], -5.5, -4.5);
+				Assert.Equal(AppSettings.BandTable[1, 1], AppSettings.BandTable[0, 1]);
 				Assert.NotEqual(gain, FilterDesigner.Gain);
 				Assert.Equal(xMax, Area(chart).AxisX.Maximum);
 			});
@@ -200,7 +200,7 @@ namespace App.Charting.Tests
 				Assert.Equal(8000, main.Data.SampleRate);
 				Assert.Equal(1, Get<ComboBox>(main, "unitComboBox").SelectedIndex);
 				Assert.Equal(4000, Area(Get<Chart>(main, "chart")).AxisX.Maximum);
-				Assert.Equal(400, AppSettings.ChannelTable[1, 0]);
+				Assert.Equal(400, AppSettings.BandTable[1, 0]);
 			});
 		}
 
@@ -264,7 +264,7 @@ namespace App.Charting.Tests
 				Type(Get<DataGridView>(main, "FirstGrid"), 0, 1, "0, 60");
 				Get<Button>(main, "applyButton3").PerformClick();
 				Ui.Drive(() => Ui.Call(tabs, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 10, 10, 0)), Ui.Answer(DialogResult.Yes));
-				Assert.Equal(25, AppSettings.ChannelTable[1, 0]);
+				Assert.Equal(25, AppSettings.BandTable[1, 0]);
 				FirTab(main);
 				Assert.Equal(1, tabs.SelectedIndex);
 				Assert.Equal(2, Get<DataGridView>(main, "DataGrid").Rows.Count);
@@ -353,7 +353,7 @@ namespace App.Charting.Tests
 					Assert.Equal(cell.Item3 ? S(12835) : S(29818) + "1" + S(29829), Get<ToolStripStatusLabel>(main, "StatusLabel").Text);
 				}
 				apply.PerformClick();
-				Assert.Equal(new[] { 60, -0.5 }, new[] { AppSettings.ChannelTable[1, 0], AppSettings.ChannelTable[1, 1] });
+				Assert.Equal(new[] { 60, -0.5 }, new[] { AppSettings.BandTable[1, 0], AppSettings.BandTable[1, 1] });
 			});
 		}
 

@@ -42,27 +42,27 @@ namespace App.Charting {
         public static int ChannelCount;
         public static int BitDepth;
         public static int StartOffset;
-        public static int EndOffset;
+        public static int BandEdgeCount;
         public static bool IsRunning;
-        public static bool IsPaused;
+        public static bool KeepExtraPolynomials;
         public static bool IsCalibrated;
         public static bool IsTriggered;
         public static bool IsRecording;
         public static bool IsLocked;
-        public static double[] OffsetValues;
-        public static bool HasChanged;
+        public static double[] NormalizationValues;
+        public static bool NormalizeGain;
         public static bool IsDirty;
         public static bool IsInverted;
         public static bool IsSmoothed;
         public static int ActiveChannel;
         public static bool UseDefaults;
         public static string LastMessage;
-        public static double[,] ChannelTable;
+        public static double[,] BandTable;
         public static double[] ChannelGains;
         public static bool[] ChannelEnabled;
         public static bool[] ChannelMuted;
-        public static bool[] ChannelFlags;
-        public static bool[] ChannelLocks;
+        public static bool[] InvalidInputFlags;
+        public static bool[] DesignWarningFlags;
         public static double MinResolution;
         public static double MinLevelDb;
         public static double MaxLevelDb;
@@ -72,8 +72,8 @@ namespace App.Charting {
         public static double MinStep;
         public static double MaxFrequency;
         public static double MinFrequency;
-        public static double FrequencyStep;
-        public static double TimeStep;
+        public static double MinEdgeGap;
+        public static double MinLevelGap;
         public static bool ShowMarkers;
         public static bool ShowLabels;
         public static bool ShowLegend;
@@ -129,12 +129,12 @@ namespace App.Charting {
         public static double HandleRadius;
         public static double SnapDistance;
         public static int FontSize;
-        public static double Zoom;
-        public static double LabelOffset;
+        public static double DpiScale;
+        public static double BaseFontSize;
         public static bool IsSelecting;
         public static bool IsDragging;
-        public static int WorkerCount;
-        public static int WorkerLimit;
+        public static int EditRow;
+        public static int EditColumn;
         /// <summary>
         /// This static field holds a single thread reference for the whole process. Assigning a new
         /// thread replaces the reference without stopping the old thread.
@@ -208,8 +208,8 @@ namespace App.Charting {
         public static int CacheSize;
         public static int MaxChannels;
         public static FormulaParser.RangedParameter[] ChannelStates;
-        public static int Revision;
-        public static int LoadCount;
+        public static int ParamRow;
+        public static int ParamColumn;
         public static double Timestamp;
         public static bool IsCapturing;
         public static int SaveCount;
@@ -219,9 +219,9 @@ namespace App.Charting {
         public static bool IsBusy;
         public static Dew.Math.Vector AnchorVector;
         public static Dew.Math.Vector CursorVector;
-        public static Dew.Math.Vector ShiftVector;
-        public static Dew.Math.Vector ZoomVector;
-        public static double DefaultZoom;
+        public static Dew.Math.Vector FormulaZeros;
+        public static Dew.Math.Vector FormulaPoles;
+        public static double FormulaGain;
         public static bool IsInitialized;
         
         /// <summary>
@@ -340,15 +340,15 @@ namespace App.Charting {
             ChannelCount = 20;
             BitDepth = 8;
             StartOffset = 0;
-            EndOffset = 0;
+            BandEdgeCount = 0;
             IsRunning = false;
-            IsPaused = false;
+            KeepExtraPolynomials = false;
             IsCalibrated = false;
             IsTriggered = false;
             IsRecording = false;
             IsLocked = false;
-            OffsetValues = new double[3];
-            HasChanged = false;
+            NormalizationValues = new double[3];
+            NormalizeGain = false;
             IsDirty = false;
             IsInverted = false;
             IsSmoothed = false;
@@ -358,14 +358,14 @@ namespace App.Charting {
             // Every per-channel array below is sized from ChannelCount, so ChannelCount must be
             // set first. Each holds 20 slots, 0 to 19, and a later change to ChannelCount does not
             // resize them.
-            ChannelTable = new double[ChannelCount, 2];
+            BandTable = new double[ChannelCount, 2];
             ChannelGains = new double[ChannelCount];
             ChannelEnabled = new bool[ChannelCount];
             ChannelMuted = new bool[ChannelCount];
             // These two arrays have a fixed length of 10, not ChannelCount. An index from 10 to 19
             // that fits the other channel arrays throws here.
-            ChannelFlags = new bool[10];
-            ChannelLocks = new bool[10];
+            InvalidInputFlags = new bool[10];
+            DesignWarningFlags = new bool[10];
             MinResolution = 0.001;
             // The level range runs from -120 to 100 dB, a span of 220 dB.
             MinLevelDb = -120;
@@ -377,8 +377,8 @@ namespace App.Charting {
             // The frequency range is symmetric around zero, from -1000 to 1000, a span of 2000.
             MaxFrequency = 1000;
             MinFrequency = -1000;
-            FrequencyStep = 10;
-            TimeStep = 10;
+            MinEdgeGap = 10;
+            MinLevelGap = 10;
             ShowMarkers = false;
             ShowLabels = false;
             ShowLegend = false;
@@ -533,8 +533,8 @@ namespace App.Charting {
             HandleRadius = 5;
             SnapDistance = 10;
             FontSize = 16;
-            Zoom = 1;
-            LabelOffset = 10.5;
+            DpiScale = 1;
+            BaseFontSize = 10.5;
             IsSelecting = false;
             IsDragging = false;
             IsHovering = false;
@@ -663,9 +663,9 @@ namespace App.Charting {
             // here. Code must assign them before using them as vectors.
             AnchorVector = default(Dew.Math.Vector);
             CursorVector = default(Dew.Math.Vector);
-            ShiftVector = default(Dew.Math.Vector);
-            ZoomVector = default(Dew.Math.Vector);
-            DefaultZoom = 1;
+            FormulaZeros = default(Dew.Math.Vector);
+            FormulaPoles = default(Dew.Math.Vector);
+            FormulaGain = 1;
             IsInitialized = false;
         }
         

@@ -95,10 +95,10 @@ namespace App.Charting
             public TCplx Step(TCplx sample)
             {
                 State.CValues[0] = sample;
-                // When HasChanged is set, OffsetValues[2] is an extra gain factor on top of
+                // When NormalizeGain is set, NormalizationValues[2] is an extra gain factor on top of
                 // FilterDesigner.Gain.
-                if (AppSettings.HasChanged)
-                    Output = MtxExpr.DotProdc(State, Input, false) * FilterDesigner.Gain * AppSettings.OffsetValues[2];
+                if (AppSettings.NormalizeGain)
+                    Output = MtxExpr.DotProdc(State, Input, false) * FilterDesigner.Gain * AppSettings.NormalizationValues[2];
                 else
                     Output = MtxExpr.DotProdc(State, Input, false) * FilterDesigner.Gain;
                 State.Shift(1);
@@ -121,8 +121,8 @@ namespace App.Charting
             public TCplx StepReversed(TCplx sample)
             {
                 State.CValues[0] = FixedPointMath.RoundComplex(sample);
-                if (AppSettings.HasChanged)
-                    Output = FixedPointMath.DotProduct(State, Input) * FixedPointMath.RoundToFloatPrecision(FilterDesigner.Gain * AppSettings.OffsetValues[2]);
+                if (AppSettings.NormalizeGain)
+                    Output = FixedPointMath.DotProduct(State, Input) * FixedPointMath.RoundToFloatPrecision(FilterDesigner.Gain * AppSettings.NormalizationValues[2]);
                 else
                     Output = FixedPointMath.DotProduct(State, Input) * FixedPointMath.RoundToFloatPrecision(FilterDesigner.Gain);
                 State.Shift(1);
@@ -220,8 +220,8 @@ namespace App.Charting
             public TCplx Step(TCplx sample)
             {
                 State.CValues[0] = sample;
-                if (AppSettings.HasChanged)
-                    Output = MtxExpr.DotProdc(State, InputBuffer, false) * FilterDesigner.Gain * AppSettings.OffsetValues[2];
+                if (AppSettings.NormalizeGain)
+                    Output = MtxExpr.DotProdc(State, InputBuffer, false) * FilterDesigner.Gain * AppSettings.NormalizationValues[2];
                 else
                     Output = MtxExpr.DotProdc(State, InputBuffer, false) * FilterDesigner.Gain;
                 Output -= MtxExpr.DotProdc(OutputState, OutputBuffer, false);
@@ -243,8 +243,8 @@ namespace App.Charting
             public TCplx StepReversed(TCplx sample)
             {
                 State.CValues[0] = FixedPointMath.RoundComplex(sample);
-                if (AppSettings.HasChanged)
-                    Output = FixedPointMath.DotProduct(State, InputBuffer) * FixedPointMath.RoundToFloatPrecision(FilterDesigner.Gain * AppSettings.OffsetValues[2]);
+                if (AppSettings.NormalizeGain)
+                    Output = FixedPointMath.DotProduct(State, InputBuffer) * FixedPointMath.RoundToFloatPrecision(FilterDesigner.Gain * AppSettings.NormalizationValues[2]);
                 else
                     Output = FixedPointMath.DotProduct(State, InputBuffer) * FixedPointMath.RoundToFloatPrecision(FilterDesigner.Gain);
                 // Feedback is taken in the same rounded domain as the feedforward part.
@@ -281,7 +281,7 @@ namespace App.Charting
             }
 
             /// <summary>
-            /// Same as Step, except the gain is FilterDesigner.NumGain and the OffsetValues[2]
+            /// Same as Step, except the gain is FilterDesigner.NumGain and the NormalizationValues[2]
             /// factor is never applied.
             /// </summary>
             public TCplx StepDirect(TCplx sample)

@@ -406,7 +406,7 @@ namespace App.Charting
 		/// poles are ordered by their distance from the unit circle, and each pole pair gets the
 		/// nearest remaining zeros. Sections are filled from the last row backwards.
 		/// </summary>
-		public void ComputeStability(bool useReference, bool computeMeasures)
+		public void BuildSecondOrderSections(bool useReference, bool computeMeasures)
 		{
 			this.ClassifyRoots(this.DenominatorPoly, ref BlockMatrix);
 			TVecInt sortIndex = new TVecInt();
@@ -713,11 +713,11 @@ namespace App.Charting
 			double reference;
 			int referenceIndex;
 			phaseProduct.Max(out reference, out referenceIndex);
-			// With a reference, the first section is scaled to reach RmsValue·OffsetValues[2] at
+			// With a reference, the first section is scaled to reach RmsValue·NormalizationValues[2] at
 			// bin ModeIndex. Otherwise it is scaled to unit gain at the peak bin.
 			if (useReference)
 			{
-				reference = AppSettings.RmsValue * AppSettings.OffsetValues[2];
+				reference = AppSettings.RmsValue * AppSettings.NormalizationValues[2];
 				referenceIndex = AppSettings.ModeIndex;
 			}
 			else
@@ -758,12 +758,12 @@ namespace App.Charting
 			else
 			{
 				this.ComputeDelayResponse();
-				if (AppSettings.HasChanged)
+				if (AppSettings.NormalizeGain)
 				{
 					// Converts the target level from dB to a linear gain. For example, 6 dB gives
 					// about 1.995.
-					double targetGain = Math.Pow(10.0, AppSettings.OffsetValues[0] / 20.0);
-					this.SetPhaseShift(AppSettings.OffsetValues[1], this.SampleRate);
+					double targetGain = Math.Pow(10.0, AppSettings.NormalizationValues[0] / 20.0);
+					this.SetPhaseShift(AppSettings.NormalizationValues[1], this.SampleRate);
 					double gainProduct = 1.0;
 					for (int i = 0; i < SectionTotal; i++)
 					{
@@ -775,9 +775,9 @@ namespace App.Charting
 					gainProduct *= Math387.CAbs(this.EvaluateAuxiliaryGain());
 					// Stores the correction factor that brings the reference-frequency gain to the
 					// target. Response is scaled by it here, and the next call reuses it through
-					// OffsetValues[2].
-					AppSettings.OffsetValues[2] = targetGain / gainProduct;
-					this.Response *= AppSettings.OffsetValues[2];
+					// NormalizationValues[2].
+					AppSettings.NormalizationValues[2] = targetGain / gainProduct;
+					this.Response *= AppSettings.NormalizationValues[2];
 				}
 				Parallel.Invoke(new Action[]
 				{
@@ -1127,14 +1127,14 @@ namespace App.Charting
 			this.PhaseAccum = MtxExpr.PhaseSpectrum(this.ResponsePhase);
 			this.PhaseAccumB = MtxExpr.PhaseSpectrum(this.ResponseGroup);
 			this.ComputeDelayResponse();
-			if (AppSettings.HasChanged)
+			if (AppSettings.NormalizeGain)
 			{
-				double targetGain = Math.Pow(10.0, AppSettings.OffsetValues[0] / 20.0);
-				this.SetPhaseShift(AppSettings.OffsetValues[1], this.SampleRate);
+				double targetGain = Math.Pow(10.0, AppSettings.NormalizationValues[0] / 20.0);
+				this.SetPhaseShift(AppSettings.NormalizationValues[1], this.SampleRate);
 				this.ComputeNormB();
 				double currentGain = NormB * Math387.CAbs(this.EvaluateAuxiliaryGain());
-				AppSettings.OffsetValues[2] = targetGain / currentGain;
-				this.Response *= AppSettings.OffsetValues[2];
+				AppSettings.NormalizationValues[2] = targetGain / currentGain;
+				this.Response *= AppSettings.NormalizationValues[2];
 			}
 			Parallel.Invoke(new Action[]
 			{
@@ -1154,7 +1154,7 @@ namespace App.Charting
 		public Vector ComputeDelayResponse()
 		{
 			// While paused, the existing NumPolyB/DenPolyB are reused unchanged.
-			if (!AppSettings.IsPaused)
+			if (!AppSettings.KeepExtraPolynomials)
 			{
 				this.ComputePolyCoefficientsB();
 			}
@@ -1259,14 +1259,14 @@ namespace App.Charting
 			this.ComputeDelayResponse();
 			// Mode 2 already folded the gain into the scaled taps, so no level correction is
 			// applied.
-			if (AppSettings.HasChanged && FixedPointMath.QuantizationSettings.Mode != 2)
+			if (AppSettings.NormalizeGain && FixedPointMath.QuantizationSettings.Mode != 2)
 			{
-				double targetGain = Math.Pow(10.0, AppSettings.OffsetValues[0] / 20.0);
-				this.SetPhaseShift(AppSettings.OffsetValues[1], this.SampleRate);
+				double targetGain = Math.Pow(10.0, AppSettings.NormalizationValues[0] / 20.0);
+				this.SetPhaseShift(AppSettings.NormalizationValues[1], this.SampleRate);
 				this.ComputeNormA();
 				double currentGain = NormA * Math387.CAbs(this.EvaluateAuxiliaryGain());
-				AppSettings.OffsetValues[2] = targetGain / currentGain;
-				this.Response *= AppSettings.OffsetValues[2];
+				AppSettings.NormalizationValues[2] = targetGain / currentGain;
+				this.Response *= AppSettings.NormalizationValues[2];
 			}
 			this.GroupDelay = new Vector(SampleCount);
 			Parallel.Invoke(new Action[]
@@ -2363,11 +2363,11 @@ namespace App.Charting
 						BaseGain = Gain;
 						if (FilterSettings.IsEnabled)
 						{
-							this.ComputeStability(false, true);
+							this.BuildSecondOrderSections(false, true);
 						}
 						else
 						{
-							this.ComputeStability(false, false);
+							this.BuildSecondOrderSections(false, false);
 							this.DesignPolynomialFilter(true);
 						}
 						AppSettings.DesignFailed = false;
@@ -2385,19 +2385,19 @@ namespace App.Charting
 			if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2636))
 			{
 				Vector weights = new Vector(0);
-				double[] bandEdges = new double[AppSettings.EndOffset];
-				double[] bandGains = new double[AppSettings.EndOffset / 2];
-				double[] bandDeviations = new double[AppSettings.EndOffset / 2];
+				double[] bandEdges = new double[AppSettings.BandEdgeCount];
+				double[] bandGains = new double[AppSettings.BandEdgeCount / 2];
+				double[] bandDeviations = new double[AppSettings.BandEdgeCount / 2];
 				// Scales band edges so that the Nyquist frequency maps to 1. For example, with fs
 				// 48000 and InputScale 1, 6000 Hz becomes 0.25.
 				double edgeScale = 2.0 / (this.SampleRate * AppSettings.InputScale);
-				for (int i = 0; i < AppSettings.EndOffset; i++)
+				for (int i = 0; i < AppSettings.BandEdgeCount; i++)
 				{
-					bandEdges[i] = edgeScale * AppSettings.ChannelTable[i, 0];
+					bandEdges[i] = edgeScale * AppSettings.BandTable[i, 0];
 				}
-				for (int i = 0; i < AppSettings.EndOffset / 2; i++)
+				for (int i = 0; i < AppSettings.BandEdgeCount / 2; i++)
 				{
-					bandGains[i] = Math.Pow(10.0, AppSettings.ChannelTable[i * 2, 1] / 20.0);
+					bandGains[i] = Math.Pow(10.0, AppSettings.BandTable[i * 2, 1] / 20.0);
 					// Allowed ripple is 0.01, or the band gain itself when that is smaller, so a
 					// stop band asking for -60 dB keeps a deviation of 0.001.
 					bandDeviations[i] = 0.01;

@@ -41,12 +41,12 @@ namespace App.Charting {
 
         private void FilterReportForm_Load(object sender, EventArgs e) {
             // Font size scales with the label offset and inversely with zoom. For example,
-            // LabelOffset 10 at Zoom 1 gives 0.85 × 10 / 1 = 8.5 pt, and at Zoom 2 gives 4.25 pt.
+            // BaseFontSize 10 at DpiScale 1 gives 0.85 × 10 / 1 = 8.5 pt, and at DpiScale 2 gives 4.25 pt.
             // The toolbar uses the unscaled ratio, 10 / 1 = 10 pt.
-            this.Font = new Font(EncodedStringTable.ReadPrefixedString(538), Convert.ToSingle(0.85 * AppSettings.LabelOffset / AppSettings.Zoom), FontStyle.Regular);
-            this.reportTextBox.Font = new Font(EncodedStringTable.ReadPrefixedString(538), Convert.ToSingle(0.85 * AppSettings.LabelOffset / AppSettings.Zoom), FontStyle.Regular);
-            this.toolStrip.Font = new Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(AppSettings.LabelOffset / AppSettings.Zoom), FontStyle.Regular);
-            this.targetComboBox.Font = new Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(AppSettings.LabelOffset / AppSettings.Zoom), FontStyle.Regular);
+            this.Font = new Font(EncodedStringTable.ReadPrefixedString(538), Convert.ToSingle(0.85 * AppSettings.BaseFontSize / AppSettings.DpiScale), FontStyle.Regular);
+            this.reportTextBox.Font = new Font(EncodedStringTable.ReadPrefixedString(538), Convert.ToSingle(0.85 * AppSettings.BaseFontSize / AppSettings.DpiScale), FontStyle.Regular);
+            this.toolStrip.Font = new Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(AppSettings.BaseFontSize / AppSettings.DpiScale), FontStyle.Regular);
+            this.targetComboBox.Font = new Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(AppSettings.BaseFontSize / AppSettings.DpiScale), FontStyle.Regular);
             this.reportTextBox.BackColor = System.Drawing.Color.WhiteSmoke;
             // This runs before the combo box is filled, so SelectedIndex is -1 and no branch
             // builds text. reportText and both kinds stay null, so nothing is drawn yet. The first
@@ -249,10 +249,10 @@ namespace App.Charting {
             string name = AppSettings.FilterNames[AppSettings.Divisor];
             str = str + string.Format(EncodedStringTable.ReadPrefixedString(2829), EncodedStringTable.ReadPrefixedString(2874), EncodedStringTable.ReadPrefixedString(2883) + name + EncodedStringTable.ReadPrefixedString(2910), EncodedStringTable.ReadPrefixedString(2913));
             // The channel table is read in row pairs: row i holds a range start and row i+1 its
-            // end, and the second column of row i is the value. EndOffset 6 gives three lines
+            // end, and the second column of row i is the value. BandEdgeCount 6 gives three lines
             // numbered 1 to 3. Both edges are divided by InputScale and rounded to 2 places.
-            for (int index1 = 0; index1 < AppSettings.EndOffset; index1 += 2) {
-                str = str + string.Format(EncodedStringTable.ReadPrefixedString(2944), num1++, VectorConversion.RoundTo(AppSettings.ChannelTable[index1, 0] / AppSettings.InputScale, 2.0).ToString() + EncodedStringTable.ReadPrefixedString(2999) + VectorConversion.RoundTo(AppSettings.ChannelTable[index1 + 1, 0] / AppSettings.InputScale, 2.0).ToString(), AppSettings.ChannelTable[index1, 1]);
+            for (int index1 = 0; index1 < AppSettings.BandEdgeCount; index1 += 2) {
+                str = str + string.Format(EncodedStringTable.ReadPrefixedString(2944), num1++, VectorConversion.RoundTo(AppSettings.BandTable[index1, 0] / AppSettings.InputScale, 2.0).ToString() + EncodedStringTable.ReadPrefixedString(2999) + VectorConversion.RoundTo(AppSettings.BandTable[index1 + 1, 0] / AppSettings.InputScale, 2.0).ToString(), AppSettings.BandTable[index1, 1]);
             }
             return str;
         }
@@ -264,8 +264,8 @@ namespace App.Charting {
             // The prefix is written twice here and after the loop, which opens and closes the
             // block.
             str = str + EncodedStringTable.ReadPrefixedString(2042) + prefix + prefix + string.Format(EncodedStringTable.ReadPrefixedString(3004), EncodedStringTable.ReadPrefixedString(2874), EncodedStringTable.ReadPrefixedString(2883) + name + EncodedStringTable.ReadPrefixedString(2910), EncodedStringTable.ReadPrefixedString(2913));
-            for (int index1 = 0; index1 < AppSettings.EndOffset; index1 += 2) {
-                str = str + prefix + string.Format(EncodedStringTable.ReadPrefixedString(3049), num1++, VectorConversion.RoundTo(AppSettings.ChannelTable[index1, 0] / AppSettings.InputScale, 2.0).ToString() + EncodedStringTable.ReadPrefixedString(2999) + VectorConversion.RoundTo(AppSettings.ChannelTable[index1 + 1, 0] / AppSettings.InputScale, 2.0).ToString(), AppSettings.ChannelTable[index1, 1]);
+            for (int index1 = 0; index1 < AppSettings.BandEdgeCount; index1 += 2) {
+                str = str + prefix + string.Format(EncodedStringTable.ReadPrefixedString(3049), num1++, VectorConversion.RoundTo(AppSettings.BandTable[index1, 0] / AppSettings.InputScale, 2.0).ToString() + EncodedStringTable.ReadPrefixedString(2999) + VectorConversion.RoundTo(AppSettings.BandTable[index1 + 1, 0] / AppSettings.InputScale, 2.0).ToString(), AppSettings.BandTable[index1, 1]);
             }
             return (str + prefix + prefix + EncodedStringTable.ReadPrefixedString(2042));
         }
@@ -278,9 +278,9 @@ namespace App.Charting {
                 // instead of FilterOrder.
                 str = (AppSettings.IsSelecting && (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))) ? (str + EncodedStringTable.ReadPrefixedString(3149) + AppSettings.DesignZeroCount.ToString() + EncodedStringTable.ReadPrefixedString(2042)) : (str + EncodedStringTable.ReadPrefixedString(3149) + FilterDesigner.FilterOrder.ToString() + EncodedStringTable.ReadPrefixedString(2042));
             }
-            if (AppSettings.HasChanged) {
+            if (AppSettings.NormalizeGain) {
                 // Only the third offset value is shown, and only after a change has been flagged.
-                str = str + string.Format(EncodedStringTable.ReadPrefixedString(3180), AppSettings.OffsetValues[2]);
+                str = str + string.Format(EncodedStringTable.ReadPrefixedString(3180), AppSettings.NormalizationValues[2]);
             }
             return str;
         }
@@ -296,8 +296,8 @@ namespace App.Charting {
                     str = str + prefix + EncodedStringTable.ReadPrefixedString(3274) + FilterDesigner.FilterOrder.ToString() + EncodedStringTable.ReadPrefixedString(3293);
                 }
             }
-            if (AppSettings.HasChanged) {
-                str = str + string.Format(prefix + EncodedStringTable.ReadPrefixedString(3298), AppSettings.OffsetValues[2]);
+            if (AppSettings.NormalizeGain) {
+                str = str + string.Format(prefix + EncodedStringTable.ReadPrefixedString(3298), AppSettings.NormalizationValues[2]);
             }
             return str;
         }
@@ -318,8 +318,8 @@ namespace App.Charting {
                     str2 = str2 + EncodedStringTable.ReadPrefixedString(3447) + FilterDesigner.FilterOrder.ToString() + EncodedStringTable.ReadPrefixedString(3293);
                 }
             }
-            if (AppSettings.HasChanged) {
-                str2 = str2 + string.Format(EncodedStringTable.ReadPrefixedString(3496), AppSettings.OffsetValues[2]);
+            if (AppSettings.NormalizeGain) {
+                str2 = str2 + string.Format(EncodedStringTable.ReadPrefixedString(3496), AppSettings.NormalizationValues[2]);
             }
             return str2;
         }

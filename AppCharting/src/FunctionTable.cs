@@ -105,12 +105,12 @@ namespace App.Charting
 			{
 				Vector zeros = Roots(0);
 				Vector poles = Roots(1);
-				AppSettings.DefaultZoom = handles[2] < 0 ? 1 : engine.MathExpression.Evaluate(handles[2]).DoubleValue;
-				AppSettings.ShiftVector = zeros;
-				AppSettings.ZoomVector = poles;
+				AppSettings.FormulaGain = handles[2] < 0 ? 1 : engine.MathExpression.Evaluate(handles[2]).DoubleValue;
+				AppSettings.FormulaZeros = zeros;
+				AppSettings.FormulaPoles = poles;
 				AppSettings.AddedZeroCount = zeros.Length;
 				AppSettings.AddedPoleCount = poles.Length;
-				// The poll redraws with IsPaused set, which keeps the extra polynomials as given here.
+				// The poll redraws with KeepExtraPolynomials set, which keeps the extra polynomials as given here.
 				Polynoms.PolyCoeff(zeros, FilterDesigner.NumPolyB);
 				Polynoms.PolyCoeff(poles, FilterDesigner.DenPolyB);
 				RunState.computeAvailable = true;

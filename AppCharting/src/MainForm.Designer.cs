@@ -578,12 +578,12 @@ public class MainForm : System.Windows.Forms.Form
         this.PerformLayout();
     }
     private void MainForm_Load(object sender, System.EventArgs e) {
-        this.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), System.Convert.ToSingle(AppSettings.LabelOffset / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-        this.sourceList.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), System.Convert.ToSingle(AppSettings.LabelOffset / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-        this.fileGroupBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), System.Convert.ToSingle(AppSettings.LabelOffset / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-        this.fileInfoTextBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(538), System.Convert.ToSingle(0.85 * AppSettings.LabelOffset / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-        this.audioGroupBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), System.Convert.ToSingle(AppSettings.LabelOffset / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-        this.audioInfoTextBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(538), System.Convert.ToSingle(0.85 * AppSettings.LabelOffset / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
+        this.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), System.Convert.ToSingle(AppSettings.BaseFontSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+        this.sourceList.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), System.Convert.ToSingle(AppSettings.BaseFontSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+        this.fileGroupBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), System.Convert.ToSingle(AppSettings.BaseFontSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+        this.fileInfoTextBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(538), System.Convert.ToSingle(0.85 * AppSettings.BaseFontSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+        this.audioGroupBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), System.Convert.ToSingle(AppSettings.BaseFontSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+        this.audioInfoTextBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(538), System.Convert.ToSingle(0.85 * AppSettings.BaseFontSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
         
         this.amplitudeTrackBar.Minimum = 1;
         this.amplitudeTrackBar.Maximum = System.Convert.ToInt32(9d * AppSettings.SamplingRate / 2d);

@@ -34,9 +34,9 @@ namespace App.Charting    //* Deze code staat in bestand: "Dialogen.cs"
             InitializeComponent();
             this.textbestand = tekstBestand;
             c.Copy(cc);
-            // Font size scales with LabelOffset and shrinks as Zoom grows; 0.85 times LabelOffset
-            // 12 at Zoom 1 gives 10.2 points. A Zoom of zero would divide by zero.
-            rtBox.Font = new Font("Courier New", (float)(0.85d * AppSettings.LabelOffset / AppSettings.Zoom), FontStyle.Regular);
+            // Font size scales with BaseFontSize and shrinks as DpiScale grows; 0.85 times BaseFontSize
+            // 12 at DpiScale 1 gives 10.2 points. A DpiScale of zero would divide by zero.
+            rtBox.Font = new Font("Courier New", (float)(0.85d * AppSettings.BaseFontSize / AppSettings.DpiScale), FontStyle.Regular);
 
         }
 

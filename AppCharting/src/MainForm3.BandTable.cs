@@ -13,24 +13,24 @@ namespace App.Charting
 		{
 			int n = frequencies.Length;
 			n /= 2;
-			// Capacity check; on failure it returns false before anything in the table, EndOffset
+			// Capacity check; on failure it returns false before anything in the table, BandEdgeCount
 			// or the chart changes.
-			if (AppSettings.EndOffset+frequencies.Length > AppSettings.ChannelCount) return false;
+			if (AppSettings.BandEdgeCount+frequencies.Length > AppSettings.ChannelCount) return false;
 
-			int n3 = AppSettings.EndOffset+frequencies.Length;
+			int n3 = AppSettings.BandEdgeCount+frequencies.Length;
 			int j = 0;
 			if (mode == 0)
 			{
-				for (int l = AppSettings.EndOffset; l < n3; l++)
+				for (int l = AppSettings.BandEdgeCount; l < n3; l++)
 				{
 					// Stores the frequency in sample-rate units scaled by Multiplier. For example,
 					// 0.25 with SampleRate 44100 and Multiplier 1 gives 0.25 * 44100 / 2 = 5512.5.
-					AppSettings.ChannelTable [l, 0] = AppSettings.Multiplier * frequencies [j] * Data.SampleRate / 2;
-					AppSettings.ChannelTable [l, 1] = values [j++];
+					AppSettings.BandTable [l, 0] = AppSettings.Multiplier * frequencies [j] * Data.SampleRate / 2;
+					AppSettings.BandTable [l, 1] = values [j++];
 				}
-				// EndOffset advances only in mode 0. Other modes just redraw and refill from the
+				// BandEdgeCount advances only in mode 0. Other modes just redraw and refill from the
 				// existing table.
-				AppSettings.EndOffset += 2 * n;
+				AppSettings.BandEdgeCount += 2 * n;
 			}
 			RebuildPlotSeries();
 			// This picks the grid by comparing against the same title string that
@@ -50,33 +50,33 @@ namespace App.Charting
 			}
 			// Table rows come in pairs, one pair per band: the start edge at n and the end edge at
 			// n + 1.
-			for (int n = 0; n < AppSettings.EndOffset; n += 2)
+			for (int n = 0; n < AppSettings.BandEdgeCount; n += 2)
 			{
-				chart.Series[2].Points.AddXY(AppSettings.ChannelTable [n, 0] / AppSettings.Multiplier, AppSettings.ChannelTable [n, 1]);
-				chart.Series[2].Points.AddXY(AppSettings.ChannelTable [n + 1, 0] / AppSettings.Multiplier, AppSettings.ChannelTable [n + 1, 1]);
+				chart.Series[2].Points.AddXY(AppSettings.BandTable [n, 0] / AppSettings.Multiplier, AppSettings.BandTable [n, 1]);
+				chart.Series[2].Points.AddXY(AppSettings.BandTable [n + 1, 0] / AppSettings.Multiplier, AppSettings.BandTable [n + 1, 1]);
 				// Series 7 mirrors each band onto negative frequencies, so the response is drawn
 				// symmetric about zero.
-				chart.Series[7].Points.AddXY(- AppSettings.ChannelTable [n, 0] / AppSettings.Multiplier, AppSettings.ChannelTable [n, 1]);
-				chart.Series[7].Points.AddXY(- AppSettings.ChannelTable [n + 1, 0] / AppSettings.Multiplier, AppSettings.ChannelTable [n + 1, 1]);
+				chart.Series[7].Points.AddXY(- AppSettings.BandTable [n, 0] / AppSettings.Multiplier, AppSettings.BandTable [n, 1]);
+				chart.Series[7].Points.AddXY(- AppSettings.BandTable [n + 1, 0] / AppSettings.Multiplier, AppSettings.BandTable [n + 1, 1]);
 			}
-			// EndOffset must be at least 1 here, otherwise indexing the first and last points
+			// BandEdgeCount must be at least 1 here, otherwise indexing the first and last points
 			// throws.
 			chart.Series[2].Points [0].MarkerStyle = MarkerStyle.None;
-			chart.Series[2].Points [AppSettings.EndOffset - 1].MarkerStyle = MarkerStyle.None;
+			chart.Series[2].Points [AppSettings.BandEdgeCount - 1].MarkerStyle = MarkerStyle.None;
 			chart.Series[2].BorderWidth = 2;
 			chart.Series[7].BorderWidth = 2;
 			chart.Series[7].BorderDashStyle = ChartDashStyle.Dash;
 		}
 		/// <summary>
-		/// This moves only the mirrored series. Its point count must already equal EndOffset, so
+		/// This moves only the mirrored series. Its point count must already equal BandEdgeCount, so
 		/// RebuildPlotSeries has to run first.
 		/// </summary>
 		private void UpdatePlotPoints()
 		{
-			for (int n = 0; n < AppSettings.EndOffset; n += 2)
+			for (int n = 0; n < AppSettings.BandEdgeCount; n += 2)
 			{
-				chart.Series[7].Points [n].SetValueXY(- AppSettings.ChannelTable [n, 0] / AppSettings.Multiplier, AppSettings.ChannelTable [n, 1]);
-				chart.Series[7].Points [n + 1].SetValueXY(- AppSettings.ChannelTable [n + 1, 0] / AppSettings.Multiplier, AppSettings.ChannelTable [n + 1, 1]);
+				chart.Series[7].Points [n].SetValueXY(- AppSettings.BandTable [n, 0] / AppSettings.Multiplier, AppSettings.BandTable [n, 1]);
+				chart.Series[7].Points [n + 1].SetValueXY(- AppSettings.BandTable [n + 1, 0] / AppSettings.Multiplier, AppSettings.BandTable [n + 1, 1]);
 			}
 		}
 		private void FillMagnitudeGrid()
@@ -89,13 +89,13 @@ namespace App.Charting
 				}
 				int n9 = 1;
 				int n3 = 0;
-				while (n3 < AppSettings.EndOffset)
+				while (n3 < AppSettings.BandEdgeCount)
 				{
 					// Each row holds the band number, the edge range divided by InputScale and
 					// rounded to 2 places, and the start edge's value rounded to 3 places.
-					DataGrid.Rows.Add(new object [] {n9++.ToString(numberFormat), (VectorConversion.RoundTo (AppSettings.ChannelTable [n3, 0] / AppSettings.InputScale, 2) ).ToString(numberFormat) + EncodedStringTable.ReadPrefixedString (2999) +
-						(VectorConversion.RoundTo (AppSettings.ChannelTable [n3 + 1, 0] / AppSettings.InputScale, 2) ).ToString(numberFormat),
-						VectorConversion.RoundTo (AppSettings.ChannelTable [n3, 1], 3).ToString(numberFormat)});
+					DataGrid.Rows.Add(new object [] {n9++.ToString(numberFormat), (VectorConversion.RoundTo (AppSettings.BandTable [n3, 0] / AppSettings.InputScale, 2) ).ToString(numberFormat) + EncodedStringTable.ReadPrefixedString (2999) +
+						(VectorConversion.RoundTo (AppSettings.BandTable [n3 + 1, 0] / AppSettings.InputScale, 2) ).ToString(numberFormat),
+						VectorConversion.RoundTo (AppSettings.BandTable [n3, 1], 3).ToString(numberFormat)});
 
 					n3 += 2;
 				}
@@ -113,11 +113,11 @@ namespace App.Charting
 				}
 				int n9 = 1;
 				int n3 = 0;
-				while (n3 < AppSettings.EndOffset)
+				while (n3 < AppSettings.BandEdgeCount)
 				{
-					FirstGrid.Rows.Add(new object [] {n9++.ToString (numberFormat), (VectorConversion.RoundTo (AppSettings.ChannelTable [n3, 0] / AppSettings.InputScale, 2) ).ToString (numberFormat) + EncodedStringTable.ReadPrefixedString (2999) +
-						(VectorConversion.RoundTo (AppSettings.ChannelTable [n3 + 1, 0] / AppSettings.InputScale, 2) ).ToString (numberFormat),
-						VectorConversion.RoundTo (AppSettings.ChannelTable [n3, 1], 3).ToString (numberFormat)});
+					FirstGrid.Rows.Add(new object [] {n9++.ToString (numberFormat), (VectorConversion.RoundTo (AppSettings.BandTable [n3, 0] / AppSettings.InputScale, 2) ).ToString (numberFormat) + EncodedStringTable.ReadPrefixedString (2999) +
+						(VectorConversion.RoundTo (AppSettings.BandTable [n3 + 1, 0] / AppSettings.InputScale, 2) ).ToString (numberFormat),
+						VectorConversion.RoundTo (AppSettings.BandTable [n3, 1], 3).ToString (numberFormat)});
 
 					n3 += 2;
 				}

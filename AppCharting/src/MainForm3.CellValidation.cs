@@ -217,40 +217,40 @@ private void ValidateInputCell(object sender, EventArgs e)
 
     string pot_value = text.Text;
 
-    // Row and column of the cell being edited come from WorkerCount and WorkerLimit.
-    bool value_ok = ColorCellByValidity(AppSettings.WorkerCount, AppSettings.WorkerLimit, pot_value);
+    // Row and column of the cell being edited come from EditRow and EditColumn.
+    bool value_ok = ColorCellByValidity(AppSettings.EditRow, AppSettings.EditColumn, pot_value);
 
     if (value_ok == false)
     {
         text.ForeColor = System.Drawing.Color.Red;
         // Flags are stored flat as row * 2 + column, which assumes two columns per row. For
         // example, row 1, column 1 is index 3.
-        AppSettings.ChannelEnabled[AppSettings.WorkerCount * 2 + AppSettings.WorkerLimit] = true;
+        AppSettings.ChannelEnabled[AppSettings.EditRow * 2 + AppSettings.EditColumn] = true;
 
         // The red style is written to the grid cell itself, so it stays after editing ends. A
         // valid value only recolors the edit box.
-        FirstGrid.Rows[AppSettings.WorkerCount].Cells[AppSettings.WorkerLimit].Style = new System.Windows.Forms.DataGridViewCellStyle { ForeColor = System.Drawing.Color.Red, BackColor = System.Drawing.Color.White};
+        FirstGrid.Rows[AppSettings.EditRow].Cells[AppSettings.EditColumn].Style = new System.Windows.Forms.DataGridViewCellStyle { ForeColor = System.Drawing.Color.Red, BackColor = System.Drawing.Color.White};
     }
     else
     {
         text.ForeColor = System.Drawing.Color.Green;
-        AppSettings.ChannelEnabled[AppSettings.WorkerCount * 2 + AppSettings.WorkerLimit] = false;
+        AppSettings.ChannelEnabled[AppSettings.EditRow * 2 + AppSettings.EditColumn] = false;
     }
 
     // For bandpass and bandstop, column 2 of rows 0 and 2 hold the same value. Editing either one
     // copies the text and color to the other.
     if ((FilterSettings.FilterKind == Dew.Signal.TFilterType.ftBandpass) || (FilterSettings.FilterKind == Dew.Signal.TFilterType.ftBandstop))
     {
-        if ((AppSettings.WorkerCount == 0) && (AppSettings.WorkerLimit == 2))
+        if ((AppSettings.EditRow == 0) && (AppSettings.EditColumn == 2))
         {
-            FirstGrid.Rows[2].Cells[AppSettings.WorkerLimit].Value = pot_value;
-            FirstGrid.Rows[2].Cells[AppSettings.WorkerLimit].Style = new System.Windows.Forms.DataGridViewCellStyle { ForeColor = text.ForeColor };
+            FirstGrid.Rows[2].Cells[AppSettings.EditColumn].Value = pot_value;
+            FirstGrid.Rows[2].Cells[AppSettings.EditColumn].Style = new System.Windows.Forms.DataGridViewCellStyle { ForeColor = text.ForeColor };
         }
 
-        if ((AppSettings.WorkerCount == 2) && (AppSettings.WorkerLimit == 2))
+        if ((AppSettings.EditRow == 2) && (AppSettings.EditColumn == 2))
         {
-            FirstGrid.Rows[0].Cells[AppSettings.WorkerLimit].Value = pot_value;
-            FirstGrid.Rows[0].Cells[AppSettings.WorkerLimit].Style = new System.Windows.Forms.DataGridViewCellStyle { ForeColor = text.ForeColor };   
+            FirstGrid.Rows[0].Cells[AppSettings.EditColumn].Value = pot_value;
+            FirstGrid.Rows[0].Cells[AppSettings.EditColumn].Style = new System.Windows.Forms.DataGridViewCellStyle { ForeColor = text.ForeColor };   
         }
     }
 
@@ -279,20 +279,20 @@ private void ValidateResultCell(object sender, EventArgs e)
 
     string pot_value = text.Text;
 
-    bool value_ok = ColorCellByValidity(AppSettings.WorkerCount, AppSettings.WorkerLimit, pot_value);
+    bool value_ok = ColorCellByValidity(AppSettings.EditRow, AppSettings.EditColumn, pot_value);
 
     if (value_ok == false)
     {
         text.ForeColor = System.Drawing.Color.Red;
         // Same flat row * 2 + column indexing as the first grid, but into the save-table flags.
-        AppSettings.ChannelMuted[AppSettings.WorkerCount * 2 + AppSettings.WorkerLimit] = true;
+        AppSettings.ChannelMuted[AppSettings.EditRow * 2 + AppSettings.EditColumn] = true;
 
-        DataGrid.Rows[AppSettings.WorkerCount].Cells[AppSettings.WorkerLimit].Style = new System.Windows.Forms.DataGridViewCellStyle { ForeColor = System.Drawing.Color.Red, BackColor = System.Drawing.Color.White };
+        DataGrid.Rows[AppSettings.EditRow].Cells[AppSettings.EditColumn].Style = new System.Windows.Forms.DataGridViewCellStyle { ForeColor = System.Drawing.Color.Red, BackColor = System.Drawing.Color.White };
     }
     else
     {
         text.ForeColor = System.Drawing.Color.Green;
-        AppSettings.ChannelMuted[AppSettings.WorkerCount * 2 + AppSettings.WorkerLimit] = false;
+        AppSettings.ChannelMuted[AppSettings.EditRow * 2 + AppSettings.EditColumn] = false;
     }
 
     UpdateButtonStates(EncodedStringTable.ReadPrefixedString(2636));
@@ -345,7 +345,7 @@ private void ResetPrimaryTab()
     FilterDesigner.NumGain = 1.0;
 
     AppSettings.IsSelecting = false;
-    AppSettings.IsPaused = false;
+    AppSettings.KeepExtraPolynomials = false;
 
     // Order matters: controls are reset, copied into settings, curves are recomputed from those
     // settings, then the chart and validation run on the new curves.
@@ -390,7 +390,7 @@ private void ResetSecondaryTab()
     AppSettings.DesignPoleCount = 0;
 
     AppSettings.IsSelecting = false;
-    AppSettings.IsPaused = false;
+    AppSettings.KeepExtraPolynomials = false;
 
     ResetControls();
     ApplyControlsToSettings();

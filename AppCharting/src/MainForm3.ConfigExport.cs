@@ -134,7 +134,7 @@ namespace App.Charting
             // AddedZeroCount entries exist; the selector index is not reverted.
             if (ChartTypeSelector.SelectedIndex == 2)
             {
-                if (AppSettings.HasChanged || AppSettings.AddedPoleCount > 0 || AppSettings.AddedZeroCount > 0)
+                if (AppSettings.NormalizeGain || AppSettings.AddedPoleCount > 0 || AppSettings.AddedZeroCount > 0)
                 {
                     MessageBox.Show(this, EncodedStringTable.ReadPrefixedString(35098), AppSettings.TitleText, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;

@@ -143,10 +143,10 @@ namespace App.Charting
                 // IsSmoothed is true only while these controls are written from the loaded values.
                 // It is cleared again before the other controls are set.
                 AppSettings.IsSmoothed = true;
-                this.EnableOptionCheckBox.Checked = AppSettings.HasChanged;
-                this.UpdateMarker(AppSettings.HasChanged, false);
-                this.LowerLimitUpDown.Text = AppSettings.OffsetValues[0].ToString();
-                this.RangeEndInput.Text = AppSettings.OffsetValues[1].ToString();
+                this.EnableOptionCheckBox.Checked = AppSettings.NormalizeGain;
+                this.UpdateMarker(AppSettings.NormalizeGain, false);
+                this.LowerLimitUpDown.Text = AppSettings.NormalizationValues[0].ToString();
+                this.RangeEndInput.Text = AppSettings.NormalizationValues[1].ToString();
                 AppSettings.IsSmoothed = false;
                 this.ChartTypeSelector.SelectedIndex = FixedPointMath.QuantizationSettings.Mode;
                 // The flag is inverted to pick the item: enabled gives index 0 and disabled gives

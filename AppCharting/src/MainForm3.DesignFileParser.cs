@@ -89,16 +89,16 @@ namespace App.Charting
                     {
                         // Line 2 sets how many columns lines 3 and 4 fill, so it has to come
                         // first. Lines 3 and 4 need at least that many fields each.
-                        if (lineNumber == 2) AppSettings.EndOffset = System.Convert.ToInt16(line);
+                        if (lineNumber == 2) AppSettings.BandEdgeCount = System.Convert.ToInt16(line);
                         else
                             if (lineNumber == 3)
                             {
-                                for (index = 0; index < AppSettings.EndOffset; index++) AppSettings.ChannelTable[index, 0] = System.Convert.ToDouble(fields[index]);
+                                for (index = 0; index < AppSettings.BandEdgeCount; index++) AppSettings.BandTable[index, 0] = System.Convert.ToDouble(fields[index]);
                             }
                             else
                                 if (lineNumber == 4)
                                 {
-                                    for (index = 0; index < AppSettings.EndOffset; index++) AppSettings.ChannelTable[index, 1] = System.Convert.ToDouble(fields[index]);
+                                    for (index = 0; index < AppSettings.BandEdgeCount; index++) AppSettings.BandTable[index, 1] = System.Convert.ToDouble(fields[index]);
                                 }
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(34449))
@@ -132,12 +132,12 @@ namespace App.Charting
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(34478))
                     {
-                        if (lineNumber == 2) AppSettings.HasChanged = System.Convert.ToBoolean(fields[0]);
+                        if (lineNumber == 2) AppSettings.NormalizeGain = System.Convert.ToBoolean(fields[0]);
                         if (lineNumber == 3)
                         {
-                            AppSettings.OffsetValues[0] = System.Convert.ToDouble(fields[0]);
-                            AppSettings.OffsetValues[1] = System.Convert.ToDouble(fields[1]);
-                            AppSettings.OffsetValues[2] = System.Convert.ToDouble(fields[2]);
+                            AppSettings.NormalizationValues[0] = System.Convert.ToDouble(fields[0]);
+                            AppSettings.NormalizationValues[1] = System.Convert.ToDouble(fields[1]);
+                            AppSettings.NormalizationValues[2] = System.Convert.ToDouble(fields[2]);
                         }
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(34515))
@@ -184,7 +184,7 @@ namespace App.Charting
                     }
                     if (sectionName == EncodedStringTable.ReadPrefixedString(34582))
                     {
-                        if (lineNumber == 2) AppSettings.IsPaused = System.Convert.ToBoolean(fields[0]);
+                        if (lineNumber == 2) AppSettings.KeepExtraPolynomials = System.Convert.ToBoolean(fields[0]);
                         if (lineNumber > 2)
                         {
                             // polyIndex is local to this call and starts at 0, so the numerator

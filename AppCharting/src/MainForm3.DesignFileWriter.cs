@@ -94,16 +94,16 @@ namespace App.Charting
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34420));
-                    Console.WriteLine(AppSettings.EndOffset);
-                    // ChannelTable is written column by column: all EndOffset rows of column 0,
-                    // then all rows of column 1. EndOffset must not exceed the first dimension of
+                    Console.WriteLine(AppSettings.BandEdgeCount);
+                    // BandTable is written column by column: all BandEdgeCount rows of column 0,
+                    // then all rows of column 1. BandEdgeCount must not exceed the first dimension of
                     // the table.
                     for (j = 0; j < 2; j++)
                     {
-                        for (i = 0; i < AppSettings.EndOffset; i++)
+                        for (i = 0; i < AppSettings.BandEdgeCount; i++)
                         {
-                            if (i == AppSettings.EndOffset - 1) Console.Write(AppSettings.ChannelTable[i, j].ToString() + EncodedStringTable.ReadPrefixedString(1338));
-                            else Console.Write(AppSettings.ChannelTable[i, j].ToString() + EncodedStringTable.ReadPrefixedString(3870));
+                            if (i == AppSettings.BandEdgeCount - 1) Console.Write(AppSettings.BandTable[i, j].ToString() + EncodedStringTable.ReadPrefixedString(1338));
+                            else Console.Write(AppSettings.BandTable[i, j].ToString() + EncodedStringTable.ReadPrefixedString(3870));
                         }
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
@@ -127,10 +127,10 @@ namespace App.Charting
                     }
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34478));
-                    Console.WriteLine(AppSettings.HasChanged.ToString());
-                    Console.Write(AppSettings.OffsetValues[0].ToString() + EncodedStringTable.ReadPrefixedString(3870));
-                    Console.Write(AppSettings.OffsetValues[1].ToString() + EncodedStringTable.ReadPrefixedString(3870));
-                    Console.Write(AppSettings.OffsetValues[2].ToString() + EncodedStringTable.ReadPrefixedString(1338));
+                    Console.WriteLine(AppSettings.NormalizeGain.ToString());
+                    Console.Write(AppSettings.NormalizationValues[0].ToString() + EncodedStringTable.ReadPrefixedString(3870));
+                    Console.Write(AppSettings.NormalizationValues[1].ToString() + EncodedStringTable.ReadPrefixedString(3870));
+                    Console.Write(AppSettings.NormalizationValues[2].ToString() + EncodedStringTable.ReadPrefixedString(1338));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34515));
 
@@ -171,7 +171,7 @@ namespace App.Charting
 
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(33195));
                     Console.WriteLine(EncodedStringTable.ReadPrefixedString(2037) + EncodedStringTable.ReadPrefixedString(34582));
-                    Console.WriteLine(AppSettings.IsPaused);
+                    Console.WriteLine(AppSettings.KeepExtraPolynomials);
                     // l counts values on the current output line. After 10 values a line break is
                     // written and the count restarts. For example, 23 coefficients come out as
                     // lines of 10, 10 and 3.

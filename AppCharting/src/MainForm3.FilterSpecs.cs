@@ -9,7 +9,7 @@ namespace App.Charting {
 
         private void RecomputeCurves() {
             double normalFreq;
-            // Each branch copies band edges from column 0 of ChannelTable and attenuation
+            // Each branch copies band edges from column 0 of BandTable and attenuation
             // magnitudes from column 1, starting at row 1. Row 0 is never read here.
             if (FilterSettings.Title == AppSettings.FormatNames[0]) {
                 // Scale so that half the effective sample rate maps to 1.0: edges are normalised
@@ -22,48 +22,48 @@ namespace App.Charting {
                 // those assignments inverts the filter's sense.
                 if (filterTypeCombo.SelectedIndex == 0) {
                     double[] x = new double[2];
-                    x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
-                    x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
+                    x[0] = normalFreq * AppSettings.BandTable[1, 0];
+                    x[1] = normalFreq * AppSettings.BandTable[2, 0];
                     double[] actualX = x;
                     FilterSettings.EdgeFrequencies = actualX;
                     // Math.Abs keeps the stored levels non-negative even when the table holds them
                     // as negative dB values.
-                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.BandTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.BandTable[2, 1]);
                 }
                 if (filterTypeCombo.SelectedIndex == 1) {
                     double[] x = new double[2];
-                    x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
-                    x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
+                    x[0] = normalFreq * AppSettings.BandTable[1, 0];
+                    x[1] = normalFreq * AppSettings.BandTable[2, 0];
                     double[] actualX = x;
                     FilterSettings.EdgeFrequencies = actualX;
-                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.BandTable[1, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.BandTable[2, 1]);
                 }
-                // Indices 2 and 3 take four edges from rows 1 to 4, so ChannelTable needs at least
+                // Indices 2 and 3 take four edges from rows 1 to 4, so BandTable needs at least
                 // five rows. The edge/level pairing again differs between the two: index 2 takes
                 // the stopband level from row 2, index 3 from row 1.
                 if (filterTypeCombo.SelectedIndex == 2) {
                     double[] x = new double[4];
-                    x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
-                    x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
-                    x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
-                    x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
+                    x[0] = normalFreq * AppSettings.BandTable[1, 0];
+                    x[1] = normalFreq * AppSettings.BandTable[2, 0];
+                    x[2] = normalFreq * AppSettings.BandTable[3, 0];
+                    x[3] = normalFreq * AppSettings.BandTable[4, 0];
                     double[] actualX = x;
                     FilterSettings.EdgeFrequencies = actualX;
-                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[2, 1]);
-                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[1, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.BandTable[2, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.BandTable[1, 1]);
                 }
                 if (filterTypeCombo.SelectedIndex == 3) {
                     double[] x = new double[4];
-                    x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
-                    x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
-                    x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
-                    x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
+                    x[0] = normalFreq * AppSettings.BandTable[1, 0];
+                    x[1] = normalFreq * AppSettings.BandTable[2, 0];
+                    x[2] = normalFreq * AppSettings.BandTable[3, 0];
+                    x[3] = normalFreq * AppSettings.BandTable[4, 0];
                     double[] actualX = x;
                     FilterSettings.EdgeFrequencies = actualX;
-                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.BandTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.BandTable[2, 1]);
                 }
                 // The phase grid is refilled only for the first format, after Coefficients and
                 // edges are set, so it reflects the new values.
@@ -77,76 +77,76 @@ namespace App.Charting {
                 normalFreq = 2d / (Data.SampleRate * AppSettings.InputScale);
                 if (ChannelSelector.SelectedIndex == 0) {
                     double[] x = new double[2];
-                    x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
-                    x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
+                    x[0] = normalFreq * AppSettings.BandTable[1, 0];
+                    x[1] = normalFreq * AppSettings.BandTable[2, 0];
                     double[] actualX = x;
                     FilterSettings.EdgeFrequencies = actualX;
-                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.BandTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.BandTable[2, 1]);
                 }
                 if (ChannelSelector.SelectedIndex == 1) {
                     double[] x = new double[2];
-                    x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
-                    x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
+                    x[0] = normalFreq * AppSettings.BandTable[1, 0];
+                    x[1] = normalFreq * AppSettings.BandTable[2, 0];
                     double[] actualX = x;
                     FilterSettings.EdgeFrequencies = actualX;
-                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.BandTable[1, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.BandTable[2, 1]);
                 }
                 if (ChannelSelector.SelectedIndex == 2) {
                     double[] x = new double[4];
-                    x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
-                    x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
-                    x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
-                    x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
+                    x[0] = normalFreq * AppSettings.BandTable[1, 0];
+                    x[1] = normalFreq * AppSettings.BandTable[2, 0];
+                    x[2] = normalFreq * AppSettings.BandTable[3, 0];
+                    x[3] = normalFreq * AppSettings.BandTable[4, 0];
                     double[] actualX = x;
                     FilterSettings.EdgeFrequencies = actualX;
-                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[2, 1]);
-                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[1, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.BandTable[2, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.BandTable[1, 1]);
                 }
                 if (ChannelSelector.SelectedIndex == 3) {
                     double[] x = new double[4];
-                    x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
-                    x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
-                    x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
-                    x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
+                    x[0] = normalFreq * AppSettings.BandTable[1, 0];
+                    x[1] = normalFreq * AppSettings.BandTable[2, 0];
+                    x[2] = normalFreq * AppSettings.BandTable[3, 0];
+                    x[3] = normalFreq * AppSettings.BandTable[4, 0];
                     double[] actualX = x;
                     FilterSettings.EdgeFrequencies = actualX;
-                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.BandTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.BandTable[2, 1]);
                 }
                 if (ChannelSelector.SelectedIndex == 4) {
                     double[] x = new double[4];
-                    x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
-                    x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
-                    x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
-                    x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
+                    x[0] = normalFreq * AppSettings.BandTable[1, 0];
+                    x[1] = normalFreq * AppSettings.BandTable[2, 0];
+                    x[2] = normalFreq * AppSettings.BandTable[3, 0];
+                    x[3] = normalFreq * AppSettings.BandTable[4, 0];
                     double[] actualX = x;
                     FilterSettings.EdgeFrequencies = actualX;
-                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.BandTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.BandTable[2, 1]);
                 }
                 if (ChannelSelector.SelectedIndex == 5) {
                     double[] x = new double[4];
-                    x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
-                    x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
-                    x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
-                    x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
+                    x[0] = normalFreq * AppSettings.BandTable[1, 0];
+                    x[1] = normalFreq * AppSettings.BandTable[2, 0];
+                    x[2] = normalFreq * AppSettings.BandTable[3, 0];
+                    x[3] = normalFreq * AppSettings.BandTable[4, 0];
                     double[] actualX = x;
                     FilterSettings.EdgeFrequencies = actualX;
-                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.BandTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.BandTable[2, 1]);
                 }
                 if (ChannelSelector.SelectedIndex == 6) {
                     double[] x = new double[4];
-                    x[0] = normalFreq * AppSettings.ChannelTable[1, 0];
-                    x[1] = normalFreq * AppSettings.ChannelTable[2, 0];
-                    x[2] = normalFreq * AppSettings.ChannelTable[3, 0];
-                    x[3] = normalFreq * AppSettings.ChannelTable[4, 0];
+                    x[0] = normalFreq * AppSettings.BandTable[1, 0];
+                    x[1] = normalFreq * AppSettings.BandTable[2, 0];
+                    x[2] = normalFreq * AppSettings.BandTable[3, 0];
+                    x[3] = normalFreq * AppSettings.BandTable[4, 0];
                     double[] actualX = x;
                     FilterSettings.EdgeFrequencies = actualX;
-                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.ChannelTable[1, 1]);
-                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.ChannelTable[2, 1]);
+                    FilterSettings.PassbandRipple = Math.Abs(AppSettings.BandTable[1, 1]);
+                    FilterSettings.StopbandAttenuation = Math.Abs(AppSettings.BandTable[2, 1]);
                 }
                 // The magnitude grid is refilled only for the second format.
                 FillMagnitudeGrid();
@@ -155,12 +155,12 @@ namespace App.Charting {
 
         private void ValidateSetup() {
             // Flags are cleared before the checks below, since UpdateStatus only sets some
-            // ChannelLocks entries and never resets them.
+            // DesignWarningFlags entries and never resets them.
             this.ClearFlags(true);
             if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500)) {
                 FillPhaseGrid();
                 // The order of these calls matters: each UpdateStatus writes to shared labels and
-                // ChannelLocks, and the first format also refreshes the phase grid before the
+                // DesignWarningFlags, and the first format also refreshes the phase grid before the
                 // checks run.
                 UpdateStatus(EncodedStringTable.ReadPrefixedString(30828));
                 UpdateStatus(EncodedStringTable.ReadPrefixedString(31192));
@@ -189,12 +189,12 @@ namespace App.Charting {
                         this.statusLabelB.Refresh();
                     }
                     if (version == EncodedStringTable.ReadPrefixedString(30828)) {
-                        // When not focused, ChannelLocks[0] is set as well as the message. The
+                        // When not focused, DesignWarningFlags[0] is set as well as the message. The
                         // focused path does not clear it.
                         if (!AppSettings.IsStable) {
                             this.statusLabelA.Text = EncodedStringTable.ReadPrefixedString(31307);
                             this.ShowStatus(EncodedStringTable.ReadPrefixedString(31328), 3);
-                            AppSettings.ChannelLocks[0] = true;
+                            AppSettings.DesignWarningFlags[0] = true;
                         }
                         else
                             this.statusLabelA.Text = EncodedStringTable.ReadPrefixedString(21830);
@@ -207,19 +207,19 @@ namespace App.Charting {
                             this.firstTextBox.Text = FilterDesigner.FilterOrder.ToString(this.numberFormat);
                             this.firstTextBox.Refresh();
                         }
-                        // In the first format ChannelLocks[1] is both set and cleared here,
+                        // In the first format DesignWarningFlags[1] is both set and cleared here,
                         // depending on whether CurrentIndex equals FilterOrder.
                         if (AppSettings.CurrentIndex != FilterDesigner.FilterOrder) {
                             this.ShowStatus(EncodedStringTable.ReadPrefixedString(31361) + AppSettings.CurrentIndex.ToString(), 2);
-                            AppSettings.ChannelLocks[1] = true;
+                            AppSettings.DesignWarningFlags[1] = true;
                         } else
-                            AppSettings.ChannelLocks[1] = false;
+                            AppSettings.DesignWarningFlags[1] = false;
                     }
                     if (version == EncodedStringTable.ReadPrefixedString(31232)) {
-                        // ChannelLocks[2] is set when DesignFailed and left unchanged otherwise.
+                        // DesignWarningFlags[2] is set when DesignFailed and left unchanged otherwise.
                         if (AppSettings.DesignFailed) {
                             this.ShowStatus(EncodedStringTable.ReadPrefixedString(31406), 2);
-                            AppSettings.ChannelLocks[2] = true;
+                            AppSettings.DesignWarningFlags[2] = true;
                         }
                     }
                 }
@@ -229,17 +229,17 @@ namespace App.Charting {
                             this.ValueBox.Text = FilterDesigner.FilterOrder.ToString(this.numberFormat);
                             this.ValueBox.Refresh();
                         }
-                        // In the second format ChannelLocks[1] is compared against SelectedIndex
+                        // In the second format DesignWarningFlags[1] is compared against SelectedIndex
                         // rather than CurrentIndex, and is only ever set here, never cleared.
                         if (AppSettings.SelectedIndex != FilterDesigner.FilterOrder) {
                             this.ShowStatus(EncodedStringTable.ReadPrefixedString(31361) + AppSettings.SelectedIndex.ToString(), 2);
-                            AppSettings.ChannelLocks[1] = true;
+                            AppSettings.DesignWarningFlags[1] = true;
                         }
                     }
                     if (version == EncodedStringTable.ReadPrefixedString(31232)) {
                         if (AppSettings.DesignFailed) {
                             this.ShowStatus(EncodedStringTable.ReadPrefixedString(31406), 2);
-                            AppSettings.ChannelLocks[2] = true;
+                            AppSettings.DesignWarningFlags[2] = true;
                         }
                     }
                 }

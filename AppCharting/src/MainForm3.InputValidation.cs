@@ -15,64 +15,64 @@ namespace App.Charting
             {
                 try
                 {
-                    AppSettings.OffsetValues[0] = Convert.ToDouble(this.LowerLimitUpDown.Text);
+                    AppSettings.NormalizationValues[0] = Convert.ToDouble(this.LowerLimitUpDown.Text);
                 }
                 catch
                 {
-                    AppSettings.OffsetValues[0] = 1.0;
+                    AppSettings.NormalizationValues[0] = 1.0;
                 }
                 try
                 {
-                    AppSettings.OffsetValues[1] = Convert.ToDouble(this.RangeEndInput.Text);
+                    AppSettings.NormalizationValues[1] = Convert.ToDouble(this.RangeEndInput.Text);
                 }
                 catch
                 {
-                    AppSettings.OffsetValues[1] = -1.0;
+                    AppSettings.NormalizationValues[1] = -1.0;
                 }
                 // Valid lower limit: from -100 to 0 with at most two decimals, so -3.25 passes and
                 // -3.251 fails. Unparsable text falls back to 1.0, which is out of range and is
                 // always flagged red.
-                flag = (AppSettings.OffsetValues[0] <= 0.0 && AppSettings.OffsetValues[0] >= -100.0 && AppSettings.OffsetValues[0] == VectorConversion.RoundTo(AppSettings.OffsetValues[0], 2.0));
+                flag = (AppSettings.NormalizationValues[0] <= 0.0 && AppSettings.NormalizationValues[0] >= -100.0 && AppSettings.NormalizationValues[0] == VectorConversion.RoundTo(AppSettings.NormalizationValues[0], 2.0));
                 if (flag)
                 {
                     this.LowerLimitUpDown.ForeColor = Color.Green;
-                    AppSettings.ChannelFlags[0] = false;
+                    AppSettings.InvalidInputFlags[0] = false;
                 }
                 else
                 {
                     this.LowerLimitUpDown.ForeColor = Color.Red;
-                    AppSettings.ChannelFlags[0] = true;
+                    AppSettings.InvalidInputFlags[0] = true;
                     this.ShowStatus(EncodedStringTable.ReadPrefixedString(31639), 3);
                 }
                 // Valid range end: from 0 to half the sample rate (Nyquist) rounded to two
                 // decimals; at 44100 Hz the limit is 22050. The fallback -1.0 always fails.
-                flag = (AppSettings.OffsetValues[1] >= 0.0 && AppSettings.OffsetValues[1] <= VectorConversion.RoundTo(this.Data.SampleRate / 2.0, 2.0) && AppSettings.OffsetValues[1] == VectorConversion.RoundTo(AppSettings.OffsetValues[1], 2.0));
+                flag = (AppSettings.NormalizationValues[1] >= 0.0 && AppSettings.NormalizationValues[1] <= VectorConversion.RoundTo(this.Data.SampleRate / 2.0, 2.0) && AppSettings.NormalizationValues[1] == VectorConversion.RoundTo(AppSettings.NormalizationValues[1], 2.0));
                 if (flag)
                 {
                     this.RangeEndInput.ForeColor = Color.Green;
-                    AppSettings.ChannelFlags[1] = false;
+                    AppSettings.InvalidInputFlags[1] = false;
                 }
                 else
                 {
                     this.RangeEndInput.ForeColor = Color.Red;
-                    AppSettings.ChannelFlags[1] = true;
+                    AppSettings.InvalidInputFlags[1] = true;
                     this.ShowStatus(EncodedStringTable.ReadPrefixedString(31706), 3);
                 }
                 // The chart and option state change only when both entries are valid; otherwise
                 // the previous state stays and UpdateRunState below holds Start disabled.
-                flag = !AppSettings.ChannelFlags[0] && !AppSettings.ChannelFlags[1];
+                flag = !AppSettings.InvalidInputFlags[0] && !AppSettings.InvalidInputFlags[1];
                 if (flag)
                 {
                     flag = this.EnableOptionCheckBox.Checked;
                     if (flag)
                     {
-                        AppSettings.HasChanged = true;
+                        AppSettings.NormalizeGain = true;
                         this.UpdateChartPoint();
                         this.OptionsGroupBox.Enabled = true;
                     }
                     else
                     {
-                        AppSettings.HasChanged = false;
+                        AppSettings.NormalizeGain = false;
                         // The -205 point is written when the option is off, parking the series 6
                         // marker.
                         this.chart.Series[6].Points[0].SetValueXY(0, -205);
@@ -126,25 +126,25 @@ namespace App.Charting
                 flag = (phi >= 0.0 && phi <= AppSettings.HandleRadius && phi == VectorConversion.RoundTo(phi, 4.0));
                 if (flag)
                 {
-                    AppSettings.ChannelFlags[2] = false;
+                    AppSettings.InvalidInputFlags[2] = false;
                     this.RealInput.ForeColor = Color.Green;
                 }
                 else
                 {
                     this.RealInput.ForeColor = Color.Red;
-                    AppSettings.ChannelFlags[2] = true;
+                    AppSettings.InvalidInputFlags[2] = true;
                     this.ShowStatus(EncodedStringTable.ReadPrefixedString(31793), 3);
                 }
                 flag = (phic >= VectorConversion.RoundTo(-this.Data.SampleRate / 2.0, 2.0) && phic <= VectorConversion.RoundTo(this.Data.SampleRate / 2.0, 2.0) && phic == VectorConversion.RoundTo(phic, 2.0));
                 if (flag)
                 {
                     this.EndUpDown.ForeColor = Color.Green;
-                    AppSettings.ChannelFlags[3] = false;
+                    AppSettings.InvalidInputFlags[3] = false;
                 }
                 else
                 {
                     this.EndUpDown.ForeColor = Color.Red;
-                    AppSettings.ChannelFlags[3] = true;
+                    AppSettings.InvalidInputFlags[3] = true;
                     this.ShowStatus(EncodedStringTable.ReadPrefixedString(31856), 3);
                 }
                 bool v = this.UpdateRunState(false);
@@ -176,7 +176,7 @@ namespace App.Charting
                 flag = FilterSettings.IsEnabled;
                 if (flag)
                 {
-                    flag = this.GetCurrentIndex() > 0;
+                    flag = this.GetSelectedRootSection() > 0;
                     if (flag)
                     {
                         flag = (fc > 0.0 && fc <= AppSettings.SnapDistance && fc == VectorConversion.RoundTo(fc, 5.0));
@@ -196,16 +196,16 @@ namespace App.Charting
                 flag = flag2;
                 if (flag)
                 {
-                    AppSettings.ChannelFlags[4] = false;
+                    AppSettings.InvalidInputFlags[4] = false;
                     this.InputCombo.ForeColor = Color.Green;
                 }
                 else
                 {
                     this.InputCombo.ForeColor = Color.Red;
-                    AppSettings.ChannelFlags[4] = true;
+                    AppSettings.InvalidInputFlags[4] = true;
                     // A negative index means no entry is selected, and a different message is
                     // shown for that case.
-                    flag = this.GetCurrentIndex() <= -1;
+                    flag = this.GetSelectedRootSection() <= -1;
                     if (flag) this.ShowStatus(EncodedStringTable.ReadPrefixedString(31972), 3);
                     else this.ShowStatus(EncodedStringTable.ReadPrefixedString(31919), 3);
                 }
@@ -236,15 +236,15 @@ namespace App.Charting
                 flag = (fc > 1E-16 && fc <= AppSettings.SnapDistance);
                 if (flag)
                 {
-                    AppSettings.ChannelFlags[4] = false;
+                    AppSettings.InvalidInputFlags[4] = false;
                     this.InputCombo.ForeColor = Color.Green;
                     AppSettings.ActiveChannel = 1;
                 }
                 else
                 {
                     this.InputCombo.ForeColor = Color.Red;
-                    AppSettings.ChannelFlags[4] = true;
-                    flag = this.GetCurrentIndex() <= -1;
+                    AppSettings.InvalidInputFlags[4] = true;
+                    flag = this.GetSelectedRootSection() <= -1;
                     if (flag) this.ShowStatus(EncodedStringTable.ReadPrefixedString(31972), 3);
                     else this.ShowStatus(EncodedStringTable.ReadPrefixedString(32033), 3);
                 }
@@ -264,10 +264,10 @@ namespace App.Charting
             for (index = 0; index < 10; index++)
             {
                 bool flag = reset;
-                if (flag) AppSettings.ChannelFlags[index] = false;
+                if (flag) AppSettings.InvalidInputFlags[index] = false;
                 else
                 {
-                    flag = AppSettings.ChannelFlags[index];
+                    flag = AppSettings.InvalidInputFlags[index];
                     if (flag) return true;
                 }
             }
@@ -304,17 +304,17 @@ namespace App.Charting
         }
 
         /// <summary>
-        /// Same scan as UpdateRunState but over ChannelLocks; true means a lock is still held.
+        /// Same scan as UpdateRunState but over DesignWarningFlags; true means a lock is still held.
         /// </summary>
         private bool ClearFlags(bool reset)
         {
             for (int i = 0; i < 10; i++)
             {
                 bool flag = reset;
-                if (flag) AppSettings.ChannelLocks[i] = false;
+                if (flag) AppSettings.DesignWarningFlags[i] = false;
                 else
                 {
-                    bool flag2 = AppSettings.ChannelLocks[i];
+                    bool flag2 = AppSettings.DesignWarningFlags[i];
                     if (flag2) return true;
                 }
             }
@@ -503,7 +503,7 @@ namespace App.Charting
 
         private void OnIndexCheckChanged(object sender, EventArgs e)
         {
-            // Skipped when no trigger entry exists, since GetCurrentIndex-style lookups index by
+            // Skipped when no trigger entry exists, since GetSelectedRootSection-style lookups index by
             // SelectedRootIndex.
             bool flag = this.EnableCheck.Checked && AppSettings.SelectedRootIndex != -1;
             if (flag)
@@ -531,7 +531,7 @@ namespace App.Charting
         /// Reads the entry at SelectedRootIndex from the list chosen by SelectedIsPole; callers must ensure
         /// SelectedRootIndex is not -1, or the lookup throws.
         /// </summary>
-        private int GetCurrentIndex()
+        private int GetSelectedRootSection()
         {
             int section;
             if (AppSettings.SelectedIsPole) section = AppSettings.PoleEntries[AppSettings.SelectedRootIndex].Index;

@@ -374,26 +374,26 @@ namespace App.Charting
         private void GraphRightClick()
         {
             int r = 2 * AppSettings.StartOffset;
-            for (int n = AppSettings.EndOffset + 1; n > r + 1; n--)
+            for (int n = AppSettings.BandEdgeCount + 1; n > r + 1; n--)
             {
-                AppSettings.ChannelTable[n, 0] = AppSettings.ChannelTable[n - 2, 0];
-                AppSettings.ChannelTable[n, 1] = AppSettings.ChannelTable[n - 2, 1];
+                AppSettings.BandTable[n, 0] = AppSettings.BandTable[n - 2, 0];
+                AppSettings.BandTable[n, 1] = AppSettings.BandTable[n - 2, 1];
             }
-            AppSettings.ChannelTable[r, 0] = AppSettings.ChannelTable[r - 1, 0];
-            AppSettings.ChannelTable[r + 1, 0] = AppSettings.ChannelTable[r + 2, 0];
-            AppSettings.EndOffset += 2;
+            AppSettings.BandTable[r, 0] = AppSettings.BandTable[r - 1, 0];
+            AppSettings.BandTable[r + 1, 0] = AppSettings.BandTable[r + 2, 0];
+            AppSettings.BandEdgeCount += 2;
             UpdateFilterData(1, new double[0], null);
         }
 
         // Removes the band of the clicked row.
         private void SpectralGraphRightClick()
         {
-            for (int n = 2 * AppSettings.StartOffset; n < AppSettings.EndOffset - 2; n++)
+            for (int n = 2 * AppSettings.StartOffset; n < AppSettings.BandEdgeCount - 2; n++)
             {
-                AppSettings.ChannelTable[n, 0] = AppSettings.ChannelTable[n + 2, 0];
-                AppSettings.ChannelTable[n, 1] = AppSettings.ChannelTable[n + 2, 1];
+                AppSettings.BandTable[n, 0] = AppSettings.BandTable[n + 2, 0];
+                AppSettings.BandTable[n, 1] = AppSettings.BandTable[n + 2, 1];
             }
-            AppSettings.EndOffset -= 2;
+            AppSettings.BandEdgeCount -= 2;
             UpdateFilterData(1, new double[0], null);
         }
 
@@ -409,9 +409,9 @@ namespace App.Charting
 
                 // The clicked row is stored in StartOffset, which the menu items read later.
                 AppSettings.StartOffset = e.RowIndex;
-                // Item two is disabled on the first row, on row EndOffset/2 - 1, or when
-                // EndOffset/2 is below 4. For example, with EndOffset 10 rows 0 and 4 are blocked.
-                if (AppSettings.StartOffset == 0 || AppSettings.StartOffset == AppSettings.EndOffset / 2 - 1 || AppSettings.EndOffset / 2 < 4)
+                // Item two is disabled on the first row, on row BandEdgeCount/2 - 1, or when
+                // BandEdgeCount/2 is below 4. For example, with BandEdgeCount 10 rows 0 and 4 are blocked.
+                if (AppSettings.StartOffset == 0 || AppSettings.StartOffset == AppSettings.BandEdgeCount / 2 - 1 || AppSettings.BandEdgeCount / 2 < 4)
                 {
                     this.RowMenuItemTwo.Enabled = false;
                 }
@@ -420,9 +420,9 @@ namespace App.Charting
                     this.RowMenuItemTwo.Enabled = true;
                     this.RowMenuItemTwo.Text = EncodedStringTable.ReadPrefixedString(32617) + (AppSettings.StartOffset + 1).ToString();
                 }
-                // Item one is disabled on the first row, or when EndOffset/2 is greater than
+                // Item one is disabled on the first row, or when BandEdgeCount/2 is greater than
                 // BitDepth - 1. Its text names the clicked row and the row after it.
-                if (AppSettings.StartOffset == 0 || AppSettings.EndOffset / 2 > AppSettings.BitDepth - 1)
+                if (AppSettings.StartOffset == 0 || AppSettings.BandEdgeCount / 2 > AppSettings.BitDepth - 1)
                 {
                     this.RowMenuItemOne.Enabled = false;
 

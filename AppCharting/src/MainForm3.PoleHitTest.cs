@@ -140,7 +140,7 @@ namespace App.Charting
 					}
 
 					Cursor = Cursors.SizeAll;
-					AppSettings.IsPaused = false;
+					AppSettings.KeepExtraPolynomials = false;
 
 					ShowValues(polar.Re, polar.Im, FindSelectedIndex(hasConjugate));
 				}
@@ -244,7 +244,7 @@ namespace App.Charting
 		private void ResetMarkerSizes()
 		{
 			int index;
-			int currentIndex = GetCurrentIndex();
+			int currentIndex = GetSelectedRootSection();
 
 			try
 			{

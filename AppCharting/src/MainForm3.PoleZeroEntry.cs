@@ -81,9 +81,9 @@ namespace App.Charting
                 int gainIndex = rowIndex * 2;
                 // Row 0 has no slot before its real part, so its lower bound is 0.
                 double lower = (gainIndex - 1 == -1) ? 0 : AppSettings.ChannelGains[gainIndex - 1];
-                // Past EndOffset there is no following slot, so the upper bound falls back to half
+                // Past BandEdgeCount there is no following slot, so the upper bound falls back to half
                 // the sample rate; with a rate of 8000 the last edge may reach 4000.
-                double upper = (gainIndex + 2 < AppSettings.EndOffset) ? AppSettings.ChannelGains[gainIndex + 2] : (Data.SampleRate / 2);
+                double upper = (gainIndex + 2 < AppSettings.BandEdgeCount) ? AppSettings.ChannelGains[gainIndex + 2] : (Data.SampleRate / 2);
                 // Values with more than two decimals are refused: 1.234 differs from its rounding
                 // 1.23 and fails.
                 if (re < lower || re > upper || re != VectorConversion.RoundTo(re, 2))
@@ -93,7 +93,7 @@ namespace App.Charting
                 lower = AppSettings.ChannelGains[gainIndex - 1];
                 // The imaginary part's bound is its own slot plus one, the same rule as the real
                 // part shifted by one slot.
-                upper = (gainIndex + 1 < AppSettings.EndOffset) ? AppSettings.ChannelGains[gainIndex + 1] : (Data.SampleRate / 2);
+                upper = (gainIndex + 1 < AppSettings.BandEdgeCount) ? AppSettings.ChannelGains[gainIndex + 1] : (Data.SampleRate / 2);
                 if (im < lower || im > upper || im != VectorConversion.RoundTo(im, 2))
                     return false;
 
@@ -239,7 +239,7 @@ namespace App.Charting
                 // recomputed.
                 if (AppSettings.SelectedRootIndex > -1)
                 {
-                    int index = GetCurrentIndex();
+                    int index = GetSelectedRootSection();
                     if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))
                     {
                         // Under the 2500 title, index 0 sets NumGain. A positive index sets a

@@ -12,7 +12,7 @@ namespace App.Charting
     {
         /// <summary>
         /// enabled and keepMarker choose between showing the marker at the stored offsets and
-        /// parking it at (0, -205). keepMarker leaves HasChanged and the marker point alone. The
+        /// parking it at (0, -205). keepMarker leaves NormalizeGain and the marker point alone. The
         /// options box is re-enabled only when the marker is also moved.
         /// </summary>
         private void UpdateMarker
@@ -23,7 +23,7 @@ namespace App.Charting
                 EnableOptionCheckBox.Checked = false;
                 if (!keepMarker)
                 {
-                    AppSettings.HasChanged = false;
+                    AppSettings.NormalizeGain = false;
                     chart.Series[6].Points[0].SetValueXY(0, -205);
                 }
                 OptionsGroupBox.Enabled = false;
@@ -32,9 +32,9 @@ namespace App.Charting
             {
                 if (!keepMarker)
                 {
-                    AppSettings.HasChanged = true;
-                    chart.Series[6].Points[0].SetValueXY(AppSettings.OffsetValues[1],
-                        AppSettings.OffsetValues[0]);
+                    AppSettings.NormalizeGain = true;
+                    chart.Series[6].Points[0].SetValueXY(AppSettings.NormalizationValues[1],
+                        AppSettings.NormalizationValues[0]);
                     OptionsGroupBox.Enabled = true;
                 }
             }
@@ -134,7 +134,7 @@ namespace App.Charting
 
             AppSettings.SelectedIndex = 0;
 
-            AppSettings.IsPaused = false;
+            AppSettings.KeepExtraPolynomials = false;
 
             AppSettings.RmsValue = 1.0;
             AppSettings.ModeIndex = 0;
@@ -154,7 +154,7 @@ namespace App.Charting
 
             ApplyMarkerStyle(false);
             FillPointIndexItems();
-            // Parks the marker and clears HasChanged, so a reset never carries an old offset into
+            // Parks the marker and clears NormalizeGain, so a reset never carries an old offset into
             // the next design.
             UpdateMarker(false, false);
 
@@ -291,7 +291,7 @@ namespace App.Charting
                                                             Data.DenominatorPoly.Complex = true;
                                                             Data.NumeratorPoly.Copy(S, 0, 0, j3);
                                                             Data.DenominatorPoly.Copy(S_, 0, 0, j2);
-                                                            AppSettings.IsPaused = false;
+                                                            AppSettings.KeepExtraPolynomials = false;
 
 
                                                             AppSettings.AddedPoleCount = 0;
@@ -320,11 +320,11 @@ namespace App.Charting
                                                             double freqStep = Data.FreqStep.Values[a0];
                                                             // A pending marker offset scales the gain once and
                                                             // is then cleared by UpdateMarker(false, false),
-                                                            // which resets HasChanged. With no pending change
+                                                            // which resets NormalizeGain. With no pending change
                                                             // the scale factor is reset to 1.0.
-                                                            if (AppSettings.HasChanged)
+                                                            if (AppSettings.NormalizeGain)
                                                             {
-                                                                FilterDesigner.Gain *= AppSettings.OffsetValues[2];
+                                                                FilterDesigner.Gain *= AppSettings.NormalizationValues[2];
                                                                 
                                                                 if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))
                                                                     FilterDesigner.BaseGain = FilterDesigner.Gain;
@@ -332,15 +332,15 @@ namespace App.Charting
                                                                 UpdateMarker(false, false);
                                                             }
                                                             else
-                                                                AppSettings.OffsetValues[2] = 1.0;
+                                                                AppSettings.NormalizationValues[2] = 1.0;
 
                                                             if (FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))
                                                             {
                                                                 if (FilterSettings.IsEnabled)
-                                                                    Data.ComputeStability(true, true);
+                                                                    Data.BuildSecondOrderSections(true, true);
                                                                 else
                                                                 {
-                                                                    Data.ComputeStability(false, false);
+                                                                    Data.BuildSecondOrderSections(false, false);
 
                                                                     Vector Phs_old = Data.DesignPolynomialFilter(true); 
                                                                 }

@@ -253,7 +253,7 @@ namespace App.Charting
 				EndUpDown.Text = frequencyText;
 				RealInput.Text = radiusText;
 				int index;
-				index = GetCurrentIndex();
+				index = GetSelectedRootSection();
 				// An index of -1 means no root is selected, so only the frequency and radius
 				// fields are filled.
 				if(index == -1) return;

@@ -10,15 +10,15 @@ namespace App.Charting
         private void ApplyFontScaling()
         {
             // Font size
-            AppSettings.LabelOffset = 10.5;
-            // LabelOffset must be set before line 21 reads it as the base point size.
+            AppSettings.BaseFontSize = 10.5;
+            // BaseFontSize must be set before line 21 reads it as the base point size.
             Graphics g = CreateGraphics();
-            // Zoom is the ratio of horizontal DPI to 96, so 96 DPI gives 1.0 and 144 DPI gives
+            // DpiScale is the ratio of horizontal DPI to 96, so 96 DPI gives 1.0 and 144 DPI gives
             // 1.5.
-            AppSettings.Zoom = g.DpiX / 96f;
-            double dpiFactor = AppSettings.Zoom;
-            double fontSize = AppSettings.LabelOffset;
-            // Every size below is the base divided by Zoom. At 144 DPI that gives 10.5 / 1.5 = 7
+            AppSettings.DpiScale = g.DpiX / 96f;
+            double dpiFactor = AppSettings.DpiScale;
+            double fontSize = AppSettings.BaseFontSize;
+            // Every size below is the base divided by DpiScale. At 144 DPI that gives 10.5 / 1.5 = 7
             // pt.
             Font = new Font("Microsoft Sans Serif", Convert.ToSingle(fontSize / dpiFactor),
                 FontStyle.Regular);
@@ -56,12 +56,12 @@ namespace App.Charting
 
         /// <summary>
         /// Matching is exact and case-sensitive. An unknown name leaves the frequency table
-        /// unchanged, but EndOffset is still reset.
+        /// unchanged, but BandEdgeCount is still reset.
         /// </summary>
         private void ApplyPreset(string filterType)
         {
-            // EndOffset is reset before any preset is chosen.
-            AppSettings.EndOffset = 0;
+            // BandEdgeCount is reset before any preset is chosen.
+            AppSettings.BandEdgeCount = 0;
             if (filterType == EncodedStringTable.ReadPrefixedString(2700))
             {
                 // In each preset the frequency and gain arrays must have the same length, because

@@ -95,8 +95,8 @@ namespace App.Charting
             }
             // The frequency step is 1/100 of the visible X span, with a floor of 1. For example, a
             // span of 0..24000 gives 240.
-            AppSettings.FrequencyStep = (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum) / 100;
-            if (AppSettings.FrequencyStep < 1.0) AppSettings.FrequencyStep = 1.0;
+            AppSettings.MinEdgeGap = (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum) / 100;
+            if (AppSettings.MinEdgeGap < 1.0) AppSettings.MinEdgeGap = 1.0;
 
             if (applyPreset)
             {
@@ -216,8 +216,8 @@ namespace App.Charting
 
                 chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Title = "Time (s) \n A/D - " + AppSettings.FilterNames[AppSettings.Divisor] + " Hz";
 
-                AppSettings.FrequencyStep = (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum) / 100;
-                if (AppSettings.FrequencyStep < 1.0) AppSettings.FrequencyStep = 1.0;
+                AppSettings.MinEdgeGap = (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum) / 100;
+                if (AppSettings.MinEdgeGap < 1.0) AppSettings.MinEdgeGap = 1.0;
 
                 // The Y window spans GridDivisions intervals around yCenter, using the same offset
                 // logic as X.

@@ -140,10 +140,10 @@ namespace App.Charting {
                 // Select data point and update data point value
                 if (Cursor == Cursors.SizeAll && AppSettings.SelectedId > -1) {
                     h = AppSettings.SelectedId;
-                    // Only interior points can be dragged. Index 0 and EndOffset-1 are anchors,
+                    // Only interior points can be dragged. Index 0 and BandEdgeCount-1 are anchors,
                     // and this check also keeps the neighbour reads at SelectedId±1 inside the
                     // series.
-                    if (h > 0 && h < AppSettings.EndOffset - 1) {
+                    if (h > 0 && h < AppSettings.BandEdgeCount - 1) {
                         i = chart.Series[2].Points[AppSettings.SelectedId - 1];
                         j = chart.Series[2].Points[AppSettings.SelectedId];
                         k = chart.Series[2].Points[AppSettings.SelectedId + 1];
@@ -151,30 +151,30 @@ namespace App.Charting {
                         // This is an even-index test. Even points are passed to AdjustFilterPoint
                         // with true, odd points with false.
                         if (h == 2 * Math.Round(Convert.ToDouble(h) / 2)) {
-                            // The dragged X must stay more than FrequencyStep away from both
-                            // neighbours. Otherwise it snaps to FrequencyStep+1 from the nearer
+                            // The dragged X must stay more than MinEdgeGap away from both
+                            // neighbours. Otherwise it snaps to MinEdgeGap+1 from the nearer
                             // side. For example, with neighbours at 100 and 200, a step of 5 and a
                             // click at 103, the point lands at 106.
-                            if (AppSettings.MouseX > i.XValue + AppSettings.FrequencyStep && AppSettings.MouseX < k.XValue - AppSettings.FrequencyStep) j.XValue = AppSettings.MouseX;
+                            if (AppSettings.MouseX > i.XValue + AppSettings.MinEdgeGap && AppSettings.MouseX < k.XValue - AppSettings.MinEdgeGap) j.XValue = AppSettings.MouseX;
                             else {
-                                if (AppSettings.MouseX < i.XValue + AppSettings.FrequencyStep) j.XValue = i.XValue + AppSettings.FrequencyStep + 1;
-                                else j.XValue = k.XValue - AppSettings.FrequencyStep - 1;
+                                if (AppSettings.MouseX < i.XValue + AppSettings.MinEdgeGap) j.XValue = i.XValue + AppSettings.MinEdgeGap + 1;
+                                else j.XValue = k.XValue - AppSettings.MinEdgeGap - 1;
                             }
                             AdjustFilterPoint(ref j, h, true);
                         }
                         else {
-                            if (AppSettings.MouseX > i.XValue + AppSettings.FrequencyStep && AppSettings.MouseX < k.XValue - AppSettings.FrequencyStep) j.XValue = AppSettings.MouseX;
+                            if (AppSettings.MouseX > i.XValue + AppSettings.MinEdgeGap && AppSettings.MouseX < k.XValue - AppSettings.MinEdgeGap) j.XValue = AppSettings.MouseX;
                             else {
-                                if (AppSettings.MouseX < i.XValue + AppSettings.FrequencyStep) j.XValue = i.XValue + AppSettings.FrequencyStep + 1;
-                                else j.XValue = k.XValue - AppSettings.FrequencyStep - 1;
+                                if (AppSettings.MouseX < i.XValue + AppSettings.MinEdgeGap) j.XValue = i.XValue + AppSettings.MinEdgeGap + 1;
+                                else j.XValue = k.XValue - AppSettings.MinEdgeGap - 1;
                             }
                             AdjustFilterPoint(ref j, h, false);
                         }
                         
                         // Update array
-                        for (int l = 0; l < AppSettings.EndOffset; l++) {
-                            AppSettings.ChannelTable[l, 0] = chart.Series[2].Points[l].XValue * AppSettings.Multiplier;
-                            AppSettings.ChannelTable[l, 1] = chart.Series[2].Points[l].YValues[0];
+                        for (int l = 0; l < AppSettings.BandEdgeCount; l++) {
+                            AppSettings.BandTable[l, 0] = chart.Series[2].Points[l].XValue * AppSettings.Multiplier;
+                            AppSettings.BandTable[l, 1] = chart.Series[2].Points[l].YValues[0];
                         }
 
                         // Check slope loss at lower and upper band edge
@@ -189,7 +189,7 @@ namespace App.Charting {
                         // the filter is redesigned from the edited points.
                         AppSettings.AddedPoleCount = 0;
                         AppSettings.AddedZeroCount = 0;
-                        AppSettings.IsPaused = false;
+                        AppSettings.KeepExtraPolynomials = false;
 
                         // Magnitude response
                         ApplyControlsToSettings();
@@ -235,7 +235,7 @@ namespace App.Charting {
                     }
                     catch {
                         // A failure anywhere in the recalculation stops the remaining steps. The
-                        // edited points stay in ChannelTable, and only a status message is shown.
+                        // edited points stay in BandTable, and only a status message is shown.
                         ShowStatus(EncodedStringTable.ReadPrefixedString(31130), 2);
                     }
                 }
@@ -257,7 +257,7 @@ namespace App.Charting {
         private void UpdateChartSeries() {
             for (int a = 0; a < AppSettings.SampleCount; a++) {
                 // X is divided by Multiplier for display, the inverse of the scaling applied when
-                // writing ChannelTable.
+                // writing BandTable.
                 chart.Series[0].Points[a].XValue = Data.FreqAxis.Values[a] / AppSettings.Multiplier;
                 chart.Series[1].Points[a].XValue = Data.FreqAxis.Values[a] / AppSettings.Multiplier;
                 chart.Series[0].Points[a].YValues[0] = Data.LogMagnitude.Values[a];

@@ -109,8 +109,8 @@ namespace App.Charting
 			{
 				this.FindNearestPoint(e.X, e.Y);
 				// The first and last points of series 2 can never start a drag. FindNearestPoint
-				// only searches indices 1 to EndOffset-2, and this check repeats that bound.
-				if (AppSettings.SelectedId > 0 && AppSettings.SelectedId < AppSettings.EndOffset - 1)
+				// only searches indices 1 to BandEdgeCount-2, and this check repeats that bound.
+				if (AppSettings.SelectedId > 0 && AppSettings.SelectedId < AppSettings.BandEdgeCount - 1)
 				{
 					this.Cursor = Cursors.SizeAll;
 					this.statusLabel.Text = EncodedStringTable.ReadPrefixedString(29880);
@@ -172,7 +172,7 @@ namespace App.Charting
 				double xo2 = this.chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.PixelPositionToValue((double)(x + 5));
 				double num = this.chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.PixelPositionToValue((double)(y + 5));
 				double num2 = this.chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.PixelPositionToValue((double)(y - 5));
-				for (int i = 1; i < AppSettings.EndOffset - 1; i++)
+				for (int i = 1; i < AppSettings.BandEdgeCount - 1; i++)
 				{
 					if (this.chart.Series[2].Points[i].XValue >= xo && this.chart.Series[2].Points[i].XValue <= xo2 && this.chart.Series[2].Points[i].YValues[0] >= num && this.chart.Series[2].Points[i].YValues[0] <= num2)
 					{

@@ -22,7 +22,7 @@ namespace App.Charting
             // recomputation below starts from a clean run.
             AppSettings.AddedPoleCount = 0;
             AppSettings.AddedZeroCount = 0;
-            AppSettings.IsPaused = false;
+            AppSettings.KeepExtraPolynomials = false;
             ApplyControlsToSettings();
             RecomputeCurves();
             Data.DesignFilter();
@@ -316,7 +316,7 @@ namespace App.Charting
         /// <param name="e"></param>
         private void OnResetClicked( object sender, EventArgs e)
         {
-            AppSettings.IsPaused = false;
+            AppSettings.KeepExtraPolynomials = false;
             // -1 keeps the current text, so reset reapplies whatever value is typed.
             ApplyValue( -1 );
             RebuildChart( true );

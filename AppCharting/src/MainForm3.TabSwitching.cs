@@ -166,7 +166,7 @@ namespace App.Charting
                 // only seeded if the combo has items.
                 if (AppSettings.SelectedRootIndex > -1)
                 {
-                    x = GetCurrentIndex();
+                    x = GetSelectedRootSection();
                     if (x == -1)
                     {
                         // Resets IsInverted to false and returns before the window-mode

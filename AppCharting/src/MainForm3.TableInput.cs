@@ -11,18 +11,18 @@ namespace App.Charting {
       double hz = 0.0;
 
       // Nothing is redrawn unless the settings were flagged as changed.
-      if (AppSettings.HasChanged == false)
+      if (AppSettings.NormalizeGain == false)
         return;
 
       // The stored offset is converted back to display units: with InputScale 1000 and Multiplier
       // 1000, an offset of 5000 plots at 5000.
-      hz = AppSettings.OffsetValues[1] * AppSettings.InputScale / AppSettings.Multiplier;
+      hz = AppSettings.NormalizationValues[1] * AppSettings.InputScale / AppSettings.Multiplier;
       // A zero X is replaced by 0.0001, so the marker in series 6 never sits exactly at zero on
       // the frequency axis.
       if (hz == 0.0f)
-        chart.Series[6].Points[0].SetValueXY(0.0001, new object[] { AppSettings.OffsetValues[0] });
+        chart.Series[6].Points[0].SetValueXY(0.0001, new object[] { AppSettings.NormalizationValues[0] });
       else
-        chart.Series[6].Points[0].SetValueXY(hz, new object[] { AppSettings.OffsetValues[0] });
+        chart.Series[6].Points[0].SetValueXY(hz, new object[] { AppSettings.NormalizationValues[0] });
 
     }//end UpdateChartPoint
 
@@ -184,21 +184,21 @@ namespace App.Charting {
 
       try {
 
-        // Each grid row fills two consecutive ChannelTable rows, so j counts grid rows while i
-        // steps by two. With EndOffset 6, three grid rows are read.
-        for (int i = 0; i < AppSettings.EndOffset; i += 2) {
+        // Each grid row fills two consecutive BandTable rows, so j counts grid rows while i
+        // steps by two. With BandEdgeCount 6, three grid rows are read.
+        for (int i = 0; i < AppSettings.BandEdgeCount; i += 2) {
 
           FirstGrid.Rows[j].Cells[1].Style = new DataGridViewCellStyle { ForeColor = System.Drawing.Color.Black, BackColor = System.Drawing.Color.White };
           // Column 1 must hold two numbers separated by spaces, commas, semicolons, tabs or the grid's own separator. Fewer
           // than two throws, and the empty catch then skips every remaining row and all the redraw
           // steps. Rows already read stay written.
           var teste = FirstGrid.Rows[j].Cells[1].Value.ToString().Split(sep, StringSplitOptions.RemoveEmptyEntries);
-          AppSettings.ChannelTable[i, 0] = Convert.ToDouble(teste[0]) * AppSettings.InputScale;
-          AppSettings.ChannelTable[i + 1, 0] = Convert.ToDouble(teste[1]) * AppSettings.InputScale;
+          AppSettings.BandTable[i, 0] = Convert.ToDouble(teste[0]) * AppSettings.InputScale;
+          AppSettings.BandTable[i + 1, 0] = Convert.ToDouble(teste[1]) * AppSettings.InputScale;
 
           // Both band edges of a row get the same level from column 2.
-          AppSettings.ChannelTable[i, 1] = Convert.ToDouble(FirstGrid.Rows[j].Cells[2].Value);
-          AppSettings.ChannelTable[i + 1, 1] = Convert.ToDouble(FirstGrid.Rows[j].Cells[2].Value);
+          AppSettings.BandTable[i, 1] = Convert.ToDouble(FirstGrid.Rows[j].Cells[2].Value);
+          AppSettings.BandTable[i + 1, 1] = Convert.ToDouble(FirstGrid.Rows[j].Cells[2].Value);
 
           FirstGrid.Rows[j].Cells[2].Style = new DataGridViewCellStyle { ForeColor = System.Drawing.Color.Black, BackColor = System.Drawing.Color.White };
 
@@ -246,14 +246,14 @@ namespace App.Charting {
 
       try {
 
-        for (int i = 0; i < AppSettings.EndOffset; i += 2) {
+        for (int i = 0; i < AppSettings.BandEdgeCount; i += 2) {
 
           DataGrid.Rows[j].Cells[1].Style = new DataGridViewCellStyle { ForeColor = System.Drawing.Color.Black, BackColor = System.Drawing.Color.White };
           var values = DataGrid.Rows[j].Cells[1].Value.ToString().Split(sep, StringSplitOptions.RemoveEmptyEntries);
-          AppSettings.ChannelTable[i, 0] = Convert.ToDouble(values[0]) * AppSettings.InputScale;
-          AppSettings.ChannelTable[i + 1, 0] = Convert.ToDouble(values[1]) * AppSettings.InputScale;
+          AppSettings.BandTable[i, 0] = Convert.ToDouble(values[0]) * AppSettings.InputScale;
+          AppSettings.BandTable[i + 1, 0] = Convert.ToDouble(values[1]) * AppSettings.InputScale;
 
-          AppSettings.ChannelTable[i, 1] = Convert.ToDouble(DataGrid.Rows[j].Cells[2].Value);
+          AppSettings.BandTable[i, 1] = Convert.ToDouble(DataGrid.Rows[j].Cells[2].Value);
 
           DataGrid.Rows[j].Cells[2].Style = new DataGridViewCellStyle { ForeColor = System.Drawing.Color.Black, BackColor = System.Drawing.Color.White };
 
@@ -306,12 +306,12 @@ namespace App.Charting {
           {
             // The status message is cleared only if it is the one this check set, so other
             // messages are left alone.
-            firstTextBox.ForeColor = System.Drawing.Color.Green; AppSettings.ChannelLocks[4] = false; if (StatusLabel.Text == EncodedStringTable.ReadPrefixedString(31489)) ShowStatus(EncodedStringTable.ReadPrefixedString(12835), 0);
+            firstTextBox.ForeColor = System.Drawing.Color.Green; AppSettings.DesignWarningFlags[4] = false; if (StatusLabel.Text == EncodedStringTable.ReadPrefixedString(31489)) ShowStatus(EncodedStringTable.ReadPrefixedString(12835), 0);
           }
         } else {
           ShowStatus(EncodedStringTable.ReadPrefixedString(31489), 3);
           firstTextBox.ForeColor = System.Drawing.Color.Red;
-          AppSettings.ChannelLocks[4] = true;
+          AppSettings.DesignWarningFlags[4] = true;
 
           // A whole number above the upper limit is still passed on to ValidateParameters even
           // though it is rejected here.
@@ -330,12 +330,12 @@ namespace App.Charting {
             AppSettings.PendingIndex = -1;
 
           {
-            ValueBox.ForeColor = System.Drawing.Color.Green; AppSettings.ChannelLocks[4] = false; if (StatusLabel.Text == EncodedStringTable.ReadPrefixedString(31538)) ShowStatus(EncodedStringTable.ReadPrefixedString(12835), 0);
+            ValueBox.ForeColor = System.Drawing.Color.Green; AppSettings.DesignWarningFlags[4] = false; if (StatusLabel.Text == EncodedStringTable.ReadPrefixedString(31538)) ShowStatus(EncodedStringTable.ReadPrefixedString(12835), 0);
           }
         } else {
           ShowStatus(EncodedStringTable.ReadPrefixedString(31538), 3);
           ValueBox.ForeColor = System.Drawing.Color.Red;
-          AppSettings.ChannelLocks[4] = true;
+          AppSettings.DesignWarningFlags[4] = true;
 
           if (VectorConversion.RoundTo(value, 0) == value && value > 1.0f)
             ValidateParameters(Convert.ToInt16(value));
@@ -344,10 +344,10 @@ namespace App.Charting {
 
       // The active tab decides whether the save or the apply button follows the lock flag.
       if (mainTabs.SelectedTab.Name == EncodedStringTable.ReadPrefixedString(22108))
-        saveButton.Enabled = !AppSettings.ChannelLocks[4];
+        saveButton.Enabled = !AppSettings.DesignWarningFlags[4];
 
       else if (mainTabs.SelectedTab.Name == EncodedStringTable.ReadPrefixedString(21630))
-        applyButton3.Enabled = !AppSettings.ChannelLocks[4];
+        applyButton3.Enabled = !AppSettings.DesignWarningFlags[4];
     }//end ValidateInputs
 
     void OnSecondNoLimitChanged(object sender, EventArgs e) {
@@ -367,8 +367,8 @@ namespace App.Charting {
 
     void OnFirstTableCellClick(object sender, DataGridViewCellEventArgs e) {
       // The clicked row and column are stored before the table is reread.
-      AppSettings.WorkerCount = e.RowIndex;
-      AppSettings.WorkerLimit = e.ColumnIndex;
+      AppSettings.EditRow = e.RowIndex;
+      AppSettings.EditColumn = e.ColumnIndex;
       LoadTableData();
     }
 
@@ -377,8 +377,8 @@ namespace App.Charting {
     }
 
     void OnSecondTableCellClick(object sender, DataGridViewCellEventArgs e) {
-      AppSettings.WorkerCount = e.RowIndex;
-      AppSettings.WorkerLimit = e.ColumnIndex;
+      AppSettings.EditRow = e.RowIndex;
+      AppSettings.EditColumn = e.ColumnIndex;
       LoadTableData();
     }
 
@@ -391,9 +391,9 @@ namespace App.Charting {
       int j = 0;
 
       // A new array is built on every call. Pairs that cannot be parsed keep -1 as their marker.
-      AppSettings.ChannelGains = new double[AppSettings.EndOffset];
+      AppSettings.ChannelGains = new double[AppSettings.BandEdgeCount];
 
-      for (int i = 0; i < AppSettings.EndOffset; i += 2) {
+      for (int i = 0; i < AppSettings.BandEdgeCount; i += 2) {
         AppSettings.ChannelGains[i] = -1;
         AppSettings.ChannelGains[i + 1] = -1;
 

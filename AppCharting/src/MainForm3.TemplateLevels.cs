@@ -27,16 +27,16 @@ namespace App.Charting
             {
                 if (isLeft)
                 {
-                    // In low-pass the left pair must stay at least TimeStep above point 2, the
-                    // other band's level. For example, with point 2 at -60 and TimeStep 1, any
+                    // In low-pass the left pair must stay at least MinLevelGap above point 2, the
+                    // other band's level. For example, with point 2 at -60 and MinLevelGap 1, any
                     // drag above -61 stays where it is and a drag to -60.5 becomes -59.
-                    if (AppSettings.MouseY > this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[1].YValues[0] - AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] - AppSettings.MinLevelGap;
                 }
                 else
                 {
-                    // The right pair must stay at least TimeStep above point 1, so dragging it
+                    // The right pair must stay at least MinLevelGap above point 1, so dragging it
                     // down cannot cross the left pair.
-                    if (AppSettings.MouseY < this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[2].YValues[0] + AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] + AppSettings.MinLevelGap;
                 }
                 point.YValues[0] = AppSettings.MouseY;
                 // A band edge is two points at one level. `point` is a ref, so after this line the
@@ -50,13 +50,13 @@ namespace App.Charting
             {
                 if (isLeft)
                 {
-                    // High-pass reverses the low-pass order: the left pair stays at least TimeStep
-                    // above point 1 and the right pair stays at least TimeStep below point 2.
-                    if (AppSettings.MouseY < this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep;
+                    // High-pass reverses the low-pass order: the left pair stays at least MinLevelGap
+                    // above point 1 and the right pair stays at least MinLevelGap below point 2.
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[1].YValues[0] + AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] + AppSettings.MinLevelGap;
                 }
                 else
                 {
-                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.MinLevelGap;
                 }
                 point.YValues[0] = AppSettings.MouseY;
                 if (isLeft) point = this.chart.Series[2].Points[pointIndex+1]; else  point = this.chart.Series[2].Points[pointIndex-1];
@@ -66,22 +66,22 @@ namespace App.Charting
             if (FilterSettings.FilterKind == TFilterType.ftBandpass && FilterSettings.Title == EncodedStringTable.ReadPrefixedString(2500))
             {
                 // With this title, both outer bands share one level. Dragging either outer corner
-                // (1 or 4) moves all four outer points 0, 1, 4 and 5, kept at least TimeStep below
+                // (1 or 4) moves all four outer points 0, 1, 4 and 5, kept at least MinLevelGap below
                 // the centre band.
                 if ((pointIndex == 1) || (pointIndex == 4))
                 {
-                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.MinLevelGap;
                     this.chart.Series[2].Points[0].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[1].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[4].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[5].YValues[0] = AppSettings.MouseY;
                 }
-                // The centre band is points 2 and 3 and is kept at least TimeStep above the outer
+                // The centre band is points 2 and 3 and is kept at least MinLevelGap above the outer
                 // level read from point 1. Only point 1 is checked, which is enough because this
                 // branch keeps 0, 1, 4 and 5 equal.
                 if ((pointIndex == 2) || (pointIndex == 3))
                 {
-                    if (AppSettings.MouseY < this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[1].YValues[0] + AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] + AppSettings.MinLevelGap;
                     this.chart.Series[2].Points[2].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[3].YValues[0] = AppSettings.MouseY;
                 }
@@ -93,9 +93,9 @@ namespace App.Charting
                 if ((pointIndex == 1) || (pointIndex == 4))
                 {
                     // The band-cut mirror of the block above: the outer level stays at least
-                    // TimeStep above the centre band, and the centre stays at least TimeStep below
+                    // MinLevelGap above the centre band, and the centre stays at least MinLevelGap below
                     // it.
-                    if (AppSettings.MouseY < this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[2].YValues[0] + AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] + AppSettings.MinLevelGap;
                     this.chart.Series[2].Points[0].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[1].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[4].YValues[0] = AppSettings.MouseY;
@@ -103,7 +103,7 @@ namespace App.Charting
                 }
                 if ((pointIndex == 2) || (pointIndex == 3))
                 {
-                    if (AppSettings.MouseY > this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[1].YValues[0] - AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] - AppSettings.MinLevelGap;
                     this.chart.Series[2].Points[2].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[3].YValues[0] = AppSettings.MouseY;
                 }
@@ -116,13 +116,13 @@ namespace App.Charting
                 // and corner 4 moves points 4 and 5, each kept under the centre level.
                 if (pointIndex == 1)
                 {
-                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.MinLevelGap;
                     this.chart.Series[2].Points[0].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[1].YValues[0] = AppSettings.MouseY;
                 }
                 if (pointIndex == 4)
                 {
-                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.MinLevelGap;
                     this.chart.Series[2].Points[4].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[5].YValues[0] = AppSettings.MouseY;
                 }
@@ -131,7 +131,7 @@ namespace App.Charting
                     // The centre is bounded only by point 1. With independent outer bands, point 4
                     // may sit higher than point 1, so this bound does not keep the centre above
                     // point 4.
-                    if (AppSettings.MouseY < this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[1].YValues[0] + AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] + AppSettings.MinLevelGap;
                     this.chart.Series[2].Points[2].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[3].YValues[0] = AppSettings.MouseY;
                 }
@@ -142,13 +142,13 @@ namespace App.Charting
             {
                 if (pointIndex == 1)
                 {
-                    if (AppSettings.MouseY < this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[2].YValues[0] + AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] + AppSettings.MinLevelGap;
                     this.chart.Series[2].Points[0].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[1].YValues[0] = AppSettings.MouseY;
                 }
                 if (pointIndex == 4)
                 {
-                    if (AppSettings.MouseY < this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] + AppSettings.TimeStep;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[2].YValues[0] + AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] + AppSettings.MinLevelGap;
                     this.chart.Series[2].Points[4].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[5].YValues[0] = AppSettings.MouseY;
                 }
@@ -156,7 +156,7 @@ namespace App.Charting
                 {
                     // Same as the bound above, mirrored. The centre is kept under point 1 only,
                     // not under point 4.
-                    if (AppSettings.MouseY > this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] - AppSettings.TimeStep;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[1].YValues[0] - AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] - AppSettings.MinLevelGap;
                     this.chart.Series[2].Points[2].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[3].YValues[0] = AppSettings.MouseY;
                 }
@@ -178,19 +178,19 @@ namespace App.Charting
             {
                 if (pointIndex == 1)
                 {
-                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.MinLevelGap;
                     this.chart.Series[2].Points[0].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[1].YValues[0] = AppSettings.MouseY;
                 }
                 if (pointIndex == 4)
                 {
-                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.TimeStep;
+                    if (AppSettings.MouseY > this.chart.Series[2].Points[2].YValues[0] - AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[2].YValues[0] - AppSettings.MinLevelGap;
                     this.chart.Series[2].Points[4].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[5].YValues[0] = AppSettings.MouseY;
                 }
                 if ((pointIndex == 2) || (pointIndex == 3))
                 {
-                    if (AppSettings.MouseY < this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] + AppSettings.TimeStep;
+                    if (AppSettings.MouseY < this.chart.Series[2].Points[1].YValues[0] + AppSettings.MinLevelGap) AppSettings.MouseY = this.chart.Series[2].Points[1].YValues[0] + AppSettings.MinLevelGap;
                     this.chart.Series[2].Points[2].YValues[0] = AppSettings.MouseY;
                     this.chart.Series[2].Points[3].YValues[0] = AppSettings.MouseY;
                 }

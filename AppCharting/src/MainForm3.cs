@@ -409,11 +409,11 @@ namespace App.Charting
 				
 				// The numerator and denominator are refreshed from the stored vectors before
 				// ComputeResults, which works on them.
-				Data.Numerator.Copy(AppSettings.ShiftVector);
-				Data.Denominator.Copy(AppSettings.ZoomVector);
-				FilterDesigner.NumGain = AppSettings.DefaultZoom;
+				Data.Numerator.Copy(AppSettings.FormulaZeros);
+				Data.Denominator.Copy(AppSettings.FormulaPoles);
+				FilterDesigner.NumGain = AppSettings.FormulaGain;
 				
-				AppSettings.IsPaused = true;
+				AppSettings.KeepExtraPolynomials = true;
 				ComputeResults(false);
 				AppSettings.IsSelecting = false;
 				RedrawSeries(true);

@@ -14,38 +14,38 @@ namespace App.Charting
 	{
         void ApplyFonts()
 		{
-  			// Zoom is the horizontal DPI against the 96 DPI baseline; for example, 144 DPI gives
+  			// DpiScale is the horizontal DPI against the 96 DPI baseline; for example, 144 DPI gives
   			// 1.5.
   			Graphics graphics = CreateGraphics();
 
-			AppSettings.Zoom = graphics.DpiX / 96.0f;
+			AppSettings.DpiScale = graphics.DpiX / 96.0f;
 
-			// Every size below is baseSize divided by Zoom, so fonts shrink as DPI rises. For
-			// example, a base of 12 at 1.5 gives 8 points. A Zoom of zero would give an infinite
+			// Every size below is baseSize divided by DpiScale, so fonts shrink as DPI rises. For
+			// example, a base of 12 at 1.5 gives 8 points. A DpiScale of zero would give an infinite
 			// size.
-			double baseSize = AppSettings.LabelOffset;
+			double baseSize = AppSettings.BaseFontSize;
 
-			Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			chart.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.TitleFont = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.TitleFont = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.LabelStyle.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(13505), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.LabelStyle.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(13505), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			displayGroup.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			axesGroup.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			axisCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			styleCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			modeCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			bitsInput.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			rangeCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			colorCombo2.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			colorCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
+			Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			chart.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.TitleFont = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.TitleFont = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.LabelStyle.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(13505), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.LabelStyle.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(13505), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			displayGroup.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			axesGroup.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			axisCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			styleCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			modeCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			bitsInput.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			rangeCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			colorCombo2.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			colorCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
 			// The status bar uses 90% of the size of the other controls.
-			statusBar.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(0.9 * baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			settingsGroup.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			commandBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			channelCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-			intervalCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
+			statusBar.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(0.9 * baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			settingsGroup.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			commandBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			channelCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+			intervalCombo.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(baseSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
       	}
 
 		/// <summary>

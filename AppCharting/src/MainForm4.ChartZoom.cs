@@ -141,8 +141,8 @@ namespace App.Charting
 
                     // The analysis step is one hundredth of the visible span, never below 1. For
                     // example, a span of 0..40 gives a step of 1, and 0..400 gives 4.
-                    AppSettings.FrequencyStep = (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum) / 100;
-                    if (AppSettings.FrequencyStep < 1) AppSettings.FrequencyStep = 1;
+                    AppSettings.MinEdgeGap = (chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Maximum - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Minimum) / 100;
+                    if (AppSettings.MinEdgeGap < 1) AppSettings.MinEdgeGap = 1;
 
                     yMin = Math.Round(iY - chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisY.Interval * W2);
                     // The first estimate spans GridDivisions ticks, but the retry loop below uses

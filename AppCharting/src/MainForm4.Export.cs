@@ -35,9 +35,9 @@ namespace App.Charting
                 // on the chart.
                 chart.Titles.Add(EncodedStringTable.ReadPrefixedString(14076) + StrType);
                 // The title font size is scaled by the inverse of the zoom so the printed title
-                // stays a steady size; a Zoom of zero would give a non-finite size and the catch
+                // stays a steady size; a DpiScale of zero would give a non-finite size and the catch
                 // below would report it.
-                chart.Titles[0].Font = new Font(EncodedStringTable.ReadPrefixedString(13505), Convert.ToSingle(AppSettings.LabelOffset / AppSettings.Zoom), FontStyle.Bold);
+                chart.Titles[0].Font = new Font(EncodedStringTable.ReadPrefixedString(13505), Convert.ToSingle(AppSettings.BaseFontSize / AppSettings.DpiScale), FontStyle.Bold);
                 
                 if (SaveType == EncodedStringTable.ReadPrefixedString(14014))
                 {

@@ -41,8 +41,8 @@ namespace App.Charting
 			// divided by FractionScale to return to the input range; other modes only apply the
 			// offset gain when settings have changed.
 			if (FixedPointMath.QuantizationSettings.Mode != FixedPointMath.QuantizationSettings.FilterKind.FixedPoint)
-				if (AppSettings.HasChanged)
-					return input * AppSettings.OffsetValues[2];
+				if (AppSettings.NormalizeGain)
+					return input * AppSettings.NormalizationValues[2];
 				else
 					return input;
 			else

@@ -19,11 +19,11 @@ namespace App.Charting
         //set fonts and input ranges, then load current zero-pole settings
         void PhasorForm_Load(object sender, EventArgs e)
         {
-            // The font size is LabelOffset divided by Zoom. This replaces the 9.75 pt font set in
+            // The font size is BaseFontSize divided by DpiScale. This replaces the 9.75 pt font set in
             // the designer.
-            this.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(AppSettings.LabelOffset / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-            conjugateCheckBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(AppSettings.LabelOffset / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
-            optionCheckBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(AppSettings.LabelOffset / AppSettings.Zoom), System.Drawing.FontStyle.Regular);
+            this.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(AppSettings.BaseFontSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+            conjugateCheckBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(AppSettings.BaseFontSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
+            optionCheckBox.Font = new System.Drawing.Font(EncodedStringTable.ReadPrefixedString(790), Convert.ToSingle(AppSettings.BaseFontSize / AppSettings.DpiScale), System.Drawing.FontStyle.Regular);
 
             frequencyUpDown.Minimum = -10000;
             frequencyUpDown.Maximum = 10000;

@@ -7,7 +7,7 @@ namespace App.Charting {
 		private System.Windows.Forms.DataGridView parameterGrid;
 		private System.ComponentModel.IContainer components = null;
 		/// <summary>
-		/// One flag per channel index, sized to match the row indices used as AppSettings.Revision.
+		/// One flag per channel index, sized to match the row indices used as AppSettings.ParamRow.
 		/// </summary>
 		private bool[] invalidRows = new bool[AppSettings.MaxChannels];
 		private bool hasValidEdit = false;
@@ -109,8 +109,8 @@ namespace App.Charting {
 				538), System.Convert.ToSingle(9.75), System.Drawing.FontStyle.Regular);
 			// Row 0 is selected on load, so the slider and Apply act on the first listed parameter
 			// until a cell is clicked.
-			AppSettings.Revision = 0;
-			AppSettings.LoadCount = 0;
+			AppSettings.ParamRow = 0;
+			AppSettings.ParamColumn = 0;
 			PopulateGrid();
 			ClearInvalidFlags();
 			UpdateTrackBar();
@@ -134,10 +134,10 @@ namespace App.Charting {
 		private void ParameterGrid_CellClick(object sender, System.Windows.Forms
 			.DataGridViewCellEventArgs e) {
 			if (e.RowIndex < 0) return;
-			// The clicked row and column are kept in AppSettings.Revision and LoadCount, and the
+			// The clicked row and column are kept in AppSettings.ParamRow and ParamColumn, and the
 			// slider, the validation and Apply all act on that row.
-			AppSettings.Revision = e.RowIndex;
-			AppSettings.LoadCount = e.ColumnIndex;
+			AppSettings.ParamRow = e.RowIndex;
+			AppSettings.ParamColumn = e.ColumnIndex;
 			UpdateTrackBar();
 		}
 		private void UpdateTrackBar() {
@@ -148,15 +148,15 @@ namespace App.Charting {
 			// range of 0 to 5 maps to slider positions 0 to 500.
 			for (decimals = 0; decimals < AppSettings.MaxChannels; decimals++) {
 				scale = System.Math.Pow(10.0, decimals);
-				if (AppSettings.ChannelStates[AppSettings.Revision].
-					DefaultValue == System.Math.Round(AppSettings.ChannelStates[AppSettings.Revision].
+				if (AppSettings.ChannelStates[AppSettings.ParamRow].
+					DefaultValue == System.Math.Round(AppSettings.ChannelStates[AppSettings.ParamRow].
 					DefaultValue * scale) / scale) break;
 			}
-			valueTrackBar.Minimum = System.Convert.ToInt32(AppSettings.ChannelStates[AppSettings.Revision].
+			valueTrackBar.Minimum = System.Convert.ToInt32(AppSettings.ChannelStates[AppSettings.ParamRow].
 				Minimum * scale);
-			valueTrackBar.Maximum = System.Convert.ToInt32(AppSettings.ChannelStates[AppSettings.Revision].
+			valueTrackBar.Maximum = System.Convert.ToInt32(AppSettings.ChannelStates[AppSettings.ParamRow].
 				Maximum * scale);
-			valueTrackBar.Value = System.Convert.ToInt32(AppSettings.ChannelStates[AppSettings.Revision].
+			valueTrackBar.Value = System.Convert.ToInt32(AppSettings.ChannelStates[AppSettings.ParamRow].
 				GetValue() * scale);
 			// The slider scale is stored in AppSettings.Timestamp so that the Scroll handler can
 			// divide the integer slider position back into the parameter's units.
@@ -178,17 +178,17 @@ namespace App.Charting {
 			string text = textBox.Text;
 			// The row flag is updated on every keystroke, so Apply reflects the current text
 			// rather than the last committed value.
-			if (!ValidateCell(AppSettings.Revision, text)) {
+			if (!ValidateCell(AppSettings.ParamRow, text)) {
 				textBox.ForeColor = System.Drawing.Color.Red;
-				invalidRows[AppSettings.Revision] = true;
-				parameterGrid.Rows[AppSettings.Revision].Cells[AppSettings
-				.LoadCount].Style = new System.Windows.Forms.DataGridViewCellStyle {
+				invalidRows[AppSettings.ParamRow] = true;
+				parameterGrid.Rows[AppSettings.ParamRow].Cells[AppSettings
+				.ParamColumn].Style = new System.Windows.Forms.DataGridViewCellStyle {
 					ForeColor = System.Drawing.Color.Red, BackColor = System.Drawing.Color.White
 				}
 				;
 			} else {
 				textBox.ForeColor = System.Drawing.Color.Green;
-				invalidRows[AppSettings.Revision] = false;
+				invalidRows[AppSettings.ParamRow] = false;
 				// Once any valid edit has been seen this stays true, so Apply depends on the
 				// invalid flags from that point on.
 				hasValidEdit = true;
@@ -254,19 +254,19 @@ namespace App.Charting {
 			) {
 			// Dividing by the stored scale undoes UpdateTrackBar's multiplication, so slider
 			// position 250 at scale 100 sets the value to 2.5.
-			AppSettings.ChannelStates[AppSettings.Revision].SetValue(
+			AppSettings.ChannelStates[AppSettings.ParamRow].SetValue(
 				valueTrackBar.Value / AppSettings.Timestamp);
-			parameterGrid.Rows[AppSettings.Revision].Cells[1].Value = AppSettings
-				.ChannelStates[AppSettings.Revision].Value.Value;
+			parameterGrid.Rows[AppSettings.ParamRow].Cells[1].Value = AppSettings
+				.ChannelStates[AppSettings.ParamRow].Value.Value;
 			AppSettings.IsCapturing = true;
 		}
 		private void ApplyButton_Click(object sender, System.EventArgs e
 			) {
 			ref FormulaParser.RangedParameter parameter = ref AppSettings.ChannelStates[AppSettings
-				.Revision];
+				.ParamRow];
 			// The value is read from the grid cell of the selected row, which holds either the
 			// typed text or the value written by the slider.
-			parameter.SetValue(System.Convert.ToDouble(parameterGrid.Rows[AppSettings.Revision
+			parameter.SetValue(System.Convert.ToDouble(parameterGrid.Rows[AppSettings.ParamRow
 			].Cells[1].Value));
 			AppSettings.IsCapturing = true;
 		}
