@@ -1147,12 +1147,10 @@ namespace App.Charting {
                     for (int charIx = 0; charIx < targetString.Length; charIx++) {
                         Console.Write(targetString[charIx]);
                     }
-                } catch (IOException ex) {
+                } catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException) {
                     MessageBox.Show(ex.Message, "Error!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     if (consoleWriterOld != null) consoleWriterOld.Close();
                     consoleWriterOld = null;
-                } catch (UnauthorizedAccessException ex) {
-                    MessageBox.Show(ex.Message, "Error!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 } finally {
                     if (consoleWriterOld != null) {
                         consoleWriterOld.Close();

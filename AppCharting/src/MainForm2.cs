@@ -167,15 +167,11 @@ namespace App.Charting    //* Deze code staat in bestand: "Dialogen.cs"
                     for (int i = 0; i < t.Length; i++)
                         Console.Write(t[i].ToString());
                 }
-                catch (IOException ex)
+                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
                 {
                     MessageBox.Show(ex.Message, "fouten bij opslaan", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     if (sw != null) sw.Close();
                     sw = null;
-                }
-                catch (UnauthorizedAccessException ex)
-                {
-                    MessageBox.Show(ex.Message, "fouten bij opslaan", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 finally
                 {

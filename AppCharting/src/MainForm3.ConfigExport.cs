@@ -433,12 +433,7 @@ namespace App.Charting
                     }
                     
                 }
-                catch (System.IO.IOException ex)
-                {
-                    MessageBox.Show(EncodedStringTable.ReadPrefixedString(35977) + ex.Message);
-                    return;
-                }
-                catch (UnauthorizedAccessException ex)
+                catch (Exception ex) when (ex is System.IO.IOException || ex is UnauthorizedAccessException)
                 {
                     MessageBox.Show(EncodedStringTable.ReadPrefixedString(35977) + ex.Message);
                     return;

@@ -192,15 +192,11 @@ namespace App.Charting
                         Console.WriteLine(EncodedStringTable.ReadPrefixedString(14724));
                     }
                 }
-                catch (IOException err)
+                catch (Exception err) when (err is IOException || err is UnauthorizedAccessException)
                 {                   
                     MessageBox.Show(err.Message, EncodedStringTable.ReadPrefixedString(7486), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     if (ExportText != null) ExportText.Close();
                     ExportText = null;
-                }
-                catch (UnauthorizedAccessException err)
-                {
-                    MessageBox.Show(err.Message, EncodedStringTable.ReadPrefixedString(7486), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 finally
                 {
