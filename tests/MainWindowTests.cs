@@ -87,11 +87,21 @@ namespace App.Charting.Tests
 				Assert.True(Ys(chart, 0).Skip(260).Max() < -40);
 				Assert.Equal(14, plot.Series[0].Points.Count(p => p.XValue > -100));
 				Assert.All(plot.Series[1].Points, p => Assert.Equal(-100, p.XValue));
+				// A row's level reaches both of its band edges.
+				var grid = Get<DataGridView>(main, "DataGrid");
+				var save = Get<Button>(main, "saveButton");
+				Type(grid, 0, 2, "-0.5");
+				save.PerformClick();
+				Assert.Equal(new[] { -0.5, -0.5 }, new[] { AppSettings.BandTable[0, 1], AppSettings.BandTable[1, 1] });
 				Get<ComboBox>(main, "ChannelSelector").SelectedIndex = 1;
 				Assert.True(At(chart, 0, 5) < -40);
+				// A valid order does not let a flagged cell through.
+				Type(grid, 0, 2, "0.5");
 				Get<CheckBox>(main, "autoUpdateCheck").Checked = false;
 				Get<TextBox>(main, "ValueBox").Text = "20";
-				Get<Button>(main, "saveButton").PerformClick();
+				Assert.False(save.Enabled);
+				Type(grid, 0, 2, "-80");
+				save.PerformClick();
 				Assert.Equal(20, FilterDesigner.FilterOrder);
 				Get<NumericUpDown>(main, "numericWindowSize").Value = 40;
 				Assert.Equal(40, Dew.Signal.Units.OptimalFir.GridDensity);
@@ -321,6 +331,8 @@ namespace App.Charting.Tests
 				Get<TextBox>(main, "firstTextBox").Text = "20";
 				Assert.Equal(-1, AppSettings.PendingIndex);
 				Assert.False(Get<Button>(main, "applyButton3").Enabled);
+				Get<TextBox>(main, "firstTextBox").Text = "40000";
+				Assert.Equal(S(29324) + AppSettings.PrefixText.ToLower() + S(29421), status.Text);
 				FirTab(main);
 				var grid = Get<DataGridView>(main, "DataGrid");
 				Type(grid, 0, 1, "0, 100");
@@ -332,6 +344,8 @@ namespace App.Charting.Tests
 				Get<TextBox>(main, "ValueBox").Text = "20";
 				Assert.Equal(20, AppSettings.PendingIndex);
 				Get<TextBox>(main, "ValueBox").Text = "65";
+				Assert.Equal(S(29324) + AppSettings.PrefixText.ToLower() + S(29421), status.Text);
+				Get<TextBox>(main, "ValueBox").Text = "40000";
 				Assert.Equal(S(29324) + AppSettings.PrefixText.ToLower() + S(29421), status.Text);
 				Assert.False(Get<Button>(main, "saveButton").Enabled);
 			});
@@ -352,6 +366,11 @@ namespace App.Charting.Tests
 					Assert.True(cell.Item3 == apply.Enabled, cell.Item2);
 					Assert.Equal(cell.Item3 ? S(12835) : S(29818) + "1" + S(29829), Get<ToolStripStatusLabel>(main, "StatusLabel").Text);
 				}
+				// Unticking the automatic order does not let a flagged cell through.
+				Type(grid, 0, 2, "0");
+				Get<CheckBox>(main, "noLimitCheck").Checked = false;
+				Assert.False(apply.Enabled);
+				Type(grid, 0, 2, "-0.5");
 				apply.PerformClick();
 				Assert.Equal(new[] { 60, -0.5 }, new[] { AppSettings.BandTable[1, 0], AppSettings.BandTable[1, 1] });
 			});

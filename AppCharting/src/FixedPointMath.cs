@@ -303,9 +303,9 @@ namespace App.Charting
             source.Complex = false;
             source.MaxMin(out ScaleState.MaxValue, out ScaleState.MinValue, 0, 2 * count);
             double peak = Math387.Max(System.Math.Abs(ScaleState.MaxValue), System.Math.Abs(ScaleState.MinValue));
-            // Unlike UpdateScaleShift, this does not special-case peak <= 1, so peak 0 makes Log2
-            // infinite.
-            ScaleState.ScaleShift = QuantizationSettings.WordBits - (Convert.ToInt16(System.Math.Ceiling(Math387.Log2(peak))) + 1);
+            // Unlike UpdateScaleShift, this special-cases only peak 0, where Log2 is infinite.
+            if (peak > 0.0) ScaleState.ScaleShift = QuantizationSettings.WordBits - (Convert.ToInt16(System.Math.Ceiling(Math387.Log2(peak))) + 1);
+            else ScaleState.ScaleShift = QuantizationSettings.WordBits - 1;
         }
 
         public static Dew.Math.Vector LevinsonDurbin(Dew.Math.Vector coefficients, int order)

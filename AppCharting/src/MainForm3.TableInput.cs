@@ -173,7 +173,7 @@ namespace App.Charting {
         firstTextBox.ReadOnly = true;
       } else {
         firstTextBox.ReadOnly = false;
-        applyButton3.Enabled = true;
+        applyButton3.Enabled = Array.IndexOf(AppSettings.ChannelEnabled, true) == -1;
       }
     }//end OnNoLimitChanged
 
@@ -254,6 +254,7 @@ namespace App.Charting {
           AppSettings.BandTable[i + 1, 0] = Convert.ToDouble(values[1]) * AppSettings.InputScale;
 
           AppSettings.BandTable[i, 1] = Convert.ToDouble(DataGrid.Rows[j].Cells[2].Value);
+          AppSettings.BandTable[i + 1, 1] = Convert.ToDouble(DataGrid.Rows[j].Cells[2].Value);
 
           DataGrid.Rows[j].Cells[2].Style = new DataGridViewCellStyle { ForeColor = System.Drawing.Color.Black, BackColor = System.Drawing.Color.White };
 
@@ -316,7 +317,7 @@ namespace App.Charting {
           // A whole number above the upper limit is still passed on to ValidateParameters even
           // though it is rejected here.
           if (VectorConversion.RoundTo(value, 0) == value && value > 1.0f)
-            ValidateParameters(Convert.ToInt16(value));
+            ValidateParameters((int)System.Math.Min(value, int.MaxValue));
         }
       }
 
@@ -338,16 +339,17 @@ namespace App.Charting {
           AppSettings.DesignWarningFlags[4] = true;
 
           if (VectorConversion.RoundTo(value, 0) == value && value > 1.0f)
-            ValidateParameters(Convert.ToInt16(value));
+            ValidateParameters((int)System.Math.Min(value, int.MaxValue));
         }
       }
 
-      // The active tab decides whether the save or the apply button follows the lock flag.
+      // The active tab decides whether the save or the apply button follows the lock flag; a
+      // flagged table cell keeps it off.
       if (mainTabs.SelectedTab.Name == EncodedStringTable.ReadPrefixedString(22108))
-        saveButton.Enabled = !AppSettings.DesignWarningFlags[4];
+        saveButton.Enabled = !AppSettings.DesignWarningFlags[4] && Array.IndexOf(AppSettings.ChannelMuted, true) == -1;
 
       else if (mainTabs.SelectedTab.Name == EncodedStringTable.ReadPrefixedString(21630))
-        applyButton3.Enabled = !AppSettings.DesignWarningFlags[4];
+        applyButton3.Enabled = !AppSettings.DesignWarningFlags[4] && Array.IndexOf(AppSettings.ChannelEnabled, true) == -1;
     }//end ValidateInputs
 
     void OnSecondNoLimitChanged(object sender, EventArgs e) {

@@ -126,9 +126,9 @@ namespace App.Charting
                 }
                 else
                 {
-                    // Only one step down is tried here, unlike the loop in the discrete view. If
-                    // ix is 0, ix - 1 throws and the catch abandons the rest of the update.
-                    if (xMax > AppSettings.BaseOffset + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval)
+                    // Only one step down is tried here, unlike the loop in the discrete view. At
+                    // index 0 there is no smaller step, so the range stays oversized.
+                    if (ix > 0 && xMax > AppSettings.BaseOffset + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval)
                     {
                         chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval = AppSettings.FrequencyTable[ix - 1];
                         xMax = xMin + chart.ChartAreas[EncodedStringTable.ReadPrefixedString(8380)].AxisX.Interval * xLoop;
